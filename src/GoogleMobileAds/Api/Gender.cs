@@ -1,0 +1,10 @@
+namespace GoogleMobileAds.Api {
+  /// <summary>
+  /// Unknown comes first, so it is the default value.
+  /// </summary>
+  public enum Gender {
+    Unknown,
+    Male,
+    Female
+  }
+}
