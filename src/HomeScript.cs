@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.IO;
 using System;
-using UI.Dialogs;
 
 /// <summary>
 /// Home and level-select controller. It switches between the home, mode-select and two level-map
@@ -610,7 +609,7 @@ public class HomeScript : MonoBehaviour {
 			}
 		}
 			
-		if (Panel_TargetPrompt.activeSelf && Panel_Levelplay.activeSelf) {
+		if (Panel_TargetPrompt.activeSelf && (Panel_Levelplay.activeSelf || Panel_Levelplay2.activeSelf)) {
 			//for energy prompt
 			if (Panel_TargetPrompt.transform.FindChild ("EnergyPrompt").gameObject.activeSelf) {
 				if (LevelDataManager.heart >= 10) {

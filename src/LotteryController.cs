@@ -80,6 +80,17 @@ public class LotteryController : MonoBehaviour
 
     void Start()
     {
+        // The first run keeps today as the install date; later runs read the last saved date.
+        if (!PlayerPrefs.HasKey("CurrentDate"))
+            PlayerPrefs.SetString("CurrentDate", System.DateTime.Now.ToBinary().ToString());
+        installationDate = System.DateTime.FromBinary(long.Parse(PlayerPrefs.GetString("CurrentDate")));
+        IDAllowViewProductInMarket = new List<int>();
+        for (int i = 0; i < listSpriteProduct.Length; i++)
+            IDAllowViewProductInMarket.Add(i);
+        resultRandomProduct = new List<int>();
+        RandomProduct(IDAllowViewProductInMarket);
+        SetItemProduct();
+        ShowDailyGift();
     }
 
     void ShowDailyGift()

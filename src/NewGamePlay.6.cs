@@ -28,13 +28,14 @@ public partial class NewGamePlay : MonoBehaviour {
 		// arrow moves on to the free button.
 		if(LevelDataManager.level_tutorial_value == 1 && LevelDataManager.second_level_tutorial_value == 0)
 		{
-			app = SecTutWhichFoodBox.ToString();
+			// The box index is 0-based while the tapped name is 1-based, as the decrement below expects.
+			app = (SecTutWhichFoodBox + 1).ToString();
 		   Panel_LevelBurgerFree.transform.FindChild("TutorialStep/ArrowParent").transform.localRotation = Quaternion.Euler(0, 0, 0);
 		   Panel_LevelBurgerFree.transform.FindChild("TutorialStep/ArrowParent").transform.localPosition = new Vector3(-125,-90, 0);
 		   Panel_LevelBurgerFree.transform.FindChild("TutorialStep/ArrowParent/TutCusCollider").GetComponent<UIButtonMessage>().functionName = "OnFreeButton";
 		   Panel_LevelBurgerFree.transform.FindChild("TutorialStep/TutBox/TutLabel").GetComponent<UILabel>().text = "Tap on the free button to add the selected items in mentioned amount";
 		   SecondTweenForTutBoxAndGirl (Panel_LevelBurgerFree.transform.FindChild ("TutorialStep/TutBox").gameObject, Panel_LevelBurgerFree.transform.FindChild ("TutorialStep/Girl").gameObject, true);
-		   go = Panel_LevelBurgerFree.transform.FindChild ("uppertitle_1/" + app.ToString () + "/Bg").gameObject;
+		   go = Panel_LevelBurgerFree.transform.FindChild ("uppertitle_1/" + SecTutWhichFoodBox.ToString () + "/Bg").gameObject;
 		   LevelDataManager.Logger ("level tut  2" + go.gameObject.transform.parent.name);
 		}
 		int[] TotAmount = LevelDataManager.TotalFoodTextValue;

@@ -216,7 +216,7 @@ public partial class NewGamePlay2 : MonoBehaviour {
 		// Energy-related pause buttons only appear on a day that has no stars yet, has had an
 		// action, and where EnergyRefilledNotWork is 0. InstantFreeze also requires a level above
 		// 10 and no freeze already running.
-		if(LevelDataManager.StarsObtained [LevelDataManager.LevelNo-1]==0)
+		if(LevelDataManager.StarsObtained2 [LevelDataManager.LevelNo-1]==0)
 		{
 		if(LevelDataManager.AnyActionPerformForEnergy>0)
 		{	
@@ -339,8 +339,7 @@ public partial class NewGamePlay2 : MonoBehaviour {
 			soundManager.ButtonSoundPlay();
 		// Replay costs 2 hearts only when the day has no stars in StarsObtained2, an action was
 		// taken, and EnergyRefilledNotWork is 0. With fewer than 2 hearts, the energy prompt opens
-		// instead and nothing reloads. This checks StarsObtained2, while OnPauseButton checks
-		// StarsObtained.
+		// instead and nothing reloads.
 		if(LevelDataManager.StarsObtained2 [LevelDataManager.LevelNo-1]==0)
 		{
 			if(LevelDataManager.AnyActionPerformForEnergy>0)

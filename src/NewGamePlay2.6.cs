@@ -109,7 +109,8 @@ public partial class NewGamePlay2 : MonoBehaviour
         currentparentname = pointCutArray[1];
         if (LevelDataManager.level_tutorial_value == 1 && LevelDataManager.second_level_tutorial_value == 0)
         {
-            currentparentname = SecTutWhichFoodBox.ToString();
+            // The box index is 0-based while the tapped name is 1-based, as the decrement below expects.
+            currentparentname = (SecTutWhichFoodBox + 1).ToString();
             Panel_LevelBurgerFree.transform.FindChild("TutorialStep/ArrowParent").transform.localRotation = Quaternion.Euler(0, 0, 0);
             Panel_LevelBurgerFree.transform.FindChild("TutorialStep/ArrowParent").transform.localPosition = new Vector3(-125f, -90f, 0);
             Panel_LevelBurgerFree.transform.FindChild("TutorialStep/ArrowParent/TutCusCollider").GetComponent<UIButtonMessage>().functionName = "OnFreeButton";
@@ -120,7 +121,7 @@ public partial class NewGamePlay2 : MonoBehaviour
             Panel_LevelBurgerFree.transform.FindChild("TutorialStep/Girl").gameObject,
             true
            );
-            go = Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + currentparentname + "/Bg").gameObject;
+            go = Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + SecTutWhichFoodBox + "/Bg").gameObject;
             LevelDataManager.Logger("level tut  2" + go.gameObject.transform.parent.name);
         }
         int[] FoodTextValueMaxOne = LevelDataManager.TotalFoodTextValue2;

@@ -1,0 +1,277 @@
+// Stand-in for the Unity engine (UnityEngine): placeholder art and sound, AudioSource, Animation, Animator, renderers and particles.
+using System;
+
+namespace UnityEngine
+{
+	/// <summary>A blank placeholder: a name and nothing else.</summary>
+	public class Sprite : Object
+	{
+		public Sprite ()
+		{
+		}
+
+		public Sprite (string name)
+		{
+			this.name = name;
+		}
+	}
+
+	public class Texture : Object
+	{
+		public Texture ()
+		{
+		}
+
+		public Texture (string name)
+		{
+			this.name = name;
+		}
+	}
+
+	public enum TextureFormat
+	{
+		RGB24 = 3,
+		RGBA32 = 4,
+	}
+
+	public class Texture2D : Texture
+	{
+		public readonly int width, height;
+
+		public Texture2D (string name) : base (name)
+		{
+		}
+
+		public Texture2D (int width, int height)
+		{
+			this.width = width;
+			this.height = height;
+		}
+
+		public Texture2D (int width, int height, TextureFormat format, bool mipChain) : this (width, height)
+		{
+		}
+
+		public void ReadPixels (Rect source, int destX, int destY)
+		{
+		}
+
+		public void Apply ()
+		{
+		}
+
+		/// <summary>A few blank bytes (the PNG signature).</summary>
+		public byte[] EncodeToPNG ()
+		{
+			return new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A };
+		}
+	}
+
+	public class Material : Object
+	{
+		public Material ()
+		{
+		}
+
+		public Material (string name)
+		{
+			this.name = name;
+		}
+	}
+
+	public class AudioClip : Object
+	{
+		/// <summary>Seconds a non-looping play lasts (placeholders have no sound).</summary>
+		public float length = 1f;
+
+		public AudioClip ()
+		{
+		}
+
+		public AudioClip (string name)
+		{
+			this.name = name;
+		}
+	}
+
+	/// <summary>Records what it was told to play; a play lasts the clip's length (unscaled) unless it loops.</summary>
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1f;
+		public float pitch = 1f;
+		public bool loop;
+		public bool mute;
+		public bool playOnAwake = true;
+		/// <summary>The clip last started by Play or PlayOneShot.</summary>
+		public AudioClip lastPlayed;
+		public int playCount;
+		bool playing;
+		bool paused;
+		float startedAt;
+
+		/// <summary>The clip last played by PlayClipAtPoint and how many were.</summary>
+		public static AudioClip lastClipAtPoint;
+		public static int clipsAtPointCount;
+
+		public bool isPlaying {
+			get {
+				if (!playing || paused || clip == null) {
+					return false;
+				}
+				return loop || Time.realtimeSinceStartup - startedAt < clip.length;
+			}
+		}
+
+		public void Play ()
+		{
+			if (clip == null) {
+				return;
+			}
+			if (paused && playing) {
+				paused = false;
+				return;
+			}
+			playing = true;
+			paused = false;
+			startedAt = Time.realtimeSinceStartup;
+			lastPlayed = clip;
+			playCount++;
+		}
+
+		public void Stop ()
+		{
+			playing = false;
+			paused = false;
+		}
+
+		public void Pause ()
+		{
+			if (playing) {
+				paused = true;
+			}
+		}
+
+		public void PlayOneShot (AudioClip clip)
+		{
+			PlayOneShot (clip, 1f);
+		}
+
+		public void PlayOneShot (AudioClip clip, float volumeScale)
+		{
+			if (clip != null) {
+				lastPlayed = clip;
+				playCount++;
+			}
+		}
+
+		public static void PlayClipAtPoint (AudioClip clip, Vector3 position)
+		{
+			if (clip != null) {
+				lastClipAtPoint = clip;
+				clipsAtPointCount++;
+			}
+		}
+	}
+
+	/// <summary>Legacy animation: records the last clip it was told to play.</summary>
+	public class Animation : Behaviour
+	{
+		/// <summary>"" for the default clip, else the name given.</summary>
+		public string lastPlayed;
+		public int playCount;
+
+		public bool Play ()
+		{
+			return Play ("");
+		}
+
+		public bool Play (string animation)
+		{
+			lastPlayed = animation;
+			playCount++;
+			return true;
+		}
+
+		public void CrossFade (string animation)
+		{
+			Play (animation);
+		}
+
+		public void Stop ()
+		{
+		}
+	}
+
+	/// <summary>Records the last state it was told to play.</summary>
+	public class Animator : Behaviour
+	{
+		public string lastPlayed;
+		public int playCount;
+
+		public void Play (string stateName)
+		{
+			Play (stateName, -1, 0f);
+		}
+
+		public void Play (string stateName, int layer, float normalizedTime)
+		{
+			lastPlayed = stateName;
+			playCount++;
+		}
+	}
+
+	public class Renderer : Component
+	{
+		public bool enabled = true;
+		public string sortingLayerName = "Default";
+		public int sortingOrder;
+		public Material material;
+	}
+
+	public class SpriteRenderer : Renderer
+	{
+		public Sprite sprite;
+		public Color color = Color.white;
+	}
+
+	public class TrailRenderer : Renderer
+	{
+	}
+
+	/// <summary>Holds its state; Simulate records the simulated time.</summary>
+	public class ParticleSystem : Component
+	{
+		public float simulatedTime;
+		public bool isPlaying;
+
+		public void Simulate (float t, bool withChildren, bool restart)
+		{
+			simulatedTime = restart ? t : simulatedTime + t;
+		}
+
+		public void Play ()
+		{
+			isPlaying = true;
+		}
+
+		public void Stop ()
+		{
+			isPlaying = false;
+		}
+	}
+}
+
+namespace UnityEngine.UI
+{
+	public class Image : MonoBehaviour
+	{
+		public Color color = Color.white;
+		public Sprite sprite;
+	}
+}
+
+// imported by two scripts, nothing in it is used
+namespace UnityEngine.SceneManagement
+{
+}

@@ -1,0 +1,85 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+/// <summary>
+/// One run of the game as the player joins it: a fresh PlayerPrefs file with the given values, the
+/// player's scenes booted from "Engine", and the player's commands. What the game prints is kept.
+/// </summary>
+public sealed class Play : IDisposable
+{
+	static bool registered;
+	readonly TextWriter console = Console.Out;
+	readonly string prefsFile = Path.GetTempFileName ();
+	public readonly StringWriter Output = new StringWriter ();
+
+	public Play (params (string key, object value)[] prefs)
+	{
+		Console.SetOut (Output);
+		EngineHost.UsePrefsFile (prefsFile);
+		PlayerPrefs.DeleteAll ();
+		foreach (var (key, value) in prefs) {
+			if (value is int i) {
+				PlayerPrefs.SetInt (key, i);
+			} else {
+				PlayerPrefs.SetString (key, value.ToString ());
+			}
+		}
+		if (!registered) {
+			Scenes.Register ();
+			registered = true;
+		}
+		EngineHost.Boot ("Engine");
+	}
+
+	/// <summary>A returning player whose last visit was today: boot goes straight to HomePlay.</summary>
+	public static Play Home (params (string key, object value)[] prefs)
+	{
+		var all = new (string, object)[prefs.Length + 2];
+		all [0] = ("CurrentDate", DateTime.Now.ToBinary ().ToString ());
+		all [1] = ("PrivacyPolicyOnce", 1);
+		prefs.CopyTo (all, 2);
+		Play play = new Play (all);
+		play.Run ("wait 6");
+		return play;
+	}
+
+	public void Run (params string[] lines)
+	{
+		foreach (string line in lines) {
+			Commands.Execute (line);
+		}
+	}
+
+	public int Int (string key)
+	{
+		return PlayerPrefs.GetInt (key);
+	}
+
+	public GameObject Find (string path)
+	{
+		GameObject go = EngineHost.Lookup (path);
+		Assert.NotNull (go);
+		return go;
+	}
+
+	public string Label (string path)
+	{
+		return Find (path).GetComponent<UILabel> ().text;
+	}
+
+	/// <summary>No script threw while the game ran.</summary>
+	public void AssertNoException ()
+	{
+		Assert.True (EngineHost.Exceptions.Count == 0, string.Join ("\n", EngineHost.Exceptions));
+	}
+
+	public void Dispose ()
+	{
+		Console.SetOut (console);
+		File.Delete (prefsFile);
+	}
+}
