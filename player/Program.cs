@@ -99,21 +99,9 @@ public static class Commands
 		try {
 			target.SendMessage (method, argument, SendMessageOptions.RequireReceiver);
 		} catch (Exception e) {
-			Exception inner = e is System.Reflection.TargetInvocationException && e.InnerException != null ? e.InnerException : e;
-			EngineHost.Exceptions.Add (inner);
-			Console.WriteLine ("Exception: " + inner.GetType ().Name + ": " + inner.Message + " at " + TopFrame (inner));
+			EngineHost.Report (e);
 		}
 		EngineHost.Frame ();
-	}
-
-	static string TopFrame (Exception e)
-	{
-		System.Diagnostics.StackTrace trace = new System.Diagnostics.StackTrace (e, false);
-		if (trace.FrameCount == 0 || trace.GetFrame (0).GetMethod () == null) {
-			return "?";
-		}
-		System.Reflection.MethodBase method = trace.GetFrame (0).GetMethod ();
-		return (method.DeclaringType != null ? method.DeclaringType.Name + "." : "") + method.Name;
 	}
 
 	/// <summary>key &lt;KeyCode&gt;: down for the next frame only, then that frame.</summary>

@@ -163,10 +163,11 @@ public static partial class Scenes
 			slot.transform.localPosition = new Vector3 (WheelRadius * (float)Math.Sin (angle), WheelRadius * (float)Math.Cos (angle), 0f);
 			slots [i] = slot.AddComponent<UITexture> ();
 			slot.AddComponent<ItemWheelController> ();
-			// Wide enough that some slot is always under the pointer (slots are 73.5 apart on the
-			// ring), narrow enough that no slot but the nearest two can touch it.
+			// Slots are 73.5 apart on the ring. At 64 wide some slot always touches the pointer
+			// (its box turns with the wheel and grows to 75 across when half-way between two), and
+			// only the nearest one does, but within half a degree of the half-way point.
 			BoxCollider box = slot.AddComponent<BoxCollider> ();
-			box.size = new Vector3 (70f, 70f, 1f);
+			box.size = new Vector3 (64f, 64f, 1f);
 		}
 
 		GameObject pointer = Make ("Pointer", popup);
@@ -175,7 +176,7 @@ public static partial class Scenes
 		pointer.AddComponent<NavigatorController> ();
 		BoxCollider pointerBox = pointer.AddComponent<BoxCollider> ();
 		pointerBox.isTrigger = true;
-		pointerBox.size = new Vector3 (10f, 10f, 1f);
+		pointerBox.size = new Vector3 (2f, 2f, 1f);
 
 		GameObject spin = Make ("ButtonSpin", popup);
 		spin.transform.localPosition = new Vector3 (0f, -320f, 0f);

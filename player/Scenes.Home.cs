@@ -284,7 +284,7 @@ public static partial class Scenes
 		Make ("WatchGetEnergy", energy);
 		Make ("UnlimitedEnery", energy);
 		Make ("7DaysSubsription", energy);
-		PlaceLabel (Make ("InAppButton", energy), "InAppLabel", "");
+		PlaceLabel (Make ("InAppButton", energy), "InAppLabel", "Refill");
 		Make ("CloseButton", energy);
 		return targetPrompt;
 	}

@@ -21,7 +21,7 @@ public static partial class Scenes
 	{
 		GameObject go = new GameObject (name);
 		if (parent != null) {
-			go.transform.parent = parent.transform;
+			go.transform.SetParent (parent.transform, false);
 		}
 		go.SetActive (active);
 		return go;

@@ -5,7 +5,6 @@ using UnityEngine;
 
 public enum LeanTweenType
 {
-	notUsed,
 	linear,
 	easeOutCubic,
 	easeInCubic,
@@ -19,8 +18,6 @@ public enum LeanTweenType
 	easeOutBack,
 	easeInOutBack,
 	easeSpring,
-	once,
-	clamp,
 	pingPong,
 }
 
@@ -42,7 +39,7 @@ public class LTDescr
 	internal bool useEstimatedTime;
 	internal bool orientToPath2d;
 	internal LeanTweenType ease = LeanTweenType.linear;
-	internal LeanTweenType loopType = LeanTweenType.once;
+	internal bool loopPingPong;
 	internal int loopCount;
 	internal Vector3 from;
 	internal Vector3 to;
@@ -85,16 +82,13 @@ public class LTDescr
 	public LTDescr setRepeat (int repeat)
 	{
 		loopCount = repeat;
-		if ((repeat > 1 || repeat < 0) && loopType == LeanTweenType.once) {
-			loopType = LeanTweenType.clamp;
-		}
 		return this;
 	}
 
 	/// <summary>Each repeat runs the other way (forever when no repeat count is set).</summary>
 	public LTDescr setLoopPingPong ()
 	{
-		loopType = LeanTweenType.pingPong;
+		loopPingPong = true;
 		if (loopCount == 0) {
 			loopCount = -1;
 		}
@@ -405,7 +399,7 @@ public static class LeanTween
 		if (d.loopCount > 0) {
 			d.loopCount--;
 		}
-		if (d.loopType == LeanTweenType.pingPong) {
+		if (d.loopPingPong) {
 			d.direction = -d.direction;
 			d.passed = d.direction > 0f ? 0f : d.time;
 		} else {
@@ -459,7 +453,7 @@ public static class LeanTween
 				return ((float)Math.Sin (v * Math.PI * (0.2f + 2.5f * v * v * v)) * (float)Math.Pow (1f - v, 2.2f) + v) * (1f + (1.2f * (1f - v)));
 			}
 		default:
-			// linear, and pingPong used as an ease (LeanTween treats an ease it has no curve for as linear).
+			// linear; pingPong given as an ease (it is a loop type in LeanTween) runs as linear.
 			return t;
 		}
 	}

@@ -197,7 +197,11 @@ public class iTween : MonoBehaviour
 		if (receiver == null) {
 			receiver = gameObject;
 		}
-		receiver.SendMessage (method, value, SendMessageOptions.DontRequireReceiver);
+		if (value != null) {
+			receiver.SendMessage (method, value, SendMessageOptions.DontRequireReceiver);
+		} else {
+			receiver.SendMessage (method, SendMessageOptions.DontRequireReceiver);
+		}
 	}
 
 	/// <summary>iTween's easeOutExpo: at the end it stands a thousandth short of the target.</summary>

@@ -149,7 +149,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Like GameObject.Find (name or path suffix) but never makes an object: an active match
-		/// first, else an inactive one, else null.</summary>
+		/// first, else an inactive one (so a host can show or tap what Find would not see), else null.</summary>
 		public static GameObject Lookup (string path)
 		{
 			return Find (path, false);
@@ -748,8 +748,11 @@ namespace UnityEngine
 		/// (public or not) is called; returns whether one was.</summary>
 		internal static bool SendMessage (GameObject go, string methodName, object value, SendMessageOptions options)
 		{
+			if (go.destroyed) {
+				throw new MissingReferenceException ("The object of type 'GameObject' has been destroyed but you are still trying to access it.");
+			}
 			bool received = false;
-			if (!go.destroyed && go.activeInHierarchy) {
+			if (go.activeInHierarchy) {
 				foreach (Component c in go.components.ToArray ()) {
 					if (c is MonoBehaviour && !c.destroyed) {
 						received |= Messages.CallIfPresent ((MonoBehaviour)c, methodName, value);
@@ -775,10 +778,6 @@ namespace UnityEngine
 					Messages.CallIfPresent ((MonoBehaviour)c, message, other);
 				}
 			}
-		}
-
-		internal static bool IsBuilding {
-			get { return building > 0; }
 		}
 
 		internal static void Deferred (Component c)

@@ -29,6 +29,13 @@ namespace UnityEngine
 		DontRequireReceiver = 1,
 	}
 
+	public class MissingReferenceException : Exception
+	{
+		public MissingReferenceException (string message) : base (message)
+		{
+		}
+	}
+
 	public class Object
 	{
 		static int nextId;
@@ -225,7 +232,8 @@ namespace UnityEngine
 
 		public void SetActive (bool value)
 		{
-			if (activeSelfValue == value || destroyed) {
+			CheckAlive ();
+			if (activeSelfValue == value) {
 				return;
 			}
 			bool was = activeInHierarchy;
@@ -253,6 +261,7 @@ namespace UnityEngine
 		/// a game script is not (null when absent).</summary>
 		public T GetComponent<T> ()
 		{
+			CheckAlive ();
 			for (int i = 0; i < components.Count; i++) {
 				if (components [i] is T found && !components [i].destroyed) {
 					return found;
@@ -266,6 +275,7 @@ namespace UnityEngine
 
 		public Component GetComponent (Type type)
 		{
+			CheckAlive ();
 			for (int i = 0; i < components.Count; i++) {
 				if (type.IsInstanceOfType (components [i]) && !components [i].destroyed) {
 					return components [i];
@@ -307,7 +317,16 @@ namespace UnityEngine
 
 		public Component AddComponent (Type type)
 		{
+			CheckAlive ();
 			return EngineHost.AddComponent (this, type, true);
+		}
+
+		/// <summary>Like Unity, a destroyed object throws MissingReferenceException when used.</summary>
+		void CheckAlive ()
+		{
+			if (destroyed) {
+				throw new MissingReferenceException ("The object of type 'GameObject' has been destroyed but you are still trying to access it.");
+			}
 		}
 
 		public void SendMessage (string methodName)
