@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -72,8 +71,11 @@ public static partial class Scenes
 
 		GameObject root = Make ("UI Root");
 		MonoBehaviour play = (mode == 1) ? (MonoBehaviour)root.AddComponent<NewGamePlay> () : root.AddComponent<NewGamePlay2> ();
+		// The camera that the failed panel's ShakeCamera shakes when the panel opens.
 		GameObject camera = Make ("Camera", root);
 
+		// The background with its swinging awning (found as "Bg_0/Bg_4_1", stopped at the day's
+		// end); candy dropped on the background lands on its drop surface.
 		GameObject background = Make ("Bg_0");
 		GameObject awning = Make ("Bg_4_1", background);
 		TweenTransform awningTween = awning.AddComponent<TweenTransform> ();
@@ -89,6 +91,7 @@ public static partial class Scenes
 			return point;
 		});
 
+		// The coins and tip labels that rise from a seat when its customer pays.
 		GameObject[] coins = Many (SeatCount, i => Make ("Coin_" + (i + 1), customerParent));
 		GameObject[] tips = Many (SeatCount, i => {
 			GameObject tip = Make ("Tip_" + (i + 1), customerParent);

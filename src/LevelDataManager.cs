@@ -140,7 +140,7 @@ public class LevelDataManager : MonoBehaviour
 	public static int EnergyRefilledNotWork;
 	/// <summary>
 	/// 6 = the one-time heart gift is due (hearts ran out for the first time); 0 = not yet; any
-	/// other value = already given.
+	/// other value = already given (the gift moves it off 6).
 	/// </summary>
 	public static int HeartGiftedForFirstTime;
 
@@ -623,13 +623,9 @@ public class LevelDataManager : MonoBehaviour
 		} else if (before >= MaximumHeart || heartTimeLeft <= 0) {
 			heartTimeLeft = HeartInterval;
 		}
-		// The first time the hearts run out the one-time gift becomes due (6); hearts given while
-		// it is due (the gift itself) close it for good (7).
+		// The first time the hearts run out the one-time gift becomes due.
 		if (heart == 0 && HeartGiftedForFirstTime == 0) {
 			HeartGiftedForFirstTime = 6;
-			PlayerPrefs.SetInt ("HeartGiftedForFirstTime", HeartGiftedForFirstTime);
-		} else if (before == 0 && heart > 0 && HeartGiftedForFirstTime == 6) {
-			HeartGiftedForFirstTime = 7;
 			PlayerPrefs.SetInt ("HeartGiftedForFirstTime", HeartGiftedForFirstTime);
 		}
 		SaveHeart ();
