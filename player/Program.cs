@@ -24,7 +24,7 @@ public static class Program
 }
 
 /// <summary>
-/// One command line: send, key, wait, show, prefs, quit. Output goes to Console.Out.
+/// One command line: send, key, swipe, wait, show, prefs, quit. Output goes to Console.Out.
 /// </summary>
 public static class Commands
 {
@@ -51,6 +51,9 @@ public static class Commands
 		case "wait":
 			Wait (rest);
 			break;
+		case "swipe":
+			Swipe (words);
+			break;
 		case "show":
 			Show (rest);
 			break;
@@ -60,7 +63,7 @@ public static class Commands
 		case "quit":
 			return false;
 		default:
-			Console.WriteLine ("Unknown command: " + words [0] + " (send, key, wait, show, prefs, quit)");
+			Console.WriteLine ("Unknown command: " + words [0] + " (send, key, swipe, wait, show, prefs, quit)");
 			break;
 		}
 		return !EngineHost.QuitRequested;
@@ -113,6 +116,25 @@ public static class Commands
 			return;
 		}
 		EngineHost.PressKey (key);
+		EngineHost.Frame ();
+	}
+
+	/// <summary>swipe &lt;x1&gt; &lt;y1&gt; &lt;x2&gt; &lt;y2&gt;: a finger down at the first screen point, moved to
+	/// the second and lifted, one frame each.</summary>
+	static void Swipe (string[] words)
+	{
+		float[] p = new float[4];
+		for (int i = 0; i < 4; i++) {
+			if (words.Length != 5 || !float.TryParse (words [i + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out p [i])) {
+				Console.WriteLine ("swipe: needs four numbers: x1 y1 x2 y2");
+				return;
+			}
+		}
+		EngineHost.SetMouse (new Vector3 (p [0], p [1], 0), true);
+		EngineHost.Frame ();
+		EngineHost.SetMouse (new Vector3 (p [2], p [3], 0), true);
+		EngineHost.Frame ();
+		EngineHost.SetMouse (new Vector3 (p [2], p [3], 0), false);
 		EngineHost.Frame ();
 	}
 
