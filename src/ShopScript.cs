@@ -151,8 +151,8 @@ public class ShopScript : MonoBehaviour {
 	};
 
 	const string StorePageURL = "https://play.google.com/store/apps/details?id=cooking.express.my.restaurant.ce.kitchen.restaurant.food.burger.chef";
-	const string FeedbackURL = "https://www.example.com/cooking-express/feedback";
-	const string PrivacyPolicyURL = "https://www.example.com/cooking-express/privacy-policy";
+	const string FeedbackURL = "https://www.example.com/feedback";
+	const string PrivacyPolicyURL = "https://www.example.com/privacy-policy";
 
 	//loading page
 	public GameObject LoadingPage;
@@ -388,14 +388,14 @@ public class ShopScript : MonoBehaviour {
 		soundManager.FoodUpgradeSoundPlay ();
 		levels [index]++;
 		if (mode2) {
-			LevelDataManager.FoodPrice2 [index] = FoodPriceForLevel2 (levels [index]) [index];
-			LevelDataManager.TotalFoodTextValue2 [index] = QuantityForLevel2 (levels [index]) [index];
+			LevelDataManager.FoodPrice2 [index] = new int[][] { FoodPrice_02, FoodPrice_12, FoodPrice_22, FoodPrice_32 } [levels [index]] [index];
+			LevelDataManager.TotalFoodTextValue2 [index] = new int[][] { GivenPrice_0_LevelQuantityName2, GivenPrice_1_LevelQuantityName2, GivenPrice_2_LevelQuantityName2, GivenPrice_3_LevelQuantityName2 } [levels [index]] [index];
 			PlayerPrefsX.SetIntArray ("UpgradeLevelQuantityName2", LevelDataManager.UpgradeLevelQuantityName2);
 			PlayerPrefsX.SetIntArray ("FoodPrice2", LevelDataManager.FoodPrice2);
 			PlayerPrefsX.SetIntArray ("TotalFoodTextValue2", LevelDataManager.TotalFoodTextValue2);
 		} else {
-			LevelDataManager.FoodPrice [index] = FoodPriceForLevel (levels [index]) [index];
-			LevelDataManager.TotalFoodTextValue [index] = QuantityForLevel (levels [index]) [index];
+			LevelDataManager.FoodPrice [index] = new int[][] { FoodPrice_0, FoodPrice_1, FoodPrice_2, FoodPrice_3 } [levels [index]] [index];
+			LevelDataManager.TotalFoodTextValue [index] = new int[][] { GivenPrice_0_LevelQuantityName, GivenPrice_1_LevelQuantityName, GivenPrice_2_LevelQuantityName, GivenPrice_3_LevelQuantityName } [levels [index]] [index];
 			PlayerPrefsX.SetIntArray ("UpgradeLevelQuantityName", LevelDataManager.UpgradeLevelQuantityName);
 			PlayerPrefsX.SetIntArray ("FoodPrice", LevelDataManager.FoodPrice);
 			PlayerPrefsX.SetIntArray ("TotalFoodTextValue", LevelDataManager.TotalFoodTextValue);
@@ -406,83 +406,18 @@ public class ShopScript : MonoBehaviour {
 
 		// Coins spent on upgrades count toward achievements 10-12 (1000, 10000 and 50000 coins).
 		// Each counter grows only while it is below its target, as the other coin counters do.
-		if (LevelDataManager.ValueArray [10] >= 0 && LevelDataManager.ValueArray [10] < 1000) {
-			LevelDataManager.ValueArray [10] = LevelDataManager.ValueArray [10] + cost;
-			PlayerPrefsX.SetIntArray ("AchievementValueArray", LevelDataManager.ValueArray);
-			LevelDataManager.AchiMentValueArray [10] = LevelDataManager.AchiMentValueArray [10] + cost;
-			PlayerPrefsX.SetIntArray ("AchiMentValueArray", LevelDataManager.AchiMentValueArray);
+		int[] targets = { 1000, 10000, 50000 };
+		for (int i = 0; i < targets.Length; i++) {
+			if (LevelDataManager.ValueArray [10 + i] >= 0 && LevelDataManager.ValueArray [10 + i] < targets [i]) {
+				LevelDataManager.ValueArray [10 + i] += cost;
+				LevelDataManager.AchiMentValueArray [10 + i] += cost;
+			}
 		}
-		if (LevelDataManager.ValueArray [11] >= 0 && LevelDataManager.ValueArray [11] < 10000) {
-			LevelDataManager.ValueArray [11] = LevelDataManager.ValueArray [11] + cost;
-			PlayerPrefsX.SetIntArray ("AchievementValueArray", LevelDataManager.ValueArray);
-			LevelDataManager.AchiMentValueArray [11] = LevelDataManager.AchiMentValueArray [11] + cost;
-			PlayerPrefsX.SetIntArray ("AchiMentValueArray", LevelDataManager.AchiMentValueArray);
-		}
-		if (LevelDataManager.ValueArray [12] >= 0 && LevelDataManager.ValueArray [12] < 50000) {
-			LevelDataManager.ValueArray [12] = LevelDataManager.ValueArray [12] + cost;
-			PlayerPrefsX.SetIntArray ("AchievementValueArray", LevelDataManager.ValueArray);
-			LevelDataManager.AchiMentValueArray [12] = LevelDataManager.AchiMentValueArray [12] + cost;
-			PlayerPrefsX.SetIntArray ("AchiMentValueArray", LevelDataManager.AchiMentValueArray);
-		}
+		PlayerPrefsX.SetIntArray ("AchievementValueArray", LevelDataManager.ValueArray);
+		PlayerPrefsX.SetIntArray ("AchiMentValueArray", LevelDataManager.AchiMentValueArray);
 
 		LevelDataManager.Logger ("upgraded " + go.name + " to level " + levels [index] + " for " + cost);
 		UpdateShopRows ();
-	}
-
-	static int[] FoodPriceForLevel (int level)
-	{
-		switch (level) {
-		case 1:
-			return FoodPrice_1;
-		case 2:
-			return FoodPrice_2;
-		case 3:
-			return FoodPrice_3;
-		default:
-			return FoodPrice_0;
-		}
-	}
-
-	static int[] FoodPriceForLevel2 (int level)
-	{
-		switch (level) {
-		case 1:
-			return FoodPrice_12;
-		case 2:
-			return FoodPrice_22;
-		case 3:
-			return FoodPrice_32;
-		default:
-			return FoodPrice_02;
-		}
-	}
-
-	static int[] QuantityForLevel (int level)
-	{
-		switch (level) {
-		case 1:
-			return GivenPrice_1_LevelQuantityName;
-		case 2:
-			return GivenPrice_2_LevelQuantityName;
-		case 3:
-			return GivenPrice_3_LevelQuantityName;
-		default:
-			return GivenPrice_0_LevelQuantityName;
-		}
-	}
-
-	static int[] QuantityForLevel2 (int level)
-	{
-		switch (level) {
-		case 1:
-			return GivenPrice_1_LevelQuantityName2;
-		case 2:
-			return GivenPrice_2_LevelQuantityName2;
-		case 3:
-			return GivenPrice_3_LevelQuantityName2;
-		default:
-			return GivenPrice_0_LevelQuantityName2;
-		}
 	}
 
 	/// <summary>
