@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -12,6 +14,7 @@ using Xunit;
 public sealed class Play : IDisposable
 {
 	static bool registered;
+	static Dictionary<FieldInfo, object> firstStatics;
 	readonly TextWriter console = Console.Out;
 	readonly string prefsFile = Path.GetTempFileName ();
 	public readonly StringWriter Output = new StringWriter ();
@@ -32,6 +35,7 @@ public sealed class Play : IDisposable
 			Scenes.Register ();
 			registered = true;
 		}
+		RestoreStatics ();
 		EngineHost.Boot ("Engine");
 	}
 
@@ -45,6 +49,31 @@ public sealed class Play : IDisposable
 		Play play = new Play (all);
 		play.Run ("wait 6");
 		return play;
+	}
+
+	/// <summary>
+	/// The scripts' static numbers, flags and texts as a new process starts with them: taken at the
+	/// first run, put back at every later one.
+	/// </summary>
+	static void RestoreStatics ()
+	{
+		if (firstStatics != null) {
+			foreach (var pair in firstStatics) {
+				pair.Key.SetValue (null, pair.Value);
+			}
+			return;
+		}
+		firstStatics = new Dictionary<FieldInfo, object> ();
+		foreach (Type type in typeof (HomeScript).Assembly.GetTypes ()) {
+			if (type.Namespace != null || !typeof (MonoBehaviour).IsAssignableFrom (type)) {
+				continue;
+			}
+			foreach (FieldInfo field in type.GetFields (BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)) {
+				if (!field.IsLiteral && !field.IsInitOnly && (field.FieldType.IsPrimitive || field.FieldType == typeof (string))) {
+					firstStatics [field] = field.GetValue (null);
+				}
+			}
+		}
 	}
 
 	public void Run (params string[] lines)

@@ -1,0 +1,290 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The home scene: arrival, mode select, the two level maps, a day's target prompt, starting a day
+/// and the energy prompt.
+/// </summary>
+public class HomeTests : IDisposable
+{
+	/// <summary>
+	/// The interstitial counter is a static that Boot does not reset; a new process starts it at 0
+	/// (left at 2..4 by an earlier run, it reaches 5 before any interstitial was requested).
+	/// </summary>
+	public HomeTests ()
+	{
+		AdsManager.showFullAddCounter = 0;
+	}
+
+	public void Dispose ()
+	{
+		AdsManager.showFullAddCounter = 0;
+	}
+
+	/// <summary>A LevelArray value with the first n days unlocked.</summary>
+	static string Days (int n)
+	{
+		return string.Join (",", Enumerable.Range (0, 66).Select (i => i < n ? "1" : "0"));
+	}
+
+	/// <summary>A StarsObtained value starting with these stars, the other days 0.</summary>
+	static string Stars (params int[] first)
+	{
+		return string.Join (",", Enumerable.Range (0, 66).Select (i => i < first.Length ? first [i] : 0));
+	}
+
+	static string Sprite (Play p, string path)
+	{
+		return p.Find (path).GetComponent<UI2DSprite> ().sprite2D.name;
+	}
+
+	/// <summary>The page (1..4) whose dot shows as the current one.</summary>
+	static int CurrentPage (Play p, string map)
+	{
+		return Enumerable.Range (1, 4).Single (n => Sprite (p, "UI Root/" + map + "/PageFill/Dot_" + n) == "PageDot_Current");
+	}
+
+	[Fact]
+	public void ArrivalDrawsBothMapsTheSettingsAndTheShopBadge ()
+	{
+		using (Play p = Play.Home (("LevelArray", Days (20)), ("StarsObtained", Stars (3, 1)), ("LevelArray2", Days (2)),
+			       ("Total_Cash", 500), ("music_on", 1), ("sound_on", 0))) {
+			Assert.True (p.Find ("UI Root/Panel_Homeplay").activeSelf);
+			Assert.False (p.Find ("UI Root/Panel_Levelplay").activeSelf);
+			Assert.False (p.Find ("UI Root/Panel_ModePlay").activeSelf);
+
+			string map1 = "UI Root/Panel_Levelplay/Levels/Page_";
+			Assert.Equal ("Star_Earned", Sprite (p, map1 + "1_Parent/Page1/Level_1/Star/Star_3"));
+			Assert.Equal ("Star_Earned", Sprite (p, map1 + "1_Parent/Page1/Level_2/Star/Star_1"));
+			Assert.Equal ("Star_Empty", Sprite (p, map1 + "1_Parent/Page1/Level_2/Star/Star_2"));
+			Assert.Equal ("20", p.Label (map1 + "2_Parent/Page2/Level_20/Star/Label"));
+			Assert.False (p.Find (map1 + "2_Parent/Page2/Level_20/Lock").activeSelf);
+			Assert.True (p.Find (map1 + "2_Parent/Page2/Level_21/Lock").activeSelf);
+			Assert.False (p.Find (map1 + "2_Parent/Page2/Level_21/Star").activeSelf);
+			Assert.True (p.Find (map1 + "4_Parent/Page4/Level_66/Lock").activeSelf);
+			string map2 = "UI Root/Panel_Levelplay2/Levels_2/Page_1_Parent/Page1/";
+			Assert.Equal ("2", p.Label (map2 + "Level_2/Star/Label"));
+			Assert.True (p.Find (map2 + "Level_3/Lock").activeSelf);
+
+			Assert.Equal ("Music_On", Sprite (p, "UI Root/Panel_Homeplay/Bar/MusicButton"));
+			Assert.Equal ("Sound_Off", Sprite (p, "UI Root/Panel_Homeplay/Bar/SoundButton"));
+			Assert.Equal (0f, p.Find ("Engine").GetComponent<AudioSource> ().volume);
+
+			ShopScript shop = p.Find ("ShopParent").GetComponent<ShopScript> ();
+			int upgrades = shop.CheckHowManyUpgrade () + shop.CheckHowManyUpgrade2 ();
+			Assert.True (upgrades > 0);
+			Assert.True (p.Find ("UI Root/Panel_Homeplay/Shop/ShopButton").activeSelf);
+			Assert.Equal (upgrades.ToString (), p.Label ("UI Root/Panel_Homeplay/Shop/ShopButton/NotificationLabel"));
+			p.AssertNoException ();
+		}
+	}
+
+	[Fact]
+	public void RateUsOpensOnArrivalOnlyWhileTheSavedRatingIsBelowFive ()
+	{
+		foreach (int rating in new[] { 3, 5 }) {
+			using (Play p = new Play (("CurrentDate", DateTime.Now.ToBinary ().ToString ()), ("PrivacyPolicyOnce", 1), ("RateUsStar", rating))) {
+				// As after a 200-coin prize on the wheel.
+				LevelDataManager.AutomaticallyShowRateUs = true;
+				p.Run ("wait 6");
+				Assert.True (p.Find ("UI Root/Panel_Homeplay").activeSelf);
+				Assert.Equal (rating < 5, p.Find ("ShopParent/Panel_RateUs").activeSelf);
+				Assert.False (LevelDataManager.AutomaticallyShowRateUs);
+				p.AssertNoException ();
+			}
+		}
+	}
+
+	[Fact]
+	public void ModeButtonsOpenEachMapOnThePageOfItsLastUnlockedDay ()
+	{
+		using (Play p = Play.Home (("LevelArray", Days (20)), ("LevelArray2", Days (40)), ("ModeTwoUnlocked", 1))) {
+			HomeScript home = p.Find ("UI Root").GetComponent<HomeScript> ();
+			p.Run ("send UI Root OnPlayButton");
+			Assert.True (p.Find ("UI Root/Panel_ModePlay").activeSelf);
+			Assert.False (p.Find ("UI Root/Panel_Homeplay").activeSelf);
+			Assert.Equal (home.EnableColor, p.Find ("UI Root/Panel_ModePlay/Mode2Button").GetComponent<UI2DSprite> ().color);
+
+			p.Run ("send UI Root OnMode_1_Button", "wait 0.5");
+			Assert.True (p.Find ("UI Root/Panel_Levelplay").activeSelf);
+			Assert.False (p.Find ("UI Root/Panel_ModePlay").activeSelf);
+			Assert.Equal (1, LevelDataManager.ModeNumber);
+			Assert.Equal (2, CurrentPage (p, "Panel_Levelplay"));
+			Assert.Equal (0f, p.Find ("UI Root/Panel_Levelplay/Levels/Page_2_Parent").transform.localPosition.x);
+
+			p.Run ("send UI Root OnLevelPageBackButton", "send UI Root OnMode_2_Button", "wait 0.5");
+			Assert.True (p.Find ("UI Root/Panel_Levelplay2").activeSelf);
+			Assert.False (p.Find ("UI Root/Panel_Levelplay").activeSelf);
+			Assert.Equal (2, LevelDataManager.ModeNumber);
+			Assert.Equal (3, CurrentPage (p, "Panel_Levelplay2"));
+			p.AssertNoException ();
+		}
+	}
+
+	[Fact]
+	public void ModeTwoStaysLockedAndUnpaidUpTo45DaysAndOpensFrom46 ()
+	{
+		using (Play p = Play.Home (("LevelArray", Days (45)))) {
+			HomeScript home = p.Find ("UI Root").GetComponent<HomeScript> ();
+			p.Run ("send UI Root OnPlayButton");
+			Assert.Equal (home.DisableColor, p.Find ("UI Root/Panel_ModePlay/Mode2Button").GetComponent<UI2DSprite> ().color);
+			p.Run ("send UI Root OnMode_2_Button", "send UI Root OnUnlockModePurchaseButton", "wait 5");
+			Assert.True (p.Find ("UI Root/Panel_UnlockModePrompt").activeSelf);
+			Assert.False (p.Find ("UI Root/Panel_Levelplay2").activeSelf);
+			Assert.False (PlayerPrefs.HasKey ("ModeTwoUnlocked"));
+			p.Run ("send UI Root OnUnlockModeCloseButton", "wait 0.2");
+			Assert.False (p.Find ("UI Root/Panel_UnlockModePrompt").activeSelf);
+			p.AssertNoException ();
+		}
+		using (Play p = Play.Home (("LevelArray", Days (46)))) {
+			HomeScript home = p.Find ("UI Root").GetComponent<HomeScript> ();
+			p.Run ("send UI Root OnPlayButton");
+			Assert.Equal (home.EnableColor, p.Find ("UI Root/Panel_ModePlay/Mode2Button").GetComponent<UI2DSprite> ().color);
+			p.Run ("send UI Root OnMode_2_Button");
+			Assert.True (p.Find ("UI Root/Panel_Levelplay2").activeSelf);
+			Assert.False (p.Find ("UI Root/Panel_UnlockModePrompt").activeSelf);
+			p.AssertNoException ();
+		}
+	}
+
+	[Fact]
+	public void ArrowsPageDotsAndSwipesPageThroughBothMaps ()
+	{
+		using (Play p = Play.Home (("ModeTwoUnlocked", 1))) {
+			p.Run ("send UI Root OnPlayButton", "send UI Root OnMode_1_Button", "wait 0.5");
+			Assert.Equal (1, CurrentPage (p, "Panel_Levelplay"));
+			Assert.False (p.Find ("UI Root/Panel_Levelplay/LeftArrow").activeSelf);
+
+			p.Run ("send UI Root ArrowRightClick", "wait 0.5");
+			Assert.Equal (2, CurrentPage (p, "Panel_Levelplay"));
+			Assert.Equal (-1300f, p.Find ("UI Root/Panel_Levelplay/Levels/Page_1_Parent").transform.localPosition.x);
+			Assert.True (p.Find ("UI Root/Panel_Levelplay/LeftArrow").activeSelf);
+			p.Run ("swipe 900 400 300 400", "wait 0.5");
+			Assert.Equal (3, CurrentPage (p, "Panel_Levelplay"));
+			Assert.Equal (0f, p.Find ("UI Root/Panel_Levelplay/Levels/Page_3_Parent").transform.localPosition.x);
+
+			// The last page: the right arrow hides and a further step does nothing.
+			p.Run ("send UI Root OnPage_4", "send UI Root ArrowRightClick", "wait 0.5");
+			Assert.Equal (4, CurrentPage (p, "Panel_Levelplay"));
+			Assert.False (p.Find ("UI Root/Panel_Levelplay/RightArrow").activeSelf);
+			p.Run ("swipe 300 400 900 400", "wait 0.5");
+			Assert.Equal (3, CurrentPage (p, "Panel_Levelplay"));
+			p.Run ("send UI Root OnPage_1", "wait 0.5");
+			Assert.Equal (1, CurrentPage (p, "Panel_Levelplay"));
+			Assert.Equal (0f, p.Find ("UI Root/Panel_Levelplay/Levels/Page_1_Parent").transform.localPosition.x);
+
+			p.Run ("send UI Root OnLevelPageBackButton", "send UI Root OnMode_2_Button", "swipe 900 400 300 400", "wait 0.5");
+			Assert.Equal (2, CurrentPage (p, "Panel_Levelplay2"));
+			Assert.Equal (0f, p.Find ("UI Root/Panel_Levelplay2/Levels_2/Page_2_Parent").transform.localPosition.x);
+			p.Run ("send UI Root OnPage_32", "wait 0.5");
+			Assert.Equal (3, CurrentPage (p, "Panel_Levelplay2"));
+			p.AssertNoException ();
+		}
+	}
+
+	[Fact]
+	public void AnUnlockedDayShowsItsTargetTimeAndCost ()
+	{
+		using (Play p = Play.Home (("LevelArray", Days (12)))) {
+			string prompt = "UI Root/Panel_TargetPrompt/prompt/";
+			p.Run ("send UI Root OnPlayButton", "send UI Root OnMode_1_Button",
+				"send UI Root OnLevelClick UI Root/Panel_Levelplay/Levels/Page_1_Parent/Page1/Level_12", "wait 0.3");
+			Assert.Equal (12, LevelDataManager.LevelNo);
+			Assert.True (p.Find (prompt).activeSelf);
+			Assert.False (p.Find ("UI Root/Panel_TargetPrompt/EnergyPrompt").activeSelf);
+			string target = p.Label (prompt + "DayTargetLabel");
+			Assert.Equal (LevelDataManager.level_Target_Money.ToString (), target);
+			Assert.Equal (string.Format ("{0:00}:{1:00}", LevelDataManager.level_Time_Min, LevelDataManager.level_Time_Sec), p.Label (prompt + "TimeLabel"));
+			Assert.Equal ("2", p.Label (prompt + "ContinueButton/EnergyLabel"));
+			Assert.True (p.Find (prompt + "TimeBoosterButton").activeSelf);
+
+			p.Run ("send UI Root OnTargetCloseButton", "wait 0.2");
+			Assert.False (p.Find ("UI Root/Panel_TargetPrompt").activeSelf);
+
+			// Another day brings its own data; no booster before day 11.
+			p.Run ("send UI Root OnLevelClick UI Root/Panel_Levelplay/Levels/Page_1_Parent/Page1/Level_2", "wait 0.3");
+			Assert.NotEqual (target, p.Label (prompt + "DayTargetLabel"));
+			Assert.False (p.Find (prompt + "TimeBoosterButton").activeSelf);
+			p.AssertNoException ();
+		}
+	}
+
+	[Fact]
+	public void ALockedDayOnEitherMapShowsTheToastAndNoPrompt ()
+	{
+		using (Play p = Play.Home (("ModeTwoUnlocked", 1))) {
+			p.Run ("send UI Root OnPlayButton", "send UI Root OnMode_1_Button",
+				"send UI Root OnLevelClick UI Root/Panel_Levelplay/Levels/Page_1_Parent/Page1/Level_2");
+			Assert.Equal ("Complete Day 1 to unlock this day", p.Label ("UI Root/Panel_Levelplay/Levels/TextFlyZone(Clone)/Label"));
+			Assert.False (p.Find ("UI Root/Panel_TargetPrompt").activeSelf);
+
+			p.Run ("send UI Root OnLevelPageBackButton", "send UI Root OnMode_2_Button",
+				"send UI Root OnLevelClick2 UI Root/Panel_Levelplay2/Levels_2/Page_1_Parent/Page1/Level_5");
+			Assert.Equal ("Complete Day 4 to unlock this day", p.Label ("UI Root/Panel_Levelplay2/Levels_2/TextFlyZone(Clone)/Label"));
+			Assert.False (p.Find ("UI Root/Panel_TargetPrompt").activeSelf);
+			p.AssertNoException ();
+		}
+	}
+
+	[Fact]
+	public void StartingANewDayCostsTwoHeartsAndLoadsGamePlay ()
+	{
+		using (Play p = Play.Home (("heart", 10), ("LevelArray", Days (5)))) {
+			p.Run ("send UI Root OnPlayButton", "send UI Root OnMode_1_Button",
+				"send UI Root OnLevelClick UI Root/Panel_Levelplay/Levels/Page_1_Parent/Page1/Level_5", "send UI Root OnContinueButton");
+			Assert.Equal (8, p.Int ("heart"));
+			Assert.True (p.Find ("UI Root/EnergyAward").activeSelf);
+			p.Run ("wait 0.8");
+			Assert.Equal ("GamePlay", Application.loadedLevelName);
+			Assert.Equal (5, LevelDataManager.LevelNo);
+			p.AssertNoException ();
+		}
+	}
+
+	[Fact]
+	public void TooFewHeartsOnTheModeTwoMapOpenTheEnergyPromptWithARunningCountdownAndUnpaidOffers ()
+	{
+		using (Play p = Play.Home (("heart", 1), ("ModeTwoUnlocked", 1), ("LevelArray2", Days (2)))) {
+			string energy = "UI Root/Panel_TargetPrompt/EnergyPrompt";
+			p.Run ("send UI Root OnPlayButton", "send UI Root OnMode_2_Button",
+				"send UI Root OnLevelClick2 UI Root/Panel_Levelplay2/Levels_2/Page_1_Parent/Page1/Level_2", "send UI Root OnContinueButton", "wait 0.2");
+			Assert.Equal (1, p.Int ("heart"));
+			Assert.Equal ("HomePlay", Application.loadedLevelName);
+			Assert.False (p.Find ("UI Root/Panel_TargetPrompt/prompt").activeSelf);
+			Assert.True (p.Find (energy).activeSelf);
+			Assert.True (p.Find (energy + "/UnlimitedEnery").activeSelf);
+			Assert.True (p.Find (energy + "/7DaysSubsription").activeSelf);
+			string countdown = p.Label (energy + "/TimeLabel");
+			Assert.StartsWith ("Time to next life : ", countdown);
+
+			p.Run ("send UI Root OnInstantRefillButton", "send UI Root OnUnlimitedEnergyButton", "send UI Root On7DaysSubsriptionButton", "wait 2");
+			Assert.Equal ("Time to next life : " + LevelDataManager.lbTimeLife, p.Label (energy + "/TimeLabel"));
+			Assert.NotEqual (countdown, p.Label (energy + "/TimeLabel"));
+			Assert.Equal (1, p.Int ("heart"));
+			Assert.Equal (0, LevelDataManager.EnergyRefilledNotWork);
+			Assert.Equal ("HomePlay", Application.loadedLevelName);
+			p.AssertNoException ();
+		}
+	}
+
+	[Fact]
+	public void AStarredDayStartsFreeAndLeavingItReopensThatMap ()
+	{
+		using (Play p = Play.Home (("heart", 1), ("ModeTwoUnlocked", 1), ("LevelArray2", Days (2)), ("StarsObtained2", Stars (2)))) {
+			p.Run ("send UI Root OnPlayButton", "send UI Root OnMode_2_Button",
+				"send UI Root OnLevelClick2 UI Root/Panel_Levelplay2/Levels_2/Page_1_Parent/Page1/Level_1");
+			Assert.Equal ("0", p.Label ("UI Root/Panel_TargetPrompt/prompt/ContinueButton/EnergyLabel"));
+			p.Run ("send UI Root OnContinueButton", "wait 0.1");
+			Assert.Equal ("GamePlay2", Application.loadedLevelName);
+			Assert.Equal (1, p.Int ("heart"));
+
+			p.Run ("send UI Root OnPauseHomeButton", "wait 2");
+			Assert.Equal ("HomePlay", Application.loadedLevelName);
+			Assert.True (p.Find ("UI Root/Panel_Levelplay2").activeSelf);
+			Assert.False (p.Find ("UI Root/Panel_Homeplay").activeSelf);
+			p.AssertNoException ();
+		}
+	}
+}
