@@ -174,6 +174,10 @@ public static class Commands
 		if (sprite != null && sprite.sprite2D != null) {
 			line.Append (" sprite=").Append (sprite.sprite2D.name);
 		}
+		SpriteRenderer spriteRenderer = Existing<SpriteRenderer> (go);
+		if (spriteRenderer != null && spriteRenderer.sprite != null) {
+			line.Append (" sprite=").Append (spriteRenderer.sprite.name);
+		}
 		UITexture texture = Existing<UITexture> (go);
 		if (texture != null && texture.mainTexture != null) {
 			line.Append (" texture=").Append (texture.mainTexture.name);

@@ -143,12 +143,13 @@ public static partial class Scenes
 			return button;
 		});
 		// The candy is dragged from its button onto a seated customer (a drop elsewhere lands on
-		// the background's drop surface).
+		// the background's drop surface). A copy is dragged and the button stays: the drop
+		// surface destroys what is dropped on it.
 		GameObject candy = buttons [5];
 		candy.tag = "deliverCandy";
 		BoxCollider candyCollider = candy.AddComponent<BoxCollider> ();
 		candyCollider.size = new Vector3 (100f, 100f, 1f);
-		candy.AddComponent<ExampleDragDropItem> ();
+		candy.AddComponent<ExampleDragDropItem> ().cloneOnDrag = true;
 		UILabel candyLabel = LabelAt (buttons [6], "CandyLabel", "").GetComponent<UILabel> ();
 
 		GameObject dialog = Make ("Panel_Dialog", root);

@@ -575,19 +575,14 @@ public class LevelDataManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// What a customer pays for a dish at the starting prices: the ingredients plus a quarter,
-	/// rounded up. Customers of both modes are paid with the mode-1 prices, so mode 2 takes the
-	/// lower of both tables.
+	/// What a customer pays for a dish at the mode's starting prices: the ingredients plus a
+	/// quarter, rounded up.
 	/// </summary>
 	static int DishPay (int mode, int[] recipe)
 	{
 		int cost = 0;
 		for (int i = 0; i < recipe.Length; i++) {
-			int price = ShopScript.FoodPrice_0 [recipe [i]];
-			if (mode == 2) {
-				price = Math.Min (price, ShopScript.FoodPrice_02 [recipe [i]]);
-			}
-			cost += price;
+			cost += (mode == 2) ? ShopScript.FoodPrice_02 [recipe [i]] : ShopScript.FoodPrice_0 [recipe [i]];
 		}
 		return Mathf.CeilToInt (cost * 0.25f + cost);
 	}

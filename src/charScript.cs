@@ -336,7 +336,7 @@ public class charScript : MonoBehaviour
 				
 				
 								for (int i = 0; i < productIngredientsIDs.Length; i++) {
-										currentGameCash += LevelDataManager.FoodPrice [productIngredientsIDs [i]];
+										currentGameCash += (LevelDataManager.ModeNumber == 2 ? LevelDataManager.FoodPrice2 : LevelDataManager.FoodPrice) [productIngredientsIDs [i]];
 								}
 				
 								LevelDataManager.Logger ("currentGameCash " + currentGameCash + "before   " + LevelDataManager.level_collected_cash);

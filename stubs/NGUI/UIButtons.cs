@@ -62,14 +62,24 @@ public class UIButtonMessage : MonoBehaviour
 /// <summary>
 /// An item that can be dragged and dropped. There is no pointer here: the host drops it by calling
 /// OnDragDropRelease(surface) (as a message). The surface gets OnDrop(item), as NGUI's UICamera does.
+/// With cloneOnDrag, NGUI drags a copy and destroys the copy on release, so the item itself never
+/// leaves its place: here the surface gets a copy of the item, destroyed at once.
 /// </summary>
 [StandIn]
 public class UIDragDropItem : MonoBehaviour
 {
+	public bool cloneOnDrag = false;
+
 	protected virtual void OnDragDropRelease (GameObject surface)
 	{
+		GameObject dropped = gameObject;
+		if (cloneOnDrag) {
+			dropped = Instantiate (gameObject);
+			dropped.transform.SetParent (transform.parent, false);
+			Destroy (dropped);
+		}
 		if (surface != null) {
-			surface.SendMessage ("OnDrop", gameObject, SendMessageOptions.DontRequireReceiver);
+			surface.SendMessage ("OnDrop", dropped, SendMessageOptions.DontRequireReceiver);
 		}
 		// Nothing was lifted, reparented or disabled when the drag began, so there is nothing else
 		// to put back: the item stays under its parent where the subclass left it.
