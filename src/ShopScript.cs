@@ -138,19 +138,12 @@ public class ShopScript : MonoBehaviour {
 	static int[] UpgradeCost = { 150, 400, 800 };
 
 	/// <summary>
-	/// Coin packs of the more-coins prompt, "CoinPack_1" to "CoinPack_6", as StoreManagerScript
-	/// grants them (entries 0..5 of its product list).
+	/// Coin packs of the more-coins prompt, "CoinPack_1" to "CoinPack_6": entries 0..5 of the
+	/// product list of StoreManagerScript, which sits on this object and grants them.
 	/// </summary>
-	static string[] CoinPackID = {
-		"cooking.express.my.restaurant.fivethousandcoins",
-		"cooking.express.my.restaurant.fourteenthousandcoins",
-		"cooking.express.my.restaurant.thirtyfivethousandcoins",
-		"cooking.express.my.restaurant.nintythousandcoins",
-		"cooking.express.my.restaurant.twolaccoins",
-		"cooking.express.my.restaurant.fivelaccoins"
-	};
+	const int CoinPackCount = 6;
 
-	const string StorePageURL = "https://play.google.com/store/apps/details?id=cooking.express.my.restaurant.ce.kitchen.restaurant.food.burger.chef";
+	const string StorePageURL = "https://www.example.com/store";
 	const string FeedbackURL = "https://www.example.com/feedback";
 	const string PrivacyPolicyURL = "https://www.example.com/privacy-policy";
 
@@ -518,7 +511,7 @@ public class ShopScript : MonoBehaviour {
 		LevelDataManager.ShopPromptAllOpenOrClosed = true;
 		MoreCoinsPopUp.transform.FindChild ("Panel_MoreCoinPopUp/MorePrompt").GetComponent<Animator> ().Play ("PromptControlAnim", -1, 0f);
 		// Pack prices come from the store's price list, which it fills in its Start.
-		for (int i = 0; i < CoinPackID.Length; i++) {
+		for (int i = 0; i < CoinPackCount; i++) {
 			if (StoreManagerScript.GooglePrice != null && StoreManagerScript.GooglePrice.Length > i) {
 				MoreCoinsPopUp.transform.FindChild ("Panel_MoreCoinPopUp/MorePrompt/CoinPack_" + (i + 1).ToString () + "/PriceLabel").GetComponent<UILabel> ().text = StoreManagerScript.GooglePrice [i];
 			}
@@ -534,7 +527,7 @@ public class ShopScript : MonoBehaviour {
 		soundManager.ButtonSoundPlay ();
 		string[] split = go.name.Split (new char[] { '_' });
 		int index = Convert.ToInt32 (split [1]) - 1;
-		GoogleIAB.purchaseProduct (CoinPackID [index], "payload that gets stored and returned");
+		GoogleIAB.purchaseProduct (GetComponent<StoreManagerScript> ().ItemsData [index], "payload that gets stored and returned");
 	}
 
 	void OnMoreCoinsCloseButton ()

@@ -36,7 +36,7 @@ public class StoreManagerScript : MonoBehaviour
 //******************************************************USED FOR AUTOMATIC VERIFICATION METHOD *******************************	
 	public static bool isOnceUpdateValue = false;
 
-	string[] ItemsData;    //FOR PUSHING THE ALL PACKAGED NAMES
+	public string[] ItemsData;    //FOR PUSHING THE ALL PACKAGED NAMES
 	public static int[] ItemsPrice;    //FOR PUSHING THE ALL PACKAGED PRICES NAMES
 	public static int ActualCash;
 	string[] PriceIndex;

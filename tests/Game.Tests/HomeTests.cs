@@ -7,22 +7,8 @@ using Xunit;
 /// The home scene: arrival, mode select, the two level maps, a day's target prompt, starting a day
 /// and the energy prompt.
 /// </summary>
-public class HomeTests : IDisposable
+public class HomeTests
 {
-	/// <summary>
-	/// The interstitial counter is a static that Boot does not reset; a new process starts it at 0
-	/// (left at 2..4 by an earlier run, it reaches 5 before any interstitial was requested).
-	/// </summary>
-	public HomeTests ()
-	{
-		AdsManager.showFullAddCounter = 0;
-	}
-
-	public void Dispose ()
-	{
-		AdsManager.showFullAddCounter = 0;
-	}
-
 	/// <summary>A LevelArray value with the first n days unlocked.</summary>
 	static string Days (int n)
 	{
