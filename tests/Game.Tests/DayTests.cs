@@ -1,0 +1,326 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// A day of mode 1 (GamePlay) from the map to the result panel: customers, ingredient boxes, the
+/// belt, the recipe match, the stars, the unlock and the cash.
+/// </summary>
+public class DayTests : IDisposable
+{
+	/// <summary>The interstitial counter is a static that Boot does not reset (see HomeTests).</summary>
+	public DayTests ()
+	{
+		AdsManager.showFullAddCounter = 0;
+	}
+
+	public void Dispose ()
+	{
+		AdsManager.showFullAddCounter = 0;
+	}
+
+	const string Root = "UI Root/";
+	const string Completed = "UI Root/Panel_LevelCompletedPrompt/prompt/";
+	const string Failed = "UI Root/Panel_LevelFailedPrompt/prompt/";
+
+	/// <summary>A returning player past every tutorial, with the first n days unlocked.</summary>
+	static Play Returning (int unlockedDays, params (string key, object value)[] more)
+	{
+		var prefs = new List<(string, object)> {
+			("heart", 10),
+			("level_tutorial_value", 1),
+			("second_level_tutorial_value", 1),
+			("third_level_tutorial_value", 1),
+			("fourth_level_tutorial_value", 1),
+			("fifth_level_tutorial_value", 1),
+			("LevelArray", Days (unlockedDays))
+		};
+		prefs.AddRange (more);
+		return Play.Home (prefs.ToArray ());
+	}
+
+	static string Days (int n)
+	{
+		return string.Join (",", Enumerable.Range (0, 66).Select (i => i < n ? "1" : "0"));
+	}
+
+	/// <summary>Day n chosen on the mode-1 map and started; the scene has been up for a moment.</summary>
+	static void ChooseDay (Play p, int day)
+	{
+		p.Run ("send UI Root OnPlayButton", "send UI Root OnMode_1_Button",
+			"send UI Root OnLevelClick UI Root/Panel_Levelplay/Levels/Page_1_Parent/Page1/Level_" + day);
+	}
+
+	static void StartDay (Play p)
+	{
+		p.Run ("send UI Root OnContinueButton", "wait 1");
+		Assert.Equal ("GamePlay", Application.loadedLevelName);
+	}
+
+	static NewGamePlay Game (Play p)
+	{
+		return p.Find ("UI Root").GetComponent<NewGamePlay> ();
+	}
+
+	/// <summary>The customers on the screen, seated or walking.</summary>
+	static charScript[] Customers (Play p)
+	{
+		Transform parent = p.Find (Root + "Panel_Gameplay").transform;
+		var found = new List<charScript> ();
+		for (int i = 0; i < parent.childCount; i++) {
+			found.AddRange (parent.GetChild (i).gameObject.GetComponents<charScript> ());
+		}
+		return found.ToArray ();
+	}
+
+	/// <summary>Seated customers showing their order and not served yet.</summary>
+	static charScript[] Waiting (Play p)
+	{
+		return Customers (p).Where (c => c.gameObject.tag == "customer" && c.transform.FindChild ("Parent").gameObject.activeSelf).ToArray ();
+	}
+
+	/// <summary>Taps the boxes of the ingredients, then the hand, and waits for the dish to be ready.</summary>
+	static void Cook (Play p, params int[] ingredients)
+	{
+		foreach (int id in ingredients) {
+			p.Run ("send UI Root OnFood_" + (id + 1));
+		}
+		p.Run ("send UI Root OnHandButton", "wait 2.1");
+	}
+
+	static bool ResultShown (Play p)
+	{
+		return p.Find (Root + "Panel_LevelCompletedPrompt").activeSelf || p.Find (Root + "Panel_LevelFailedPrompt").activeSelf;
+	}
+
+	/// <summary>
+	/// Runs the day to its result panel, cooking once for each newly seated customer that serve
+	/// picks, then lets the counters finish.
+	/// </summary>
+	static void PlayOut (Play p, Func<charScript, bool> serve)
+	{
+		var seen = new HashSet<charScript> ();
+		for (int step = 0; step < 600 && !ResultShown (p); step++) {
+			charScript next = Waiting (p).FirstOrDefault (c => !seen.Contains (c));
+			if (next == null) {
+				p.Run ("wait 0.5");
+				continue;
+			}
+			seen.Add (next);
+			if (serve (next)) {
+				Cook (p, next.productIngredientsIDs);
+			}
+		}
+		Assert.True (ResultShown (p));
+		p.Run ("wait 6");
+	}
+
+	static string Sprite (Play p, string path)
+	{
+		return p.Find (path).GetComponent<UI2DSprite> ().sprite2D.name;
+	}
+
+	static string[] Ticks (Play p, string panel)
+	{
+		return new[] { "DayTargetTick", "OnTimeTick", "CustomerServedTick" }.Select (t => Sprite (p, panel + "AllTick/" + t)).ToArray ();
+	}
+
+	static int[] Saved (string key)
+	{
+		return PlayerPrefsX.GetIntArray (key);
+	}
+
+	/// <summary>The texts of the toasts now on screen.</summary>
+	static string[] Toasts (Play p)
+	{
+		Transform dialog = p.Find (Root + "Panel_Dialog").transform;
+		var texts = new List<string> ();
+		for (int i = 0; i < dialog.childCount; i++) {
+			texts.Add (dialog.GetChild (i).FindChild ("Label").GetComponent<UILabel> ().text);
+		}
+		return texts.ToArray ();
+	}
+
+	[Fact]
+	public void AWonDaySavesThreeStarsUnlocksTheNextDayAndPaysEarningsTipAndBonus ()
+	{
+		using (Play p = Returning (1)) {
+			ChooseDay (p, 1);
+			StartDay (p);
+			Transform shutter = p.Find (Root + "CanopyShutter").transform;
+			Assert.Equal (1f, shutter.localScale.y);
+			Assert.Equal (new[] { true, true, true, false, false, false }, Game (p).availableSeatForCustomers);
+			p.Run ("wait 5");
+			Assert.Equal (0f, shutter.localScale.y);
+			Assert.True (p.Find (Root + "Open").activeSelf);
+
+			PlayOut (p, c => true);
+			Assert.True (p.Find (Root + "Panel_LevelCompletedPrompt").activeSelf);
+			Assert.Equal ("Day 1", p.Label (Completed + "uppertitle/DayLabel"));
+			Assert.Equal (new[] { "Tick", "Tick", "Tick" }, Ticks (p, Completed));
+			Assert.Equal (3, Saved ("StarsObtained") [0]);
+			Assert.Equal (1, Saved ("LevelArray") [1]);
+			// Two omelette burgers at ceil(1.25 x (2 + 2 + 4)) = 10 each, a tip by patience and
+			// a bonus of 2 per customer.
+			int tip = LevelDataManager.level_tip_price;
+			Assert.Equal ("20", p.Label (Completed + "AllLabels/Earning"));
+			Assert.Equal (tip.ToString (), p.Label (Completed + "AllLabels/ProfitLabel"));
+			Assert.Equal ("4", p.Label (Completed + "AllLabels/AllServedBonus"));
+			Assert.Equal (100 + 20 + tip + 4, p.Int ("Total_Cash"));
+			Assert.Equal (p.Int ("Total_Cash").ToString (), p.Label (Completed + "AllLabels/CashInCounter"));
+			Assert.Equal (new[] { 8, 8, 8, 10 }, Saved ("FoodTextValue").Take (4));
+
+			p.Run ("send UI Root OnLevelCompleteNextButton", "wait 2");
+			Assert.Equal ("HomePlay", Application.loadedLevelName);
+			Assert.True (p.Find (Root + "Panel_Levelplay").activeSelf);
+			Assert.False (p.Find (Root + "Panel_Levelplay/Levels/Page_1_Parent/Page1/Level_2/Lock").activeSelf);
+			p.AssertNoException ();
+		}
+	}
+
+	[Fact]
+	public void ADayWhoseCustomersAllLeaveUnpaidFailsAndUnlocksNothing ()
+	{
+		using (Play p = Returning (1)) {
+			ChooseDay (p, 1);
+			StartDay (p);
+			PlayOut (p, c => false);
+			Assert.True (p.Find (Root + "Panel_LevelFailedPrompt").activeSelf);
+			Assert.False (p.Find (Root + "Panel_LevelCompletedPrompt").activeSelf);
+			Assert.Equal ("Day 1", p.Label (Failed + "uppertitle/DayLabel"));
+			Assert.Equal (new[] { "Cross", "Cross", "Cross" }, Ticks (p, Failed));
+			Assert.True (p.Find (Failed + "InfoMessage").activeSelf);
+			Assert.Equal ("0", p.Label (Failed + "AllLabels/Earning"));
+			Assert.Equal (0, LevelDataManager.LevelArray [1]);
+			Assert.Equal (0, Saved ("LevelArray") [1]);
+			Assert.Equal (0, LevelDataManager.StarsObtained [0]);
+			Assert.Equal (100, p.Int ("Total_Cash"));
+			// Both customers counted as lost.
+			Assert.Equal (2, Saved ("AchievementValueArray") [20]);
+
+			p.Run ("send UI Root OnLevelFailedHomeButton", "wait 2");
+			Assert.Equal ("HomePlay", Application.loadedLevelName);
+			p.AssertNoException ();
+		}
+	}
+
+	[Fact]
+	public void StarsCountTheTargetTheClockAndEveryCustomerAndNeverFall ()
+	{
+		// Day 10 opens all six seats. A day already at 3 stars keeps them when a replay serves
+		// all but one customer before closing time (target and time: 2 stars).
+		string threeStars = string.Join (",", Enumerable.Range (0, 66).Select (i => i == 9 ? 3 : 0));
+		using (Play p = Returning (10, ("StarsObtained", threeStars))) {
+			ChooseDay (p, 10);
+			StartDay (p);
+			Assert.All (Game (p).availableSeatForCustomers, Assert.True);
+			charScript lost = null;
+			PlayOut (p, c => {
+				if (lost == null) {
+					lost = c;
+					return false;
+				}
+				return true;
+			});
+			Assert.True (p.Find (Root + "Panel_LevelCompletedPrompt").activeSelf);
+			Assert.Equal (new[] { "Tick", "Tick", "Cross" }, Ticks (p, Completed));
+			Assert.Equal ("0", p.Label (Completed + "AllLabels/AllServedBonus"));
+			Assert.Equal (LevelDataManager.level_Total_Customers - 1, LevelDataManager.customer_Served_Count);
+			Assert.Equal (3, Saved ("StarsObtained") [9]);
+			Assert.Equal (1, Saved ("LevelArray") [10]);
+			p.AssertNoException ();
+		}
+		// The target reached but the clock run out (a day whose clock is cut to 30 s): 1 star.
+		using (Play p = Returning (10)) {
+			ChooseDay (p, 10);
+			LevelDataManager.level_Time_Min = 0;
+			LevelDataManager.level_Time_Sec = 30;
+			StartDay (p);
+			// Three dishes of at least 10 reach the target of 30; the others are left to leave.
+			int served = 0;
+			PlayOut (p, c => served++ < 3);
+			Assert.True (LevelDataManager.level_collected_cash >= LevelDataManager.level_Target_Money);
+			Assert.True (p.Find (Root + "TimerBar").GetComponent<NewTimerScript> ().TimeFinish);
+			Assert.True (p.Find (Root + "Panel_LevelCompletedPrompt").activeSelf);
+			Assert.Equal (new[] { "Tick", "Cross", "Cross" }, Ticks (p, Completed));
+			Assert.Equal (1, Saved ("StarsObtained") [9]);
+			p.AssertNoException ();
+		}
+	}
+
+	[Fact]
+	public void ADishMatchesARecipeOnlyWithTheSameIngredientsInTheSameOrder ()
+	{
+		using (Play p = Returning (1)) {
+			ChooseDay (p, 1);
+			StartDay (p);
+			for (int i = 0; i < 40 && Waiting (p).Length == 0; i++) {
+				p.Run ("wait 0.5");
+			}
+			charScript customer = Waiting (p).First ();
+			Assert.Equal (new[] { 0, 1, 2 }, customer.productIngredientsIDs);
+
+			// One ingredient too many matches no recipe: the wrong dish rides past and is lost.
+			Cook (p, 0, 1, 2, 2);
+			GameObject wrong = p.Find (Root + "BarContent/DeliverFoodItem(Clone)");
+			Assert.Equal ("WrongDish", Sprite (p, Root + "BarContent/DeliverFoodItem(Clone)"));
+			Assert.Equal (1000, wrong.GetComponent<FoodOrder> ().foodindex);
+			p.Run ("wait 20");
+			Assert.Null (EngineHost.Lookup (Root + "BarContent/DeliverFoodItem(Clone)"));
+			Assert.Equal (0, LevelDataManager.level_collected_cash);
+			Assert.Equal ("customer", customer.gameObject.tag);
+
+			// The tray is sorted, so the taps may come in any order.
+			Cook (p, 2, 1, 0);
+			GameObject dish = p.Find (Root + "BarContent/DeliverFoodItem(Clone)");
+			Assert.Equal ("Omelette Burger", Sprite (p, Root + "BarContent/DeliverFoodItem(Clone)"));
+			Assert.Equal (0, dish.GetComponent<FoodOrder> ().foodindex);
+
+			// A customer takes only its own ingredients, in its own order.
+			customer.receiveOrder (dish, new[] { 2, 1, 0 });
+			customer.receiveOrder (dish, new[] { 0, 1 });
+			customer.receiveOrder (dish, new[] { 0, 1, 2, 2 });
+			Assert.Equal ("customer", customer.gameObject.tag);
+			p.Run ("wait 20");
+			Assert.Equal (1, LevelDataManager.customer_Served_Count);
+			Assert.Equal (10, LevelDataManager.level_collected_cash);
+			p.AssertNoException ();
+		}
+	}
+
+	[Fact]
+	public void IngredientBoxesSpendSavedStockAndRefuseWhenLockedEmptyFullOrCooking ()
+	{
+		string stock = "1," + string.Join (",", Enumerable.Repeat (10, 20));
+		using (Play p = Returning (1, ("FoodTextValue", stock))) {
+			ChooseDay (p, 1);
+			StartDay (p);
+			string box1 = Root + "FoodShelf/FoodBox_1/";
+			Assert.Equal ("1", p.Label (box1 + "TextValue"));
+
+			p.Run ("send UI Root OnHandButton");
+			Assert.Contains ("Add Ingredients", Toasts (p));
+			p.Run ("send UI Root OnFood_4");
+			Assert.Contains (ShopScript.LockedDescriptionName [3], Toasts (p));
+			Assert.Empty (Game (p).MakingIndex);
+
+			// The last bun top: the box empties, shows its plus and takes no more taps.
+			p.Run ("send UI Root OnFood_1", "send UI Root OnFood_1");
+			Assert.Equal ("0", p.Label (box1 + "TextValue"));
+			Assert.True (p.Find (box1 + "PlusObject").activeSelf);
+			Assert.Equal (0, Saved ("FoodTextValue") [0]);
+
+			// The tray holds five.
+			p.Run ("send UI Root OnFood_2", "send UI Root OnFood_2", "send UI Root OnFood_2", "send UI Root OnFood_2", "send UI Root OnFood_2");
+			Assert.Equal (new[] { 0, 1, 1, 1, 1 }, Game (p).MakingIndex);
+			Assert.Equal (6, Saved ("FoodTextValue") [1]);
+
+			p.Run ("send UI Root OnHandButton", "send UI Root OnFood_3");
+			Assert.Contains ("Hold on.Burger will need some time to prepare.", Toasts (p));
+			Assert.Equal (10, Saved ("FoodTextValue") [2]);
+			p.AssertNoException ();
+		}
+	}
+}
