@@ -36,10 +36,12 @@ public class Mode2Tests
 
 	/// <summary>
 	/// As a player does: each customer who sits down with an order gets its dish, made from the
-	/// ingredients the recipe book lists for it, until the day ends.
+	/// ingredients the recipe book lists for it, until the day ends. Returns what the dishes are
+	/// worth at the mode-2 prices: the ingredients plus a quarter, rounded up.
 	/// </summary>
-	static void ServeEveryone (Play p)
+	static int ServeEveryone (Play p)
 	{
+		int worth = 0;
 		GameObject completed = p.Find ("UI Root/Panel_LevelCompletedPrompt");
 		GameObject failed = p.Find ("UI Root/Panel_LevelFailedPrompt");
 		Transform seats = p.Find ("UI Root/Panel_Gameplay").transform;
@@ -49,23 +51,28 @@ public class Mode2Tests
 				.Where (c => c.name.StartsWith ("Customer_") && c.FindChild ("Parent").gameObject.activeSelf && ordered.Add (c.gameObject)).ToList ();
 			foreach (Transform customer in waiting) {
 				string dish = customer.FindChild ("Parent/Burger").GetComponent<UI2DSprite> ().sprite2D.name;
-				foreach (int ingredient in LevelDataManager.MenuMaterialProductId [Array.IndexOf (LevelDataManager.FoodItemsName2, dish)]) {
+				int[] recipe = LevelDataManager.MenuMaterialProductId [Array.IndexOf (LevelDataManager.FoodItemsName2, dish)];
+				foreach (int ingredient in recipe) {
 					p.Run ("send UI Root OnFood_" + (ingredient + 1));
 				}
+				worth += Mathf.CeilToInt (1.25f * recipe.Sum (i => LevelDataManager.FoodPrice2 [i]));
 				p.Run ("send UI Root OnHandButton", "wait 2.1");
 			}
 			p.Run ("wait 1");
 		}
 		p.Run ("wait 5");
+		return worth;
 	}
 
 	[Fact]
 	public void WonDaySavesMode2StarsAndUnlocksTheNextMode2Day ()
 	{
-		using (Play p = Player ()) {
+		// The top bread, in every dish of the day, was upgraded in mode 2 only: customers pay the
+		// mode-2 price.
+		using (Play p = Player (("FoodPrice2", "5,2,4,6,7,3,2,2,2,3,5,5,6,3,3,3,2,2,2,4,7"))) {
 			StartDay (p, "Page_1_Parent/Page1/Level_1");
 			Assert.Equal ("0/4", p.Label ("UI Root/CustomerBar/CustomerLabel"));
-			ServeEveryone (p);
+			int worth = ServeEveryone (p);
 
 			string panel = "UI Root/Panel_LevelCompletedPrompt/prompt/";
 			Assert.True (p.Find ("UI Root/Panel_LevelCompletedPrompt").activeSelf);
@@ -75,7 +82,7 @@ public class Mode2Tests
 			// Mode 1 keeps its own stars and days.
 			Assert.False (PlayerPrefs.HasKey ("StarsObtained"));
 			Assert.Equal (46, PlayerPrefsX.GetIntArray ("LevelArray").Sum ());
-			Assert.True (int.Parse (p.Label (panel + "AllLabels/Earning")) >= LevelDataManager.level_Target_Money);
+			Assert.Equal (worth.ToString (), p.Label (panel + "AllLabels/Earning"));
 			Assert.Equal (p.Int ("Total_Cash").ToString (), p.Label (panel + "AllLabels/CashInCounter"));
 			Assert.True (p.Int ("Total_Cash") > 100);
 			p.AssertNoException ();
