@@ -8,19 +8,8 @@ using Xunit;
 /// A day of mode 1 (GamePlay) from the map to the result panel: customers, ingredient boxes, the
 /// belt, the recipe match, the stars, the unlock and the cash.
 /// </summary>
-public class DayTests : IDisposable
+public class DayTests
 {
-	/// <summary>The interstitial counter is a static that Boot does not reset (see HomeTests).</summary>
-	public DayTests ()
-	{
-		AdsManager.showFullAddCounter = 0;
-	}
-
-	public void Dispose ()
-	{
-		AdsManager.showFullAddCounter = 0;
-	}
-
 	const string Root = "UI Root/";
 	const string Completed = "UI Root/Panel_LevelCompletedPrompt/prompt/";
 	const string Failed = "UI Root/Panel_LevelFailedPrompt/prompt/";
@@ -35,15 +24,10 @@ public class DayTests : IDisposable
 			("third_level_tutorial_value", 1),
 			("fourth_level_tutorial_value", 1),
 			("fifth_level_tutorial_value", 1),
-			("LevelArray", Days (unlockedDays))
+			("LevelArray", Play.Days (unlockedDays))
 		};
 		prefs.AddRange (more);
 		return Play.Home (prefs.ToArray ());
-	}
-
-	static string Days (int n)
-	{
-		return string.Join (",", Enumerable.Range (0, 66).Select (i => i < n ? "1" : "0"));
 	}
 
 	/// <summary>Day n chosen on the mode-1 map and started; the scene has been up for a moment.</summary>

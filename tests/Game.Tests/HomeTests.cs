@@ -9,12 +9,6 @@ using Xunit;
 /// </summary>
 public class HomeTests
 {
-	/// <summary>A LevelArray value with the first n days unlocked.</summary>
-	static string Days (int n)
-	{
-		return string.Join (",", Enumerable.Range (0, 66).Select (i => i < n ? "1" : "0"));
-	}
-
 	/// <summary>A StarsObtained value starting with these stars, the other days 0.</summary>
 	static string Stars (params int[] first)
 	{
@@ -35,7 +29,7 @@ public class HomeTests
 	[Fact]
 	public void ArrivalDrawsBothMapsTheSettingsAndTheShopBadge ()
 	{
-		using (Play p = Play.Home (("LevelArray", Days (20)), ("StarsObtained", Stars (3, 1)), ("LevelArray2", Days (2)),
+		using (Play p = Play.Home (("LevelArray", Play.Days (20)), ("StarsObtained", Stars (3, 1)), ("LevelArray2", Play.Days (2)),
 			       ("Total_Cash", 500), ("music_on", 1), ("sound_on", 0))) {
 			Assert.True (p.Find ("UI Root/Panel_Homeplay").activeSelf);
 			Assert.False (p.Find ("UI Root/Panel_Levelplay").activeSelf);
@@ -86,7 +80,7 @@ public class HomeTests
 	[Fact]
 	public void ModeButtonsOpenEachMapOnThePageOfItsLastUnlockedDay ()
 	{
-		using (Play p = Play.Home (("LevelArray", Days (20)), ("LevelArray2", Days (40)), ("ModeTwoUnlocked", 1))) {
+		using (Play p = Play.Home (("LevelArray", Play.Days (20)), ("LevelArray2", Play.Days (40)), ("ModeTwoUnlocked", 1))) {
 			HomeScript home = p.Find ("UI Root").GetComponent<HomeScript> ();
 			p.Run ("send UI Root OnPlayButton");
 			Assert.True (p.Find ("UI Root/Panel_ModePlay").activeSelf);
@@ -112,7 +106,7 @@ public class HomeTests
 	[Fact]
 	public void ModeTwoStaysLockedAndUnpaidUpTo45DaysAndOpensFrom46 ()
 	{
-		using (Play p = Play.Home (("LevelArray", Days (45)))) {
+		using (Play p = Play.Home (("LevelArray", Play.Days (45)))) {
 			HomeScript home = p.Find ("UI Root").GetComponent<HomeScript> ();
 			p.Run ("send UI Root OnPlayButton");
 			Assert.Equal (home.DisableColor, p.Find ("UI Root/Panel_ModePlay/Mode2Button").GetComponent<UI2DSprite> ().color);
@@ -124,7 +118,7 @@ public class HomeTests
 			Assert.False (p.Find ("UI Root/Panel_UnlockModePrompt").activeSelf);
 			p.AssertNoException ();
 		}
-		using (Play p = Play.Home (("LevelArray", Days (46)))) {
+		using (Play p = Play.Home (("LevelArray", Play.Days (46)))) {
 			HomeScript home = p.Find ("UI Root").GetComponent<HomeScript> ();
 			p.Run ("send UI Root OnPlayButton");
 			Assert.Equal (home.EnableColor, p.Find ("UI Root/Panel_ModePlay/Mode2Button").GetComponent<UI2DSprite> ().color);
@@ -173,7 +167,7 @@ public class HomeTests
 	[Fact]
 	public void AnUnlockedDayShowsItsTargetTimeAndCost ()
 	{
-		using (Play p = Play.Home (("LevelArray", Days (12)))) {
+		using (Play p = Play.Home (("LevelArray", Play.Days (12)))) {
 			string prompt = "UI Root/Panel_TargetPrompt/prompt/";
 			p.Run ("send UI Root OnPlayButton", "send UI Root OnMode_1_Button",
 				"send UI Root OnLevelClick UI Root/Panel_Levelplay/Levels/Page_1_Parent/Page1/Level_12", "wait 0.3");
@@ -217,7 +211,7 @@ public class HomeTests
 	[Fact]
 	public void StartingANewDayCostsTwoHeartsAndLoadsGamePlay ()
 	{
-		using (Play p = Play.Home (("heart", 10), ("LevelArray", Days (5)))) {
+		using (Play p = Play.Home (("heart", 10), ("LevelArray", Play.Days (5)))) {
 			p.Run ("send UI Root OnPlayButton", "send UI Root OnMode_1_Button",
 				"send UI Root OnLevelClick UI Root/Panel_Levelplay/Levels/Page_1_Parent/Page1/Level_5", "send UI Root OnContinueButton");
 			Assert.Equal (8, p.Int ("heart"));
@@ -232,7 +226,7 @@ public class HomeTests
 	[Fact]
 	public void TooFewHeartsOnTheModeTwoMapOpenTheEnergyPromptWithARunningCountdownAndUnpaidOffers ()
 	{
-		using (Play p = Play.Home (("heart", 1), ("ModeTwoUnlocked", 1), ("LevelArray2", Days (2)))) {
+		using (Play p = Play.Home (("heart", 1), ("ModeTwoUnlocked", 1), ("LevelArray2", Play.Days (2)))) {
 			string energy = "UI Root/Panel_TargetPrompt/EnergyPrompt";
 			p.Run ("send UI Root OnPlayButton", "send UI Root OnMode_2_Button",
 				"send UI Root OnLevelClick2 UI Root/Panel_Levelplay2/Levels_2/Page_1_Parent/Page1/Level_2", "send UI Root OnContinueButton", "wait 0.2");
@@ -258,7 +252,7 @@ public class HomeTests
 	[Fact]
 	public void AStarredDayStartsFreeAndLeavingItReopensThatMap ()
 	{
-		using (Play p = Play.Home (("heart", 1), ("ModeTwoUnlocked", 1), ("LevelArray2", Days (2)), ("StarsObtained2", Stars (2)))) {
+		using (Play p = Play.Home (("heart", 1), ("ModeTwoUnlocked", 1), ("LevelArray2", Play.Days (2)), ("StarsObtained2", Stars (2)))) {
 			p.Run ("send UI Root OnPlayButton", "send UI Root OnMode_2_Button",
 				"send UI Root OnLevelClick2 UI Root/Panel_Levelplay2/Levels_2/Page_1_Parent/Page1/Level_1");
 			Assert.Equal ("0", p.Label ("UI Root/Panel_TargetPrompt/prompt/ContinueButton/EnergyLabel"));

@@ -11,17 +11,11 @@ using Xunit;
 /// </summary>
 public class Mode2Tests
 {
-	/// <summary>A LevelArray value with the first n days unlocked.</summary>
-	static string Days (int n)
-	{
-		return string.Join (",", Enumerable.Range (0, 66).Select (i => i < n ? "1" : "0"));
-	}
-
 	/// <summary>A player with mode 2 open, arriving home; more prefs may follow.</summary>
 	static Play Player (params (string key, object value)[] prefs)
 	{
 		var all = new List<(string, object)> {
-			("LevelArray", Days (46)), ("level_tutorial_value", 1), ("second_level_tutorial_value", 1), ("third_level_tutorial_value", 1)
+			("LevelArray", Play.Days (46)), ("level_tutorial_value", 1), ("second_level_tutorial_value", 1), ("third_level_tutorial_value", 1)
 		};
 		all.AddRange (prefs);
 		return Play.Home (all.ToArray ());
@@ -94,7 +88,7 @@ public class Mode2Tests
 	{
 		// Day 19 brings the tuna sandwich, whose tuna (ingredient 12) costs another price in
 		// mode 2 than in mode 1.
-		using (Play p = Player (("LevelArray2", Days (19)))) {
+		using (Play p = Player (("LevelArray2", Play.Days (19)))) {
 			StartDay (p, "Page_2_Parent/Page2/Level_19");
 			const int Tuna = 12;
 			int price = LevelDataManager.FoodPrice2 [Tuna];
@@ -127,7 +121,7 @@ public class Mode2Tests
 		// Day 1 has stars in mode 2 only: after an action the pause panel offers no energy
 		// extras, and the replay costs no hearts.
 		string stars = "3" + string.Concat (Enumerable.Repeat (",0", 65));
-		using (Play p = Player (("LevelArray2", Days (2)), ("StarsObtained2", stars))) {
+		using (Play p = Player (("LevelArray2", Play.Days (2)), ("StarsObtained2", stars))) {
 			StartDay (p, "Page_1_Parent/Page1/Level_1");
 			int hearts = p.Int ("heart");
 			p.Run ("send UI Root OnFood_1", "send UI Root OnDustbinButton", "send UI Root OnPauseButton");

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -74,6 +75,12 @@ public sealed class Play : IDisposable
 				}
 			}
 		}
+	}
+
+	/// <summary>A LevelArray value with the first n days unlocked.</summary>
+	public static string Days (int n)
+	{
+		return string.Join (",", Enumerable.Range (0, 66).Select (i => i < n ? "1" : "0"));
 	}
 
 	public void Run (params string[] lines)

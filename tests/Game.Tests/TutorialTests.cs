@@ -14,11 +14,6 @@ public class TutorialTests
 		return string.Join (",", Enumerable.Range (0, 21).Select (i => i == box ? "1" : "10"));
 	}
 
-	static string Days (int n)
-	{
-		return string.Join (",", Enumerable.Range (0, 66).Select (i => i < n ? "1" : "0"));
-	}
-
 	static string[] Toasts (Play p)
 	{
 		Transform dialog = p.Find ("UI Root/Panel_Dialog").transform;
@@ -32,7 +27,7 @@ public class TutorialTests
 	/// </summary>
 	static Play EmptyBox (int mode, int box)
 	{
-		Play p = Play.Home (("level_tutorial_value", 1), ("Total_Cash", 100), ("LevelArray", Days (46)),
+		Play p = Play.Home (("level_tutorial_value", 1), ("Total_Cash", 100), ("LevelArray", Play.Days (46)),
 			(mode == 1 ? "FoodTextValue" : "FoodTextValue2", OneLeftIn (box)));
 		if (mode == 1) {
 			p.Run ("send UI Root OnLevelClick Level_1", "wait 0.5");
@@ -143,7 +138,7 @@ public class TutorialTests
 	[Fact]
 	public void RecipeBookTutorialOnDayThreeShowsTheFirstRecipe ()
 	{
-		using (Play p = Play.Home (("level_tutorial_value", 1), ("second_level_tutorial_value", 1), ("fifth_level_tutorial_value", 1), ("LevelArray", Days (3)))) {
+		using (Play p = Play.Home (("level_tutorial_value", 1), ("second_level_tutorial_value", 1), ("fifth_level_tutorial_value", 1), ("LevelArray", Play.Days (3)))) {
 			// The day's new-recipe popup goes away, then the book is pointed at.
 			p.Run ("send UI Root OnLevelClick Level_3", "wait 0.5", "send UI Root OnContinueButton", "wait 11");
 			Assert.Equal ("Tap on the recipe book.", p.Label ("UI Root/TutorialOn/TutBox/TutLabel"));
