@@ -25,19 +25,13 @@ namespace GoogleMobileAds.Api
 
 	public class AdSize
 	{
-		public int Width { get; private set; }
-		public int Height { get; private set; }
-
 		public AdSize (int width, int height)
 		{
-			Width = width;
-			Height = height;
 		}
 	}
 
 	public class AdFailedToLoadEventArgs : EventArgs
 	{
-		public string Message { get; set; }
 	}
 
 	public class CustomNativeEventArgs : EventArgs

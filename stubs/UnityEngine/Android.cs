@@ -1,15 +1,11 @@
 // Stand-in for the Unity engine (UnityEngine): AndroidJavaClass/AndroidJavaObject, a device bridge that does nothing and never throws.
-using System;
 
 namespace UnityEngine
 {
-	public class AndroidJavaObject : IDisposable
+	public class AndroidJavaObject
 	{
-		readonly string className;
-
 		public AndroidJavaObject (string className, params object[] args)
 		{
-			this.className = className;
 		}
 
 		public void Call (string methodName, params object[] args)
@@ -40,21 +36,12 @@ namespace UnityEngine
 			return Result<T> (fieldName);
 		}
 
-		public T Get<T> (string fieldName)
-		{
-			return GetStatic<T> (fieldName);
-		}
-
 		static T Result<T> (string name)
 		{
 			if (typeof(T) == typeof(AndroidJavaObject)) {
 				return (T)(object)new AndroidJavaObject (name);
 			}
 			return default(T);
-		}
-
-		public void Dispose ()
-		{
 		}
 	}
 

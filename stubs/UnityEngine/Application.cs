@@ -78,21 +78,12 @@ namespace UnityEngine
 			unscaledValue += unscaledDelta;
 		}
 
-		/// <summary>Scaled seconds since Boot.</summary>
-		public static float time {
-			get { return (float)timeValue; }
-		}
-
 		public static float deltaTime {
 			get { return delta; }
 		}
 
 		public static float unscaledDeltaTime {
 			get { return unscaledDelta; }
-		}
-
-		public static float unscaledTime {
-			get { return (float)unscaledValue; }
 		}
 
 		/// <summary>Unscaled engine seconds since Boot (the fixed step, not the wall clock).</summary>
@@ -211,16 +202,6 @@ namespace UnityEngine
 			return current.Contains (key);
 		}
 
-		public static bool GetKey (KeyCode key)
-		{
-			return current.Contains (key);
-		}
-
-		public static bool GetKeyUp (KeyCode key)
-		{
-			return false;
-		}
-
 		public static bool GetMouseButtonDown (int button)
 		{
 			return button == 0 && mouseDown && !mouseWasDown;
@@ -231,17 +212,8 @@ namespace UnityEngine
 			return button == 0 && !mouseDown && mouseWasDown;
 		}
 
-		public static bool GetMouseButton (int button)
-		{
-			return button == 0 && mouseDown;
-		}
-
 		public static Vector3 mousePosition {
 			get { return mouse; }
-		}
-
-		public static int touchCount {
-			get { return 0; }
 		}
 	}
 
@@ -384,12 +356,6 @@ namespace UnityEngine
 			dirty = true;
 		}
 
-		public static void SetFloat (string key, float value)
-		{
-			Values [key] = value;
-			dirty = true;
-		}
-
 		public static void SetString (string key, string value)
 		{
 			Values [key] = value ?? "";
@@ -405,11 +371,6 @@ namespace UnityEngine
 		{
 			object v;
 			return Values.TryGetValue (key, out v) && v is int ? (int)v : defaultValue;
-		}
-
-		public static float GetFloat (string key)
-		{
-			return GetFloat (key, 0f);
 		}
 
 		public static float GetFloat (string key, float defaultValue)
@@ -446,16 +407,6 @@ namespace UnityEngine
 		public static void Log (object message)
 		{
 			Console.WriteLine (message == null ? "Null" : message.ToString ());
-		}
-
-		public static void LogWarning (object message)
-		{
-			Log (message);
-		}
-
-		public static void LogError (object message)
-		{
-			Log (message);
 		}
 	}
 }

@@ -135,19 +135,6 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>The live scene roots (not prefabs).</summary>
-		public static IEnumerable<GameObject> Roots {
-			get {
-				List<GameObject> list = new List<GameObject> ();
-				foreach (GameObject go in roots) {
-					if (!go.destroyed) {
-						list.Add (go);
-					}
-				}
-				return list;
-			}
-		}
-
 		/// <summary>Like GameObject.Find (name or path suffix) but never makes an object: an active match
 		/// first, else an inactive one (so a host can show or tap what Find would not see), else null.</summary>
 		public static GameObject Lookup (string path)
@@ -161,7 +148,7 @@ namespace UnityEngine
 			return new GameObject (name, true);
 		}
 
-		/// <summary>GetKeyDown/GetKey report the key during the next frame only.</summary>
+		/// <summary>GetKeyDown reports the key during the next frame only.</summary>
 		public static void PressKey (KeyCode key)
 		{
 			Input.Press (key);
@@ -177,19 +164,6 @@ namespace UnityEngine
 		public static void UsePrefsFile (string path)
 		{
 			PlayerPrefs.UseFile (path);
-		}
-
-		/// <summary>The app going to the background (true) or back (false): OnApplicationFocus and
-		/// OnApplicationPause to every active script, in the order a device sends them.</summary>
-		public static void Pause (bool paused)
-		{
-			if (paused) {
-				Broadcast ("OnApplicationFocus", false);
-				Broadcast ("OnApplicationPause", true);
-			} else {
-				Broadcast ("OnApplicationPause", false);
-				Broadcast ("OnApplicationFocus", true);
-			}
 		}
 
 		/// <summary>Prints an exception caught from a script callback as one line and keeps it in Exceptions.</summary>
@@ -548,7 +522,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Sends a message with no or one argument to every active script (OnApplicationQuit/Pause/Focus).</summary>
+		/// <summary>Sends a message with no or one argument to every active script (OnApplicationQuit).</summary>
 		static void Broadcast (string message, object arg)
 		{
 			foreach (MonoBehaviour mb in live.ToArray ()) {

@@ -1,51 +1,9 @@
-// Stand-in for the Unity engine (UnityEngine): Vector2, Vector3, Quaternion, Color, Color32, Rect, Mathf and Random.
+// Stand-in for the Unity engine (UnityEngine): Vector3, Quaternion, Color, Color32, Rect, Mathf and Random.
 using System;
 using System.Globalization;
 
 namespace UnityEngine
 {
-	public struct Vector2
-	{
-		public float x, y;
-
-		public Vector2 (float x, float y)
-		{
-			this.x = x;
-			this.y = y;
-		}
-
-		public static Vector2 zero { get { return new Vector2 (0f, 0f); } }
-
-		public static Vector2 one { get { return new Vector2 (1f, 1f); } }
-
-		public float magnitude { get { return (float)Math.Sqrt (x * x + y * y); } }
-
-		public static Vector2 operator + (Vector2 a, Vector2 b) { return new Vector2 (a.x + b.x, a.y + b.y); }
-
-		public static Vector2 operator - (Vector2 a, Vector2 b) { return new Vector2 (a.x - b.x, a.y - b.y); }
-
-		public static Vector2 operator * (Vector2 a, float d) { return new Vector2 (a.x * d, a.y * d); }
-
-		public static Vector2 operator / (Vector2 a, float d) { return new Vector2 (a.x / d, a.y / d); }
-
-		public static bool operator == (Vector2 a, Vector2 b) { return (a - b).magnitude < 1e-5f; }
-
-		public static bool operator != (Vector2 a, Vector2 b) { return !(a == b); }
-
-		public static implicit operator Vector3 (Vector2 v) { return new Vector3 (v.x, v.y, 0f); }
-
-		public static implicit operator Vector2 (Vector3 v) { return new Vector2 (v.x, v.y); }
-
-		public override bool Equals (object other) { return other is Vector2 v && x.Equals (v.x) && y.Equals (v.y); }
-
-		public override int GetHashCode () { return x.GetHashCode () ^ (y.GetHashCode () << 2); }
-
-		public override string ToString ()
-		{
-			return string.Format (CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y);
-		}
-	}
-
 	public struct Vector3
 	{
 		public float x, y, z;
@@ -57,62 +15,19 @@ namespace UnityEngine
 			this.z = z;
 		}
 
-		public Vector3 (float x, float y)
-		{
-			this.x = x;
-			this.y = y;
-			this.z = 0f;
-		}
-
 		public static Vector3 zero { get { return new Vector3 (0f, 0f, 0f); } }
 
 		public static Vector3 one { get { return new Vector3 (1f, 1f, 1f); } }
-
-		public static Vector3 up { get { return new Vector3 (0f, 1f, 0f); } }
-
-		public static Vector3 down { get { return new Vector3 (0f, -1f, 0f); } }
-
-		public static Vector3 left { get { return new Vector3 (-1f, 0f, 0f); } }
-
-		public static Vector3 right { get { return new Vector3 (1f, 0f, 0f); } }
-
-		public static Vector3 forward { get { return new Vector3 (0f, 0f, 1f); } }
-
-		public static Vector3 back { get { return new Vector3 (0f, 0f, -1f); } }
-
-		public float this [int index] {
-			get { return index == 0 ? x : index == 1 ? y : z; }
-			set {
-				if (index == 0) {
-					x = value;
-				} else if (index == 1) {
-					y = value;
-				} else {
-					z = value;
-				}
-			}
-		}
 
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 
 		public float magnitude { get { return (float)Math.Sqrt (x * x + y * y + z * z); } }
 
-		public Vector3 normalized {
-			get {
-				float m = magnitude;
-				return m > 1e-5f ? this / m : zero;
-			}
-		}
-
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z); }
 
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z); }
 
-		public static Vector3 operator - (Vector3 a) { return new Vector3 (-a.x, -a.y, -a.z); }
-
 		public static Vector3 operator * (Vector3 a, float d) { return new Vector3 (a.x * d, a.y * d, a.z * d); }
-
-		public static Vector3 operator * (float d, Vector3 a) { return new Vector3 (a.x * d, a.y * d, a.z * d); }
 
 		public static Vector3 operator / (Vector3 a, float d) { return new Vector3 (a.x / d, a.y / d, a.z / d); }
 
@@ -122,26 +37,6 @@ namespace UnityEngine
 		public static bool operator != (Vector3 a, Vector3 b) { return !(a == b); }
 
 		public static Vector3 Scale (Vector3 a, Vector3 b) { return new Vector3 (a.x * b.x, a.y * b.y, a.z * b.z); }
-
-		public static float Dot (Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
-
-		public static Vector3 Cross (Vector3 a, Vector3 b)
-		{
-			return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
-		}
-
-		public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
-
-		public static Vector3 Lerp (Vector3 a, Vector3 b, float t)
-		{
-			t = Mathf.Clamp01 (t);
-			return new Vector3 (a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-		}
-
-		public static Vector3 LerpUnclamped (Vector3 a, Vector3 b, float t)
-		{
-			return new Vector3 (a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-		}
 
 		/// <summary>Moves current toward target by at most maxDistanceDelta, landing exactly on target.</summary>
 		public static Vector3 MoveTowards (Vector3 current, Vector3 target, float maxDistanceDelta)
@@ -177,14 +72,6 @@ namespace UnityEngine
 		}
 
 		public static Quaternion identity { get { return new Quaternion (0f, 0f, 0f, 1f); } }
-
-		public static Quaternion AngleAxis (float angle, Vector3 axis)
-		{
-			Vector3 n = axis.normalized;
-			double h = angle * Math.PI / 360.0;
-			float s = (float)Math.Sin (h);
-			return new Quaternion (n.x * s, n.y * s, n.z * s, (float)Math.Cos (h));
-		}
 
 		/// <summary>Rotation by z degrees around z, then x around x, then y around y (Unity's order).</summary>
 		public static Quaternion Euler (float x, float y, float z)
@@ -262,15 +149,6 @@ namespace UnityEngine
 				(xz - wy) * v.x + (yz + wx) * v.y + (1f - (xx + yy)) * v.z);
 		}
 
-		public static float Dot (Quaternion a, Quaternion b)
-		{
-			return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-		}
-
-		public static bool operator == (Quaternion a, Quaternion b) { return Dot (a, b) > 0.999999f; }
-
-		public static bool operator != (Quaternion a, Quaternion b) { return !(a == b); }
-
 		public override bool Equals (object other) { return other is Quaternion q && x.Equals (q.x) && y.Equals (q.y) && z.Equals (q.z) && w.Equals (q.w); }
 
 		public override int GetHashCode () { return x.GetHashCode () ^ (y.GetHashCode () << 2) ^ (z.GetHashCode () >> 2) ^ (w.GetHashCode () >> 1); }
@@ -293,41 +171,7 @@ namespace UnityEngine
 			this.a = a;
 		}
 
-		public Color (float r, float g, float b) : this (r, g, b, 1f)
-		{
-		}
-
 		public static Color white { get { return new Color (1f, 1f, 1f, 1f); } }
-
-		public static Color black { get { return new Color (0f, 0f, 0f, 1f); } }
-
-		public static Color clear { get { return new Color (0f, 0f, 0f, 0f); } }
-
-		public static Color red { get { return new Color (1f, 0f, 0f, 1f); } }
-
-		public static Color green { get { return new Color (0f, 1f, 0f, 1f); } }
-
-		public static Color blue { get { return new Color (0f, 0f, 1f, 1f); } }
-
-		public static Color yellow { get { return new Color (1f, 0.92156863f, 0.015686275f, 1f); } }
-
-		public static Color gray { get { return new Color (0.5f, 0.5f, 0.5f, 1f); } }
-
-		public static Color grey { get { return gray; } }
-
-		public static Color Lerp (Color a, Color b, float t)
-		{
-			t = Mathf.Clamp01 (t);
-			return new Color (a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
-		}
-
-		public static Color operator * (Color c, float d) { return new Color (c.r * d, c.g * d, c.b * d, c.a * d); }
-
-		public static Color operator * (Color x, Color y) { return new Color (x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a); }
-
-		public static Color operator + (Color x, Color y) { return new Color (x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a); }
-
-		public static Color operator - (Color x, Color y) { return new Color (x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a); }
 
 		public static bool operator == (Color x, Color y) { return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a; }
 
@@ -359,58 +203,20 @@ namespace UnityEngine
 		{
 			return new Color (c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
 		}
-
-		public static implicit operator Color32 (Color c)
-		{
-			return new Color32 (ToByte (c.r), ToByte (c.g), ToByte (c.b), ToByte (c.a));
-		}
-
-		static byte ToByte (float f)
-		{
-			return (byte)Math.Round (Mathf.Clamp01 (f) * 255f);
-		}
 	}
 
 	public struct Rect
 	{
-		public float x, y, width, height;
-
 		public Rect (float x, float y, float width, float height)
 		{
-			this.x = x;
-			this.y = y;
-			this.width = width;
-			this.height = height;
 		}
-
-		public float xMin { get { return x; } }
-
-		public float yMin { get { return y; } }
-
-		public float xMax { get { return x + width; } }
-
-		public float yMax { get { return y + height; } }
 	}
 
 	public static class Mathf
 	{
 		public const float PI = (float)Math.PI;
-		public const float Deg2Rad = (float)(Math.PI / 180.0);
-		public const float Rad2Deg = (float)(180.0 / Math.PI);
-		public const float Infinity = float.PositiveInfinity;
-		public const float NegativeInfinity = float.NegativeInfinity;
-		public static readonly float Epsilon = float.Epsilon;
 
 		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01 (t); }
-
-		public static float LerpUnclamped (float a, float b, float t) { return a + (b - a) * t; }
-
-		public static float InverseLerp (float a, float b, float value)
-		{
-			return a != b ? Clamp01 ((value - a) / (b - a)) : 0f;
-		}
-
-		public static float Clamp (float value, float min, float max) { return value < min ? min : value > max ? max : value; }
 
 		public static int Clamp (int value, int min, int max) { return value < min ? min : value > max ? max : value; }
 
@@ -420,78 +226,12 @@ namespace UnityEngine
 
 		public static float Abs (float value) { return Math.Abs (value); }
 
-		public static float Min (float a, float b) { return a < b ? a : b; }
-
-		public static int Min (int a, int b) { return a < b ? a : b; }
-
-		public static float Max (float a, float b) { return a > b ? a : b; }
-
-		public static int Max (int a, int b) { return a > b ? a : b; }
-
 		public static int CeilToInt (float f) { return (int)Math.Ceiling (f); }
 
 		public static int FloorToInt (float f) { return (int)Math.Floor (f); }
 
 		/// <summary>Rounds half to even, as Unity does.</summary>
 		public static int RoundToInt (float f) { return (int)Math.Round (f); }
-
-		public static float Round (float f) { return (float)Math.Round (f); }
-
-		public static float Ceil (float f) { return (float)Math.Ceiling (f); }
-
-		public static float Floor (float f) { return (float)Math.Floor (f); }
-
-		public static float Sign (float f) { return f >= 0f ? 1f : -1f; }
-
-		public static float Sqrt (float f) { return (float)Math.Sqrt (f); }
-
-		public static float Pow (float f, float p) { return (float)Math.Pow (f, p); }
-
-		public static float Exp (float power) { return (float)Math.Exp (power); }
-
-		public static float Log (float f) { return (float)Math.Log (f); }
-
-		public static float Sin (float f) { return (float)Math.Sin (f); }
-
-		public static float Cos (float f) { return (float)Math.Cos (f); }
-
-		public static float Tan (float f) { return (float)Math.Tan (f); }
-
-		public static float Asin (float f) { return (float)Math.Asin (f); }
-
-		public static float Acos (float f) { return (float)Math.Acos (f); }
-
-		public static float Atan (float f) { return (float)Math.Atan (f); }
-
-		public static float Atan2 (float y, float x) { return (float)Math.Atan2 (y, x); }
-
-		public static bool Approximately (float a, float b)
-		{
-			return Math.Abs (b - a) < Math.Max (1E-06f * Math.Max (Math.Abs (a), Math.Abs (b)), float.Epsilon * 8f);
-		}
-
-		public static float MoveTowards (float current, float target, float maxDelta)
-		{
-			if (Math.Abs (target - current) <= maxDelta) {
-				return target;
-			}
-			return current + Sign (target - current) * maxDelta;
-		}
-
-		public static float Repeat (float t, float length) { return Clamp (t - Floor (t / length) * length, 0f, length); }
-
-		public static float PingPong (float t, float length)
-		{
-			t = Repeat (t, length * 2f);
-			return length - Math.Abs (t - length);
-		}
-
-		public static float SmoothStep (float from, float to, float t)
-		{
-			t = Clamp01 (t);
-			t = -2f * t * t * t + 3f * t * t;
-			return to * t + from * (1f - t);
-		}
 	}
 
 	/// <summary>Seedable xorshift128 generator; EngineHost.Boot seeds it with a fixed value.</summary>
@@ -510,10 +250,6 @@ namespace UnityEngine
 			s1 = s0 * 1812433253u + 1u;
 			s2 = s1 * 1812433253u + 1u;
 			s3 = s2 * 1812433253u + 1u;
-		}
-
-		public static int seed {
-			set { InitState (value); }
 		}
 
 		static uint Next ()

@@ -6,10 +6,6 @@ namespace UnityEngine
 	/// <summary>A blank placeholder: a name and nothing else.</summary>
 	public class Sprite : Object
 	{
-		public Sprite ()
-		{
-		}
-
 		public Sprite (string name)
 		{
 			this.name = name;
@@ -31,24 +27,11 @@ namespace UnityEngine
 	public enum TextureFormat
 	{
 		RGB24 = 3,
-		RGBA32 = 4,
 	}
 
 	public class Texture2D : Texture
 	{
-		public readonly int width, height;
-
-		public Texture2D (string name) : base (name)
-		{
-		}
-
-		public Texture2D (int width, int height)
-		{
-			this.width = width;
-			this.height = height;
-		}
-
-		public Texture2D (int width, int height, TextureFormat format, bool mipChain) : this (width, height)
+		public Texture2D (int width, int height, TextureFormat format, bool mipChain)
 		{
 		}
 
@@ -67,26 +50,10 @@ namespace UnityEngine
 		}
 	}
 
-	public class Material : Object
-	{
-		public Material ()
-		{
-		}
-
-		public Material (string name)
-		{
-			this.name = name;
-		}
-	}
-
 	public class AudioClip : Object
 	{
 		/// <summary>Seconds a non-looping play lasts (placeholders have no sound).</summary>
 		public float length = 1f;
-
-		public AudioClip ()
-		{
-		}
 
 		public AudioClip (string name)
 		{
@@ -101,9 +68,7 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool loop;
-		public bool mute;
-		public bool playOnAwake = true;
-		/// <summary>The clip last started by Play or PlayOneShot.</summary>
+		/// <summary>The clip last started by Play.</summary>
 		public AudioClip lastPlayed;
 		public int playCount;
 		bool playing;
@@ -152,19 +117,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void PlayOneShot (AudioClip clip)
-		{
-			PlayOneShot (clip, 1f);
-		}
-
-		public void PlayOneShot (AudioClip clip, float volumeScale)
-		{
-			if (clip != null) {
-				lastPlayed = clip;
-				playCount++;
-			}
-		}
-
 		public static void PlayClipAtPoint (AudioClip clip, Vector3 position)
 		{
 			if (clip != null) {
@@ -192,15 +144,6 @@ namespace UnityEngine
 			playCount++;
 			return true;
 		}
-
-		public void CrossFade (string animation)
-		{
-			Play (animation);
-		}
-
-		public void Stop ()
-		{
-		}
 	}
 
 	/// <summary>Records the last state it was told to play.</summary>
@@ -225,14 +168,11 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public string sortingLayerName = "Default";
-		public int sortingOrder;
-		public Material material;
 	}
 
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
-		public Color color = Color.white;
 	}
 
 	public class TrailRenderer : Renderer
@@ -243,21 +183,10 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public float simulatedTime;
-		public bool isPlaying;
 
 		public void Simulate (float t, bool withChildren, bool restart)
 		{
 			simulatedTime = restart ? t : simulatedTime + t;
-		}
-
-		public void Play ()
-		{
-			isPlaying = true;
-		}
-
-		public void Stop ()
-		{
-			isPlaying = false;
 		}
 	}
 }
@@ -267,7 +196,6 @@ namespace UnityEngine.UI
 	public class Image : MonoBehaviour
 	{
 		public Color color = Color.white;
-		public Sprite sprite;
 	}
 }
 

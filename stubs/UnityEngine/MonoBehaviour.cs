@@ -32,52 +32,10 @@ namespace UnityEngine
 			Coroutines.Stop (this, methodName);
 		}
 
-		public void StopCoroutine (IEnumerator routine)
-		{
-			Coroutines.Stop (this, routine);
-		}
-
-		public void StopCoroutine (Coroutine routine)
-		{
-			if (routine != null) {
-				routine.done = true;
-			}
-		}
-
-		public void StopAllCoroutines ()
-		{
-			Coroutines.StopAll (this);
-		}
-
 		/// <summary>Calls the method by name after time seconds of scaled time.</summary>
 		public void Invoke (string methodName, float time)
 		{
 			Coroutines.AddInvoke (this, methodName, time, -1f);
-		}
-
-		public void InvokeRepeating (string methodName, float time, float repeatRate)
-		{
-			Coroutines.AddInvoke (this, methodName, time, repeatRate);
-		}
-
-		public void CancelInvoke ()
-		{
-			Coroutines.CancelInvoke (this, null);
-		}
-
-		public void CancelInvoke (string methodName)
-		{
-			Coroutines.CancelInvoke (this, methodName);
-		}
-
-		public bool IsInvoking (string methodName)
-		{
-			return Coroutines.IsInvoking (this, methodName);
-		}
-
-		public static void print (object message)
-		{
-			Debug.Log (message);
 		}
 	}
 
@@ -111,7 +69,6 @@ namespace UnityEngine
 
 		internal MonoBehaviour owner;
 		internal string methodName;
-		internal IEnumerator routine;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator> ();
 		internal bool done;
 		internal Wait wait;
@@ -151,7 +108,7 @@ namespace UnityEngine
 				Console.WriteLine ("Coroutine couldn't be started because the game object '" + (owner == null ? "null" : owner.name) + "' is inactive!");
 				return null;
 			}
-			Coroutine co = new Coroutine { owner = owner, methodName = name, routine = routine };
+			Coroutine co = new Coroutine { owner = owner, methodName = name };
 			co.stack.Push (routine);
 			running.Add (co);
 			Step (co);
@@ -180,15 +137,6 @@ namespace UnityEngine
 		{
 			foreach (Coroutine co in running) {
 				if (co.owner == (object)owner && co.methodName == name) {
-					co.done = true;
-				}
-			}
-		}
-
-		internal static void Stop (MonoBehaviour owner, IEnumerator routine)
-		{
-			foreach (Coroutine co in running) {
-				if (co.owner == (object)owner && co.routine == routine) {
 					co.done = true;
 				}
 			}
@@ -315,25 +263,6 @@ namespace UnityEngine
 		internal static void AddInvoke (MonoBehaviour owner, string name, float time, float repeat)
 		{
 			invokes.Add (new Invocation { owner = owner, name = name, due = Time.timeValue + time, repeat = repeat });
-		}
-
-		internal static void CancelInvoke (MonoBehaviour owner, string name)
-		{
-			foreach (Invocation inv in invokes) {
-				if (inv.owner == (object)owner && (name == null || inv.name == name)) {
-					inv.cancelled = true;
-				}
-			}
-		}
-
-		internal static bool IsInvoking (MonoBehaviour owner, string name)
-		{
-			foreach (Invocation inv in invokes) {
-				if (!inv.cancelled && inv.owner == (object)owner && inv.name == name) {
-					return true;
-				}
-			}
-			return false;
 		}
 
 		/// <summary>Calls the Invokes that are due on scaled time.</summary>

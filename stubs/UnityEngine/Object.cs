@@ -48,11 +48,6 @@ namespace UnityEngine
 			set { objectName = value ?? ""; }
 		}
 
-		public int GetInstanceID ()
-		{
-			return id;
-		}
-
 		public override string ToString ()
 		{
 			return name + " (" + GetType ().FullName + ")";
@@ -87,11 +82,6 @@ namespace UnityEngine
 			return !(a == b);
 		}
 
-		public static implicit operator bool (Object o)
-		{
-			return !IsNull (o);
-		}
-
 		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			return (T)Cloner.Instantiate (original, position, rotation, true);
@@ -114,14 +104,6 @@ namespace UnityEngine
 				return;
 			}
 			EngineHost.ScheduleDestroy (obj, t);
-		}
-
-		public static void DestroyImmediate (Object obj)
-		{
-			if (obj == null) {
-				return;
-			}
-			EngineHost.DestroyNow (obj);
 		}
 
 		public static void DontDestroyOnLoad (Object target)
@@ -155,13 +137,6 @@ namespace UnityEngine
 		{
 		}
 
-		public GameObject (string name, params Type[] components) : this (name, false)
-		{
-			foreach (Type t in components) {
-				AddComponent (t);
-			}
-		}
-
 		internal GameObject (string name, bool prefab)
 		{
 			prefabRoot = prefab;
@@ -192,11 +167,6 @@ namespace UnityEngine
 		public string tag {
 			get { return tagValue; }
 			set { tagValue = value ?? "Untagged"; }
-		}
-
-		public bool CompareTag (string tag)
-		{
-			return tagValue == tag;
 		}
 
 		public int layer { get; set; }
@@ -249,14 +219,6 @@ namespace UnityEngine
 			get { return GetComponent<AudioSource> (); }
 		}
 
-		public ParticleSystem particleSystem {
-			get { return GetComponent<ParticleSystem> (); }
-		}
-
-		public Renderer renderer {
-			get { return GetComponent<Renderer> (); }
-		}
-
 		/// <summary>The first component of type T; an engine or stand-in component is added on first use,
 		/// a game script is not (null when absent).</summary>
 		public T GetComponent<T> ()
@@ -296,11 +258,6 @@ namespace UnityEngine
 				}
 			}
 			return found.ToArray ();
-		}
-
-		public T GetComponentInChildren<T> ()
-		{
-			return trans.FindInChildren<T> (false);
 		}
 
 		public T[] GetComponentsInChildren<T> (bool includeInactive = false)
@@ -349,17 +306,6 @@ namespace UnityEngine
 			EngineHost.SendMessage (this, methodName, value, options);
 		}
 
-		public void BroadcastMessage (string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool received = false;
-			foreach (GameObject go in trans.SelfAndDescendants ()) {
-				received |= EngineHost.SendMessage (go, methodName, value, SendMessageOptions.DontRequireReceiver);
-			}
-			if (!received && options == SendMessageOptions.RequireReceiver) {
-				EngineHost.NoReceiver (methodName);
-			}
-		}
-
 		/// <summary>The active scene object with that name, or with that path suffix ("a/b/c").
 		/// When no object of that name exists in the scene at all, it is made on first use.</summary>
 		public static GameObject Find (string name)
@@ -370,12 +316,6 @@ namespace UnityEngine
 		public static GameObject[] FindGameObjectsWithTag (string tag)
 		{
 			return EngineHost.FindWithTag (tag);
-		}
-
-		public static GameObject FindWithTag (string tag)
-		{
-			GameObject[] all = EngineHost.FindWithTag (tag);
-			return all.Length > 0 ? all [0] : null;
 		}
 	}
 
@@ -405,16 +345,6 @@ namespace UnityEngine
 			}
 		}
 
-		public string tag {
-			get { return gameObjectRef.tag; }
-			set { gameObjectRef.tag = value; }
-		}
-
-		public bool CompareTag (string tag)
-		{
-			return gameObjectRef.CompareTag (tag);
-		}
-
 		public ParticleSystem particleSystem {
 			get { return gameObjectRef.GetComponent<ParticleSystem> (); }
 		}
@@ -423,65 +353,14 @@ namespace UnityEngine
 			get { return gameObjectRef.GetComponent<Renderer> (); }
 		}
 
-		public AudioSource audio {
-			get { return gameObjectRef.GetComponent<AudioSource> (); }
-		}
-
 		public T GetComponent<T> ()
 		{
 			return gameObjectRef.GetComponent<T> ();
 		}
 
-		public Component GetComponent (Type type)
-		{
-			return gameObjectRef.GetComponent (type);
-		}
-
 		public T[] GetComponents<T> ()
 		{
 			return gameObjectRef.GetComponents<T> ();
-		}
-
-		public T GetComponentInChildren<T> ()
-		{
-			return gameObjectRef.GetComponentInChildren<T> ();
-		}
-
-		public T[] GetComponentsInChildren<T> (bool includeInactive = false)
-		{
-			return gameObjectRef.GetComponentsInChildren<T> (includeInactive);
-		}
-
-		public T GetComponentInParent<T> ()
-		{
-			for (Transform t = transform; t != null; t = t.parentRef) {
-				foreach (Component c in t.gameObjectRef.components) {
-					if (c is T found && !c.destroyed) {
-						return found;
-					}
-				}
-			}
-			return default(T);
-		}
-
-		public void SendMessage (string methodName)
-		{
-			gameObjectRef.SendMessage (methodName);
-		}
-
-		public void SendMessage (string methodName, object value)
-		{
-			gameObjectRef.SendMessage (methodName, value);
-		}
-
-		public void SendMessage (string methodName, object value, SendMessageOptions options)
-		{
-			gameObjectRef.SendMessage (methodName, value, options);
-		}
-
-		public void BroadcastMessage (string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			gameObjectRef.BroadcastMessage (methodName, value, options);
 		}
 	}
 
@@ -500,10 +379,6 @@ namespace UnityEngine
 				enabledValue = value;
 				EngineHost.EnabledChanged (this);
 			}
-		}
-
-		public bool isActiveAndEnabled {
-			get { return enabledValue && !destroyed && gameObjectRef.activeInHierarchy; }
 		}
 	}
 }

@@ -1,11 +1,10 @@
 // Stand-in for the Unity engine (UnityEngine): Transform, the hierarchy with real position/rotation/scale composition.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform parentRef;
 		internal readonly List<Transform> children = new List<Transform> ();
@@ -29,11 +28,6 @@ namespace UnityEngine
 		public Transform parent {
 			get { return parentRef; }
 			set { SetParent (value, true); }
-		}
-
-		public void SetParent (Transform newParent)
-		{
-			SetParent (newParent, true);
 		}
 
 		public void SetParent (Transform newParent, bool worldPositionStays)
@@ -119,21 +113,6 @@ namespace UnityEngine
 			return children [index];
 		}
 
-		public IEnumerator GetEnumerator ()
-		{
-			return new List<Transform> (children).GetEnumerator ();
-		}
-
-		public bool IsChildOf (Transform other)
-		{
-			for (Transform t = this; t != null; t = t.parentRef) {
-				if (t == other) {
-					return true;
-				}
-			}
-			return false;
-		}
-
 		/// <summary>The child at a name or "a/b/c" path (inactive ones too); a missing one is made on first use.</summary>
 		public Transform Find (string name)
 		{
@@ -189,28 +168,6 @@ namespace UnityEngine
 					yield return g;
 				}
 			}
-		}
-
-		internal T FindInChildren<T> (bool includeInactive)
-		{
-			if (!includeInactive && !gameObjectRef.activeSelf) {
-				return default(T);
-			}
-			foreach (Component c in gameObjectRef.components) {
-				if (c is T found && !c.destroyed) {
-					return found;
-				}
-			}
-			foreach (Transform child in children) {
-				if (!includeInactive && !child.gameObjectRef.activeSelf) {
-					continue;
-				}
-				T found = child.FindInChildren<T> (includeInactive);
-				if (found != null) {
-					return found;
-				}
-			}
-			return default(T);
 		}
 
 		internal void CollectInChildren<T> (List<T> found, bool includeInactive)
@@ -271,25 +228,8 @@ namespace UnityEngine
 			set { SetLocalRotation (parentRef == null ? value : Quaternion.Inverse (parentRef.rotation) * value); }
 		}
 
-		public Vector3 eulerAngles {
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler (value); }
-		}
-
 		public Vector3 lossyScale {
 			get { return parentRef == null ? localScl : Vector3.Scale (parentRef.lossyScale, localScl); }
-		}
-
-		public Vector3 right {
-			get { return rotation * Vector3.right; }
-		}
-
-		public Vector3 up {
-			get { return rotation * Vector3.up; }
-		}
-
-		public Vector3 forward {
-			get { return rotation * Vector3.forward; }
 		}
 
 		/// <summary>A local point of this transform in world space.</summary>
@@ -309,21 +249,6 @@ namespace UnityEngine
 			}
 			p = Quaternion.Inverse (localRot) * (p - localPos);
 			return new Vector3 (Div (p.x, localScl.x), Div (p.y, localScl.y), Div (p.z, localScl.z));
-		}
-
-		public Vector3 TransformDirection (Vector3 d)
-		{
-			return rotation * d;
-		}
-
-		public void Translate (Vector3 translation)
-		{
-			position = position + rotation * translation;
-		}
-
-		public void Rotate (Vector3 eulers)
-		{
-			localRotation = localRot * Quaternion.Euler (eulers);
 		}
 
 		/// <summary>The world matrix, computed once per stamp (one physics pass).</summary>
