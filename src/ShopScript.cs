@@ -306,13 +306,7 @@ public class ShopScript : MonoBehaviour {
 	void OnShopCloseButton ()
 	{
 		soundManager.ButtonSoundPlay ();
-		Panel_Shop.transform.FindChild ("ShopPrompt").GetComponent<Animation> ().Play ("PromptAnimReverse");
-		// The prompt hides and the shared flag clears after the 0.1 s close animation.
-		LeanTween.delayedCall (gameObject, 0.1f, () => {
-			Panel_Shop.SetActive (false);
-			LevelDataManager.ShopPromptAllOpenOrClosed = false;
-			UpdateHomeShopBadge ();
-		}).setUseEstimatedTime (true);
+		ClosePrompt (Panel_Shop, "ShopPrompt", UpdateHomeShopBadge);
 	}
 
 	/// <summary>
@@ -593,11 +587,7 @@ public class ShopScript : MonoBehaviour {
 
 	void CloseRateUs ()
 	{
-		Panel_RateUs.transform.FindChild ("prompt").GetComponent<Animation> ().Play ("PromptAnimReverse");
-		LeanTween.delayedCall (gameObject, 0.1f, () => {
-			Panel_RateUs.SetActive (false);
-			LevelDataManager.ShopPromptAllOpenOrClosed = false;
-		}).setUseEstimatedTime (true);
+		ClosePrompt (Panel_RateUs, "prompt", null);
 	}
 
 	public void OnFeedBackButton ()
@@ -640,11 +630,7 @@ public class ShopScript : MonoBehaviour {
 	void OnGameProgressCloseButton ()
 	{
 		soundManager.ButtonSoundPlay ();
-		Panel_GameProgress.transform.FindChild ("prompt").GetComponent<Animation> ().Play ("PromptAnimReverse");
-		LeanTween.delayedCall (gameObject, 0.1f, () => {
-			Panel_GameProgress.SetActive (false);
-			LevelDataManager.ShopPromptAllOpenOrClosed = false;
-		}).setUseEstimatedTime (true);
+		ClosePrompt (Panel_GameProgress, "prompt", null);
 	}
 
 	/// <summary>
@@ -681,11 +667,7 @@ public class ShopScript : MonoBehaviour {
 	void OnGiftHeartOkButton ()
 	{
 		soundManager.ButtonSoundPlay ();
-		Panel_GiftHeart.transform.FindChild ("prompt").GetComponent<Animation> ().Play ("PromptAnimReverse");
-		LeanTween.delayedCall (gameObject, 0.1f, () => {
-			Panel_GiftHeart.SetActive (false);
-			LevelDataManager.ShopPromptAllOpenOrClosed = false;
-		}).setUseEstimatedTime (true);
+		ClosePrompt (Panel_GiftHeart, "prompt", null);
 	}
 
 	#endregion
@@ -727,6 +709,22 @@ public class ShopScript : MonoBehaviour {
 	}
 
 	#endregion
+
+	/// <summary>
+	/// A prompt of this script closes: its reverse animation plays, and after 0.1 s of real time the
+	/// panel hides, the shared prompt flag clears and then runs.
+	/// </summary>
+	void ClosePrompt (GameObject panel, string prompt, Action then)
+	{
+		panel.transform.FindChild (prompt).GetComponent<Animation> ().Play ("PromptAnimReverse");
+		LeanTween.delayedCall (gameObject, 0.1f, () => {
+			panel.SetActive (false);
+			LevelDataManager.ShopPromptAllOpenOrClosed = false;
+			if (then != null) {
+				then ();
+			}
+		}).setUseEstimatedTime (true);
+	}
 
 	/// <summary>
 	/// A short toast over the shop prompt.
