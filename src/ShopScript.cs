@@ -548,11 +548,8 @@ public class ShopScript : MonoBehaviour {
 	/// </summary>
 	public void RateUsPopUpPrompt ()
 	{
-		soundManager.PromptPopUpSoundPlay ();
-		Panel_RateUs.SetActive (true);
+		OpenPrompt (Panel_RateUs);
 		ShowRateStars (PlayerPrefs.GetInt ("RateUsStar", 0));
-		Panel_RateUs.transform.FindChild ("prompt").GetComponent<Animation> ().Play ("PromptAnim");
-		LevelDataManager.ShopPromptAllOpenOrClosed = true;
 	}
 
 	void ShowRateStars (int stars)
@@ -609,10 +606,7 @@ public class ShopScript : MonoBehaviour {
 	/// </summary>
 	public void GameProgressPopUp ()
 	{
-		soundManager.PromptPopUpSoundPlay ();
-		Panel_GameProgress.SetActive (true);
-		Panel_GameProgress.transform.FindChild ("prompt").GetComponent<Animation> ().Play ("PromptAnim");
-		LevelDataManager.ShopPromptAllOpenOrClosed = true;
+		OpenPrompt (Panel_GameProgress);
 	}
 
 	void OnGameProgressLoadButton ()
@@ -658,10 +652,7 @@ public class ShopScript : MonoBehaviour {
 		LevelDataManager.HeartGiftedForFirstTime = 1;
 		PlayerPrefs.SetInt ("HeartGiftedForFirstTime", LevelDataManager.HeartGiftedForFirstTime);
 		LevelDataManager.AddHeart (10);
-		soundManager.PromptPopUpSoundPlay ();
-		Panel_GiftHeart.SetActive (true);
-		Panel_GiftHeart.transform.FindChild ("prompt").GetComponent<Animation> ().Play ("PromptAnim");
-		LevelDataManager.ShopPromptAllOpenOrClosed = true;
+		OpenPrompt (Panel_GiftHeart);
 	}
 
 	void OnGiftHeartOkButton ()
@@ -709,6 +700,18 @@ public class ShopScript : MonoBehaviour {
 	}
 
 	#endregion
+
+	/// <summary>
+	/// A prompt of this script opens over the screen: its sound, its "prompt" child's animation, and
+	/// the shared prompt flag set.
+	/// </summary>
+	void OpenPrompt (GameObject panel)
+	{
+		soundManager.PromptPopUpSoundPlay ();
+		panel.SetActive (true);
+		panel.transform.FindChild ("prompt").GetComponent<Animation> ().Play ("PromptAnim");
+		LevelDataManager.ShopPromptAllOpenOrClosed = true;
+	}
 
 	/// <summary>
 	/// A prompt of this script closes: its reverse animation plays, and after 0.1 s of real time the
