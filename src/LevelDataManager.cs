@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.IO;
 
 /// <summary>
 /// The game's data and progress hub. It sits on the persistent "Engine" object; everything but
@@ -214,7 +215,10 @@ public class LevelDataManager : MonoBehaviour
 	/// Seconds for one heart to come back.
 	/// </summary>
 	const float HeartInterval = 300f;
-	const string SavedGamePrefix = "SavedGame_";
+	/// <summary>
+	/// The saved game's file under Application.persistentDataPath, kept apart from PlayerPrefs.
+	/// </summary>
+	const string SavedGameFileName = "SavedGame.txt";
 
 	/// <summary>
 	/// Burger recipes by dish id (ingredient ids as in ShopScript.ItemsName). Dish 0 is the
@@ -460,7 +464,7 @@ public class LevelDataManager : MonoBehaviour
 		UpdateLifeText ();
 
 		// The saved game is offered only when it holds more progress than the current one.
-		if (PlayerPrefs.HasKey ("SavedGame") && SavedProgress () > Progress (LevelArray, LevelArray2, StarsObtained, StarsObtained2)) {
+		if (SavedProgress () > Progress (LevelArray, LevelArray2, StarsObtained, StarsObtained2)) {
 			FileExistsWantToLoad = 1;
 		}
 	}
@@ -693,7 +697,7 @@ public class LevelDataManager : MonoBehaviour
 
 	/// <summary>
 	/// Saves the progress snapshot (days, stars, coins, hearts, stock, upgrades, achievements and
-	/// tutorial flags) under "SavedGame_" + key; "SavedGame" marks that one exists.
+	/// tutorial flags) to the saved game's file, one "key=n,n,..." line a key.
 	/// </summary>
 	public void SaveGameInPlaying ()
 	{
@@ -701,39 +705,36 @@ public class LevelDataManager : MonoBehaviour
 			TotalCash, heart, TotalCandy, CandyUpgradeValue, level_tutorial_value, second_level_tutorial_value,
 			third_level_tutorial_value, fourth_level_tutorial_value, fifth_level_tutorial_value
 		};
-		for (int i = 0; i < SavedIntKeys.Length; i++) {
-			PlayerPrefs.SetInt (SavedGamePrefix + SavedIntKeys [i], ints [i]);
-		}
 		int[][] arrays = new int[][] {
 			LevelArray, LevelArray2, StarsObtained, StarsObtained2, FoodTextValue, FoodTextValue2,
 			TotalFoodTextValue, TotalFoodTextValue2, FoodLockValue, FoodLockValue2, FoodPrice, FoodPrice2,
 			UpgradeLevelQuantityName, UpgradeLevelQuantityName2, ValueArray, AchiMentValueArray
 		};
-		for (int i = 0; i < SavedArrayKeys.Length; i++) {
-			PlayerPrefsX.SetIntArray (SavedGamePrefix + SavedArrayKeys [i], arrays [i]);
+		List<string> lines = new List<string> ();
+		for (int i = 0; i < SavedIntKeys.Length; i++) {
+			lines.Add (SavedIntKeys [i] + "=" + ints [i]);
 		}
-		PlayerPrefs.SetInt ("SavedGame", 1);
-		PlayerPrefs.Save ();
+		for (int i = 0; i < SavedArrayKeys.Length; i++) {
+			lines.Add (SavedArrayKeys [i] + "=" + String.Join (",", arrays [i]));
+		}
+		File.WriteAllLines (SavedGameFile (), lines);
 	}
 
 	/// <summary>
-	/// Puts the snapshot back as the current progress and reloads it. Reached by message
+	/// Puts the saved game's progress back as the current progress and reloads it. Reached by message
 	/// (SendMessage "LoadSavedGame" to "Engine") when the player accepts the saved-game offer.
 	/// </summary>
 	void LoadSavedGame ()
 	{
-		if (!PlayerPrefs.HasKey ("SavedGame")) {
+		Dictionary<string, int[]> saved = ReadSavedGame ();
+		if (saved == null) {
 			return;
 		}
 		for (int i = 0; i < SavedIntKeys.Length; i++) {
-			if (PlayerPrefs.HasKey (SavedGamePrefix + SavedIntKeys [i])) {
-				PlayerPrefs.SetInt (SavedIntKeys [i], PlayerPrefs.GetInt (SavedGamePrefix + SavedIntKeys [i]));
-			}
+			PlayerPrefs.SetInt (SavedIntKeys [i], saved [SavedIntKeys [i]] [0]);
 		}
 		for (int i = 0; i < SavedArrayKeys.Length; i++) {
-			if (PlayerPrefs.HasKey (SavedGamePrefix + SavedArrayKeys [i])) {
-				PlayerPrefsX.SetIntArray (SavedArrayKeys [i], PlayerPrefsX.GetIntArray (SavedGamePrefix + SavedArrayKeys [i]));
-			}
+			PlayerPrefsX.SetIntArray (SavedArrayKeys [i], saved [SavedArrayKeys [i]]);
 		}
 		PlayerPrefs.Save ();
 		int offer = FileExistsWantToLoad;
@@ -751,6 +752,27 @@ public class LevelDataManager : MonoBehaviour
 		UpdateLifeText ();
 	}
 
+	static string SavedGameFile ()
+	{
+		return Path.Combine (Application.persistentDataPath, SavedGameFileName);
+	}
+
+	/// <summary>
+	/// The saved game's numbers by key, or null when there is no saved game.
+	/// </summary>
+	static Dictionary<string, int[]> ReadSavedGame ()
+	{
+		if (!File.Exists (SavedGameFile ())) {
+			return null;
+		}
+		Dictionary<string, int[]> saved = new Dictionary<string, int[]> ();
+		foreach (string line in File.ReadAllLines (SavedGameFile ())) {
+			string[] parts = line.Split ('=');
+			saved [parts [0]] = Array.ConvertAll (parts [1].Split (','), Int32.Parse);
+		}
+		return saved;
+	}
+
 	/// <summary>
 	/// Days unlocked plus stars earned in both modes.
 	/// </summary>
@@ -765,10 +787,16 @@ public class LevelDataManager : MonoBehaviour
 		return progress;
 	}
 
+	/// <summary>
+	/// The saved game's progress, 0 when there is none.
+	/// </summary>
 	static int SavedProgress ()
 	{
-		return Progress (PlayerPrefsX.GetIntArray (SavedGamePrefix + "LevelArray"), PlayerPrefsX.GetIntArray (SavedGamePrefix + "LevelArray2"),
-			PlayerPrefsX.GetIntArray (SavedGamePrefix + "StarsObtained"), PlayerPrefsX.GetIntArray (SavedGamePrefix + "StarsObtained2"));
+		Dictionary<string, int[]> saved = ReadSavedGame ();
+		if (saved == null) {
+			return 0;
+		}
+		return Progress (saved ["LevelArray"], saved ["LevelArray2"], saved ["StarsObtained"], saved ["StarsObtained2"]);
 	}
 
 	#endregion

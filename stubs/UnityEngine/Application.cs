@@ -10,7 +10,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		internal static string currentLevel = "";
-		static string dataPath;
 
 		/// <summary>The scene registered under that name replaces the current one after this frame.</summary>
 		public static void LoadLevel (string name)
@@ -38,13 +37,11 @@ namespace UnityEngine
 			get { return false; }
 		}
 
-		/// <summary>A writable folder under the system's temporary folder.</summary>
+		/// <summary>A writable folder of the PlayerPrefs file's own: its path + ".data", made on first use.</summary>
 		public static string persistentDataPath {
 			get {
-				if (dataPath == null) {
-					dataPath = Path.Combine (Path.GetTempPath (), "game-persistent-data");
-					Directory.CreateDirectory (dataPath);
-				}
+				string dataPath = Path.GetFullPath (PlayerPrefs.FilePath + ".data");
+				Directory.CreateDirectory (dataPath);
 				return dataPath;
 			}
 		}
@@ -237,6 +234,11 @@ namespace UnityEngine
 				}
 				return values;
 			}
+		}
+
+		/// <summary>The file in use (the default one is loaded at first use).</summary>
+		internal static string FilePath {
+			get { return Values == null ? null : file; }
 		}
 
 		internal static void UseFile (string path)
