@@ -286,12 +286,6 @@ public class LevelDataManager : MonoBehaviour
 	/// </summary>
 	static double heartTimeLeft;
 
-	static LevelDataManager ()
-	{
-		SetDefaults ();
-		LoadSavedValues ();
-	}
-
 	void Awake ()
 	{
 		DontDestroyOnLoad (gameObject);
@@ -436,7 +430,7 @@ public class LevelDataManager : MonoBehaviour
 		AchiMentValueArray = LoadIntArray ("AchiMentValueArray", AchiMentValueArray);
 
 		TotalCash = PlayerPrefs.GetInt ("Total_Cash", TotalCash);
-		heart = Mathf.Clamp (PlayerPrefs.GetInt ("heart", heart), 0, MaximumHeart);
+		heart = PlayerPrefs.GetInt ("heart", heart);
 		heartTimeLeft = PlayerPrefs.GetInt ("HeartTimeLeft", 0);
 		EnergyRefilledNotWork = PlayerPrefs.GetInt ("EnergyRefilledNotWork", EnergyRefilledNotWork);
 		HeartGiftedForFirstTime = PlayerPrefs.GetInt ("HeartGiftedForFirstTime", HeartGiftedForFirstTime);
@@ -470,30 +464,23 @@ public class LevelDataManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The stored array when the key exists, lengthened with the defaults if it is shorter.
+	/// The stored array when the key exists, else the defaults.
 	/// </summary>
 	static int[] LoadIntArray (string key, int[] defaults)
 	{
 		if (!PlayerPrefs.HasKey (key)) {
 			return defaults;
 		}
-		int[] stored = PlayerPrefsX.GetIntArray (key);
-		if (stored.Length < defaults.Length) {
-			int[] lengthened = (int[])defaults.Clone ();
-			Array.Copy (stored, lengthened, stored.Length);
-			return lengthened;
-		}
-		return stored;
+		return PlayerPrefsX.GetIntArray (key);
 	}
 
 	/// <summary>
-	/// A copy of the first length entries (a missing entry stays 0), so the shop's tables are not
-	/// changed through these arrays.
+	/// A copy of the first length entries, so the shop's tables are not changed through these arrays.
 	/// </summary>
 	static int[] CopyOf (int[] source, int length)
 	{
 		int[] copy = new int[length];
-		Array.Copy (source, copy, Math.Min (length, source.Length));
+		Array.Copy (source, copy, length);
 		return copy;
 	}
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System;
+using System.Linq;
 
 /// <summary>
 /// The shop and the shared popups. It sits on the persistent "ShopParent" object, so its prompts and
@@ -78,29 +79,7 @@ public class ShopScript : MonoBehaviour {
 	/// The toast for a tap on a locked ingredient box, by box id (0..20). Both modes read this one
 	/// table, so the text does not name the ingredient.
 	/// </summary>
-	public static string[] LockedDescriptionName = {
-		"This box is locked. A new recipe will unlock it.",
-		"This box is locked. A new recipe will unlock it.",
-		"This box is locked. A new recipe will unlock it.",
-		"This box is locked. A new recipe will unlock it.",
-		"This box is locked. A new recipe will unlock it.",
-		"This box is locked. A new recipe will unlock it.",
-		"This box is locked. A new recipe will unlock it.",
-		"This box is locked. A new recipe will unlock it.",
-		"This box is locked. A new recipe will unlock it.",
-		"This box is locked. A new recipe will unlock it.",
-		"This box is locked. A new recipe will unlock it.",
-		"This box is locked. A new recipe will unlock it.",
-		"This box is locked. A new recipe will unlock it.",
-		"This box is locked. A new recipe will unlock it.",
-		"This box is locked. A new recipe will unlock it.",
-		"This box is locked. A new recipe will unlock it.",
-		"This box is locked. A new recipe will unlock it.",
-		"This box is locked. A new recipe will unlock it.",
-		"This box is locked. A new recipe will unlock it.",
-		"This box is locked. A new recipe will unlock it.",
-		"This box is locked. A new recipe will unlock it."
-	};
+	public static string[] LockedDescriptionName = Enumerable.Repeat ("This box is locked. A new recipe will unlock it.", 21).ToArray ();
 
 	//unit price of each ingredient at upgrade level 0..3, mode 1. A customer pays 1.25 times the
 	//sum of the prices of the dish's ingredients, and a restock costs the price per missing unit.
@@ -195,12 +174,17 @@ public class ShopScript : MonoBehaviour {
 
 		LoadingPageActiveValue = false;
 		LoadingPage.SetActive (false);
-		Panel_Shop.SetActive (false);
-		MoreCoinsPopUp.SetActive (false);
-		Panel_RateUs.SetActive (false);
-		Panel_GameProgress.SetActive (false);
-		Panel_GiftHeart.SetActive (false);
-		Panel_PlayTutorial.SetActive (false);
+		HidePrompts ();
+	}
+
+	/// <summary>
+	/// Hides every prompt of this script.
+	/// </summary>
+	void HidePrompts ()
+	{
+		foreach (GameObject panel in new GameObject[] { Panel_Shop, MoreCoinsPopUp, Panel_RateUs, Panel_GameProgress, Panel_GiftHeart, Panel_PlayTutorial }) {
+			panel.SetActive (false);
+		}
 	}
 
 	void Update ()
@@ -374,19 +358,15 @@ public class ShopScript : MonoBehaviour {
 
 		soundManager.FoodUpgradeSoundPlay ();
 		levels [index]++;
-		if (mode2) {
-			LevelDataManager.FoodPrice2 [index] = new int[][] { FoodPrice_02, FoodPrice_12, FoodPrice_22, FoodPrice_32 } [levels [index]] [index];
-			LevelDataManager.TotalFoodTextValue2 [index] = new int[][] { GivenPrice_0_LevelQuantityName2, GivenPrice_1_LevelQuantityName2, GivenPrice_2_LevelQuantityName2, GivenPrice_3_LevelQuantityName2 } [levels [index]] [index];
-			PlayerPrefsX.SetIntArray ("UpgradeLevelQuantityName2", LevelDataManager.UpgradeLevelQuantityName2);
-			PlayerPrefsX.SetIntArray ("FoodPrice2", LevelDataManager.FoodPrice2);
-			PlayerPrefsX.SetIntArray ("TotalFoodTextValue2", LevelDataManager.TotalFoodTextValue2);
-		} else {
-			LevelDataManager.FoodPrice [index] = new int[][] { FoodPrice_0, FoodPrice_1, FoodPrice_2, FoodPrice_3 } [levels [index]] [index];
-			LevelDataManager.TotalFoodTextValue [index] = new int[][] { GivenPrice_0_LevelQuantityName, GivenPrice_1_LevelQuantityName, GivenPrice_2_LevelQuantityName, GivenPrice_3_LevelQuantityName } [levels [index]] [index];
-			PlayerPrefsX.SetIntArray ("UpgradeLevelQuantityName", LevelDataManager.UpgradeLevelQuantityName);
-			PlayerPrefsX.SetIntArray ("FoodPrice", LevelDataManager.FoodPrice);
-			PlayerPrefsX.SetIntArray ("TotalFoodTextValue", LevelDataManager.TotalFoodTextValue);
-		}
+		int[] prices = mode2 ? LevelDataManager.FoodPrice2 : LevelDataManager.FoodPrice;
+		int[] quantities = mode2 ? LevelDataManager.TotalFoodTextValue2 : LevelDataManager.TotalFoodTextValue;
+		prices [index] = (mode2 ? new int[][] { FoodPrice_02, FoodPrice_12, FoodPrice_22, FoodPrice_32 } : new int[][] { FoodPrice_0, FoodPrice_1, FoodPrice_2, FoodPrice_3 }) [levels [index]] [index];
+		quantities [index] = (mode2 ? new int[][] { GivenPrice_0_LevelQuantityName2, GivenPrice_1_LevelQuantityName2, GivenPrice_2_LevelQuantityName2, GivenPrice_3_LevelQuantityName2 }
+			: new int[][] { GivenPrice_0_LevelQuantityName, GivenPrice_1_LevelQuantityName, GivenPrice_2_LevelQuantityName, GivenPrice_3_LevelQuantityName }) [levels [index]] [index];
+		string suffix = mode2 ? "2" : "";
+		PlayerPrefsX.SetIntArray ("UpgradeLevelQuantityName" + suffix, levels);
+		PlayerPrefsX.SetIntArray ("FoodPrice" + suffix, prices);
+		PlayerPrefsX.SetIntArray ("TotalFoodTextValue" + suffix, quantities);
 
 		LevelDataManager.TotalCash -= cost;
 		PlayerPrefs.SetInt ("Total_Cash", LevelDataManager.TotalCash);
@@ -463,12 +443,7 @@ public class ShopScript : MonoBehaviour {
 	public void CloseShopAllPrompt ()
 	{
 		bool shopWasOpen = Panel_Shop.activeSelf;
-		Panel_Shop.SetActive (false);
-		MoreCoinsPopUp.SetActive (false);
-		Panel_RateUs.SetActive (false);
-		Panel_GameProgress.SetActive (false);
-		Panel_GiftHeart.SetActive (false);
-		Panel_PlayTutorial.SetActive (false);
+		HidePrompts ();
 		MoreCoinsOverPrompt = true;
 		LevelDataManager.ShopPromptAllOpenOrClosed = false;
 		if (shopWasOpen) {

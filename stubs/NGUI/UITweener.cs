@@ -8,12 +8,11 @@ using UnityEngine;
 /// A tween from a start to an end over duration seconds, advanced in Update. ResetToBeginning samples
 /// the start at once; PlayForward plays from where the tween stands to the end, then the tween disables
 /// itself and runs onFinished. A tween plays only after PlayForward (none of the game's tweens starts
-/// by itself); disabling it stops it. Like NGUI, it ignores Time.timeScale unless told otherwise.
+/// by itself); disabling it stops it. Like NGUI's tweens by default, it ignores Time.timeScale.
 /// </summary>
 public abstract class UITweener : MonoBehaviour
 {
 	public float duration = 1f;
-	public bool ignoreTimeScale = true;
 	public List<EventDelegate> onFinished = new List<EventDelegate> ();
 
 	float mFactor = 0f;
@@ -35,7 +34,7 @@ public abstract class UITweener : MonoBehaviour
 	void Update ()
 	{
 		if (mPlaying) {
-			Advance (ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime);
+			Advance (Time.unscaledDeltaTime);
 		}
 	}
 

@@ -61,22 +61,18 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Records what it was told to play; a play lasts the clip's length (unscaled) unless it loops.</summary>
+	/// <summary>A play lasts the clip's length (unscaled) unless it loops.</summary>
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool loop;
-		/// <summary>The clip last started by Play.</summary>
-		public AudioClip lastPlayed;
-		public int playCount;
 		bool playing;
 		bool paused;
 		float startedAt;
 
-		/// <summary>The clip last played by PlayClipAtPoint and how many were.</summary>
-		public static AudioClip lastClipAtPoint;
+		/// <summary>How many clips PlayClipAtPoint played.</summary>
 		public static int clipsAtPointCount;
 
 		public bool isPlaying {
@@ -100,8 +96,6 @@ namespace UnityEngine
 			playing = true;
 			paused = false;
 			startedAt = Time.realtimeSinceStartup;
-			lastPlayed = clip;
-			playCount++;
 		}
 
 		public void Stop ()
@@ -120,7 +114,6 @@ namespace UnityEngine
 		public static void PlayClipAtPoint (AudioClip clip, Vector3 position)
 		{
 			if (clip != null) {
-				lastClipAtPoint = clip;
 				clipsAtPointCount++;
 			}
 		}
@@ -179,14 +172,11 @@ namespace UnityEngine
 	{
 	}
 
-	/// <summary>Holds its state; Simulate records the simulated time.</summary>
+	/// <summary>Nothing is drawn, so Simulate does nothing.</summary>
 	public class ParticleSystem : Component
 	{
-		public float simulatedTime;
-
 		public void Simulate (float t, bool withChildren, bool restart)
 		{
-			simulatedTime = restart ? t : simulatedTime + t;
 		}
 	}
 }
