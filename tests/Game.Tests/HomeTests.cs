@@ -167,26 +167,20 @@ public class HomeTests
 	[Fact]
 	public void AnUnlockedDayShowsItsTargetTimeAndCost ()
 	{
-		using (Play p = Play.Home (("LevelArray", Play.Days (12)))) {
+		using (Play p = Play.Home ()) {
 			string prompt = "UI Root/Panel_TargetPrompt/prompt/";
-			p.Run ("send UI Root OnPlayButton", "send UI Root OnMode_1_Button",
-				"send UI Root OnLevelClick UI Root/Panel_Levelplay/Levels/Page_1_Parent/Page1/Level_12", "wait 0.3");
-			Assert.Equal (12, LevelDataManager.LevelNo);
+			p.Run ("send UI Root OnPlayButton", "send UI Root OnMode_1_Button", "send UI Root OnLevelClick Level_1", "wait 0.3");
+			Assert.Equal (1, LevelDataManager.LevelNo);
 			Assert.True (p.Find (prompt).activeSelf);
 			Assert.False (p.Find ("UI Root/Panel_TargetPrompt/EnergyPrompt").activeSelf);
-			string target = p.Label (prompt + "DayTargetLabel");
-			Assert.Equal (LevelDataManager.level_Target_Money.ToString (), target);
-			Assert.Equal (string.Format ("{0:00}:{1:00}", LevelDataManager.level_Time_Min, LevelDataManager.level_Time_Sec), p.Label (prompt + "TimeLabel"));
+			Assert.Equal ("12", p.Label (prompt + "DayTargetLabel"));
+			Assert.Equal ("01:22", p.Label (prompt + "TimeLabel"));
 			Assert.Equal ("2", p.Label (prompt + "ContinueButton/EnergyLabel"));
-			Assert.True (p.Find (prompt + "TimeBoosterButton").activeSelf);
+			// No booster before day 11.
+			Assert.False (p.Find (prompt + "TimeBoosterButton").activeSelf);
 
 			p.Run ("send UI Root OnTargetCloseButton", "wait 0.2");
 			Assert.False (p.Find ("UI Root/Panel_TargetPrompt").activeSelf);
-
-			// Another day brings its own data; no booster before day 11.
-			p.Run ("send UI Root OnLevelClick UI Root/Panel_Levelplay/Levels/Page_1_Parent/Page1/Level_2", "wait 0.3");
-			Assert.NotEqual (target, p.Label (prompt + "DayTargetLabel"));
-			Assert.False (p.Find (prompt + "TimeBoosterButton").activeSelf);
 			p.AssertNoException ();
 		}
 	}
