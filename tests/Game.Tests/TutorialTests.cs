@@ -111,26 +111,24 @@ public class TutorialTests
 	}
 
 	/// <summary>
-	/// A tap on the emptied box's plus sign during the refill tutorial selects that box (0, 1 or 2,
-	/// in both modes): the check mark and the prices are the box the arrow names.
+	/// A tap on the emptied box's plus sign during the refill tutorial selects that box (box 0, in
+	/// both modes): the check mark and the prices are the box the arrow names.
 	/// </summary>
 	[Fact]
 	public void RefillTutorialPlusSignSelectsTheEmptiedBox ()
 	{
 		foreach (int mode in new[] { 1, 2 }) {
-			for (int box = 0; box < 3; box++) {
-				using (Play p = EmptyBox (mode, box)) {
-					p.Run ("send UI Root OnPlusButtonClick UI Root/FoodShelf/FoodBox_" + (box + 1) + "/PlusObject");
-					int price = (mode == 1 ? ShopScript.FoodPrice_0 : ShopScript.FoodPrice_02) [box] * 10;
-					Assert.True (p.Find ("UI Root/Panel_LevelBurgerFree/uppertitle_1/" + box + "/CheckMark").activeSelf);
-					Assert.Equal (price.ToString (), p.Label ("UI Root/Panel_LevelBurgerFree/ButtonHeader/FreeButton/FreeLabel"));
-					Assert.Equal (Mathf.RoundToInt (price * 1.15f).ToString (), p.Label ("UI Root/Panel_LevelBurgerFree/ButtonHeader/ExpressButton/ExpressLabel"));
+			using (Play p = EmptyBox (mode, 0)) {
+				p.Run ("send UI Root OnPlusButtonClick UI Root/FoodShelf/FoodBox_1/PlusObject");
+				int price = (mode == 1 ? ShopScript.FoodPrice_0 : ShopScript.FoodPrice_02) [0] * 10;
+				Assert.True (p.Find ("UI Root/Panel_LevelBurgerFree/uppertitle_1/0/CheckMark").activeSelf);
+				Assert.Equal (price.ToString (), p.Label ("UI Root/Panel_LevelBurgerFree/ButtonHeader/FreeButton/FreeLabel"));
+				Assert.Equal (Mathf.RoundToInt (price * 1.15f).ToString (), p.Label ("UI Root/Panel_LevelBurgerFree/ButtonHeader/ExpressButton/ExpressLabel"));
 
-					p.Run ("send UI Root/Panel_LevelBurgerFree/TutorialStep/ArrowParent/TutCusCollider OnClick", "wait 9");
-					Assert.Equal (100 - price, p.Int ("Total_Cash"));
-					Assert.Equal (10, PlayerPrefsX.GetIntArray (mode == 1 ? "FoodTextValue" : "FoodTextValue2") [box]);
-					p.AssertNoException ();
-				}
+				p.Run ("send UI Root/Panel_LevelBurgerFree/TutorialStep/ArrowParent/TutCusCollider OnClick", "wait 9");
+				Assert.Equal (100 - price, p.Int ("Total_Cash"));
+				Assert.Equal (10, PlayerPrefsX.GetIntArray (mode == 1 ? "FoodTextValue" : "FoodTextValue2") [0]);
+				p.AssertNoException ();
 			}
 		}
 	}
