@@ -17,17 +17,7 @@ public class DayTests
 	/// <summary>A returning player past every tutorial, with the first n days unlocked.</summary>
 	static Play Returning (int unlockedDays, params (string key, object value)[] more)
 	{
-		var prefs = new List<(string, object)> {
-			("heart", 10),
-			("level_tutorial_value", 1),
-			("second_level_tutorial_value", 1),
-			("third_level_tutorial_value", 1),
-			("fourth_level_tutorial_value", 1),
-			("fifth_level_tutorial_value", 1),
-			("LevelArray", Play.Days (unlockedDays))
-		};
-		prefs.AddRange (more);
-		return Play.Home (prefs.ToArray ());
+		return Play.Returning (new (string, object)[] { ("heart", 10), ("LevelArray", Play.Days (unlockedDays)) }.Concat (more).ToArray ());
 	}
 
 	/// <summary>Day n chosen on the mode-1 map and started; the scene has been up for a moment.</summary>
@@ -101,30 +91,9 @@ public class DayTests
 		p.Run ("wait 6");
 	}
 
-	static string Sprite (Play p, string path)
-	{
-		return p.Find (path).GetComponent<UI2DSprite> ().sprite2D.name;
-	}
-
 	static string[] Ticks (Play p, string panel)
 	{
-		return new[] { "DayTargetTick", "OnTimeTick", "CustomerServedTick" }.Select (t => Sprite (p, panel + "AllTick/" + t)).ToArray ();
-	}
-
-	static int[] Saved (string key)
-	{
-		return PlayerPrefsX.GetIntArray (key);
-	}
-
-	/// <summary>The texts of the toasts now on screen.</summary>
-	static string[] Toasts (Play p)
-	{
-		Transform dialog = p.Find (Root + "Panel_Dialog").transform;
-		var texts = new List<string> ();
-		for (int i = 0; i < dialog.childCount; i++) {
-			texts.Add (dialog.GetChild (i).FindChild ("Label").GetComponent<UILabel> ().text);
-		}
-		return texts.ToArray ();
+		return new[] { "DayTargetTick", "OnTimeTick", "CustomerServedTick" }.Select (t => p.Sprite (panel + "AllTick/" + t)).ToArray ();
 	}
 
 	[Fact]
@@ -144,8 +113,8 @@ public class DayTests
 			Assert.True (p.Find (Root + "Panel_LevelCompletedPrompt").activeSelf);
 			Assert.Equal ("Day 1", p.Label (Completed + "uppertitle/DayLabel"));
 			Assert.Equal (new[] { "Tick", "Tick", "Tick" }, Ticks (p, Completed));
-			Assert.Equal (3, Saved ("StarsObtained") [0]);
-			Assert.Equal (1, Saved ("LevelArray") [1]);
+			Assert.Equal (3, p.Saved ("StarsObtained") [0]);
+			Assert.Equal (1, p.Saved ("LevelArray") [1]);
 			// Two omelette burgers at ceil(1.25 x (2 + 2 + 4)) = 10 each, a tip by patience and
 			// a bonus of 2 per customer.
 			int tip = LevelDataManager.level_tip_price;
@@ -154,7 +123,7 @@ public class DayTests
 			Assert.Equal ("4", p.Label (Completed + "AllLabels/AllServedBonus"));
 			Assert.Equal (100 + 20 + tip + 4, p.Int ("Total_Cash"));
 			Assert.Equal (p.Int ("Total_Cash").ToString (), p.Label (Completed + "AllLabels/CashInCounter"));
-			Assert.Equal (new[] { 8, 8, 8, 10 }, Saved ("FoodTextValue").Take (4));
+			Assert.Equal (new[] { 8, 8, 8, 10 }, p.Saved ("FoodTextValue").Take (4));
 
 			p.Run ("send UI Root OnLevelCompleteNextButton", "wait 2");
 			Assert.Equal ("HomePlay", Application.loadedLevelName);
@@ -178,11 +147,11 @@ public class DayTests
 			Assert.True (p.Find (Failed + "InfoMessage").activeSelf);
 			Assert.Equal ("0", p.Label (Failed + "AllLabels/Earning"));
 			Assert.Equal (0, LevelDataManager.LevelArray [1]);
-			Assert.Equal (0, Saved ("LevelArray") [1]);
+			Assert.Equal (0, p.Saved ("LevelArray") [1]);
 			Assert.Equal (0, LevelDataManager.StarsObtained [0]);
 			Assert.Equal (100, p.Int ("Total_Cash"));
 			// Both customers counted as lost.
-			Assert.Equal (2, Saved ("AchievementValueArray") [20]);
+			Assert.Equal (2, p.Saved ("AchievementValueArray") [20]);
 
 			p.Run ("send UI Root OnLevelFailedHomeButton", "wait 2");
 			Assert.Equal ("HomePlay", Application.loadedLevelName);
@@ -195,7 +164,7 @@ public class DayTests
 	{
 		// Day 10 opens all six seats. A day already at 3 stars keeps them when a replay serves
 		// all but one customer before closing time (target and time: 2 stars).
-		string threeStars = string.Join (",", Enumerable.Range (0, 66).Select (i => i == 9 ? 3 : 0));
+		string threeStars = Play.Stars (0, 0, 0, 0, 0, 0, 0, 0, 0, 3);
 		using (Play p = Returning (10, ("StarsObtained", threeStars))) {
 			ChooseDay (p, 10);
 			StartDay (p);
@@ -212,8 +181,8 @@ public class DayTests
 			Assert.Equal (new[] { "Tick", "Tick", "Cross" }, Ticks (p, Completed));
 			Assert.Equal ("0", p.Label (Completed + "AllLabels/AllServedBonus"));
 			Assert.Equal (LevelDataManager.level_Total_Customers - 1, LevelDataManager.customer_Served_Count);
-			Assert.Equal (3, Saved ("StarsObtained") [9]);
-			Assert.Equal (1, Saved ("LevelArray") [10]);
+			Assert.Equal (3, p.Saved ("StarsObtained") [9]);
+			Assert.Equal (1, p.Saved ("LevelArray") [10]);
 			p.AssertNoException ();
 		}
 		// The target reached but the clock run out (a day whose clock is cut to 30 s): 1 star.
@@ -229,7 +198,7 @@ public class DayTests
 			Assert.True (p.Find (Root + "TimerBar").GetComponent<NewTimerScript> ().TimeFinish);
 			Assert.True (p.Find (Root + "Panel_LevelCompletedPrompt").activeSelf);
 			Assert.Equal (new[] { "Tick", "Cross", "Cross" }, Ticks (p, Completed));
-			Assert.Equal (1, Saved ("StarsObtained") [9]);
+			Assert.Equal (1, p.Saved ("StarsObtained") [9]);
 			p.AssertNoException ();
 		}
 	}
@@ -249,7 +218,7 @@ public class DayTests
 			// One ingredient too many matches no recipe: the wrong dish rides past and is lost.
 			Cook (p, 0, 1, 2, 2);
 			GameObject wrong = p.Find (Root + "BarContent/DeliverFoodItem(Clone)");
-			Assert.Equal ("WrongDish", Sprite (p, Root + "BarContent/DeliverFoodItem(Clone)"));
+			Assert.Equal ("WrongDish", p.Sprite (Root + "BarContent/DeliverFoodItem(Clone)"));
 			Assert.Equal (1000, wrong.GetComponent<FoodOrder> ().foodindex);
 			p.Run ("wait 20");
 			Assert.Null (EngineHost.Lookup (Root + "BarContent/DeliverFoodItem(Clone)"));
@@ -259,7 +228,7 @@ public class DayTests
 			// The tray is sorted, so the taps may come in any order.
 			Cook (p, 2, 1, 0);
 			GameObject dish = p.Find (Root + "BarContent/DeliverFoodItem(Clone)");
-			Assert.Equal ("Omelette Burger", Sprite (p, Root + "BarContent/DeliverFoodItem(Clone)"));
+			Assert.Equal ("Omelette Burger", p.Sprite (Root + "BarContent/DeliverFoodItem(Clone)"));
 			Assert.Equal (0, dish.GetComponent<FoodOrder> ().foodindex);
 
 			// A customer takes only its own ingredients, in its own order.
@@ -285,25 +254,25 @@ public class DayTests
 			Assert.Equal ("1", p.Label (box1 + "TextValue"));
 
 			p.Run ("send UI Root OnHandButton");
-			Assert.Contains ("Add Ingredients", Toasts (p));
+			Assert.Contains ("Add Ingredients", p.Toasts ());
 			p.Run ("send UI Root OnFood_4");
-			Assert.Contains (ShopScript.LockedDescriptionName [3], Toasts (p));
+			Assert.Contains (ShopScript.LockedDescriptionName [3], p.Toasts ());
 			Assert.Empty (Game (p).MakingIndex);
 
 			// The last bun top: the box empties, shows its plus and takes no more taps.
 			p.Run ("send UI Root OnFood_1", "send UI Root OnFood_1");
 			Assert.Equal ("0", p.Label (box1 + "TextValue"));
 			Assert.True (p.Find (box1 + "PlusObject").activeSelf);
-			Assert.Equal (0, Saved ("FoodTextValue") [0]);
+			Assert.Equal (0, p.Saved ("FoodTextValue") [0]);
 
 			// The tray holds five.
 			p.Run ("send UI Root OnFood_2", "send UI Root OnFood_2", "send UI Root OnFood_2", "send UI Root OnFood_2", "send UI Root OnFood_2");
 			Assert.Equal (new[] { 0, 1, 1, 1, 1 }, Game (p).MakingIndex);
-			Assert.Equal (6, Saved ("FoodTextValue") [1]);
+			Assert.Equal (6, p.Saved ("FoodTextValue") [1]);
 
 			p.Run ("send UI Root OnHandButton", "send UI Root OnFood_3");
-			Assert.Contains ("Hold on.Burger will need some time to prepare.", Toasts (p));
-			Assert.Equal (10, Saved ("FoodTextValue") [2]);
+			Assert.Contains ("Hold on.Burger will need some time to prepare.", p.Toasts ());
+			Assert.Equal (10, p.Saved ("FoodTextValue") [2]);
 			p.AssertNoException ();
 		}
 	}

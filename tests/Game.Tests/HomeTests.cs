@@ -9,36 +9,25 @@ using Xunit;
 /// </summary>
 public class HomeTests
 {
-	/// <summary>A StarsObtained value starting with these stars, the other days 0.</summary>
-	static string Stars (params int[] first)
-	{
-		return string.Join (",", Enumerable.Range (0, 66).Select (i => i < first.Length ? first [i] : 0));
-	}
-
-	static string Sprite (Play p, string path)
-	{
-		return p.Find (path).GetComponent<UI2DSprite> ().sprite2D.name;
-	}
-
 	/// <summary>The page (1..4) whose dot shows as the current one.</summary>
 	static int CurrentPage (Play p, string map)
 	{
-		return Enumerable.Range (1, 4).Single (n => Sprite (p, "UI Root/" + map + "/PageFill/Dot_" + n) == "PageDot_Current");
+		return Enumerable.Range (1, 4).Single (n => p.Sprite ("UI Root/" + map + "/PageFill/Dot_" + n) == "PageDot_Current");
 	}
 
 	[Fact]
 	public void ArrivalDrawsBothMapsTheSettingsAndTheShopBadge ()
 	{
-		using (Play p = Play.Home (("LevelArray", Play.Days (20)), ("StarsObtained", Stars (3, 1)), ("LevelArray2", Play.Days (2)),
+		using (Play p = Play.Home (("LevelArray", Play.Days (20)), ("StarsObtained", Play.Stars (3, 1)), ("LevelArray2", Play.Days (2)),
 			       ("Total_Cash", 500), ("music_on", 1), ("sound_on", 0))) {
 			Assert.True (p.Find ("UI Root/Panel_Homeplay").activeSelf);
 			Assert.False (p.Find ("UI Root/Panel_Levelplay").activeSelf);
 			Assert.False (p.Find ("UI Root/Panel_ModePlay").activeSelf);
 
 			string map1 = "UI Root/Panel_Levelplay/Levels/Page_";
-			Assert.Equal ("Star_Earned", Sprite (p, map1 + "1_Parent/Page1/Level_1/Star/Star_3"));
-			Assert.Equal ("Star_Earned", Sprite (p, map1 + "1_Parent/Page1/Level_2/Star/Star_1"));
-			Assert.Equal ("Star_Empty", Sprite (p, map1 + "1_Parent/Page1/Level_2/Star/Star_2"));
+			Assert.Equal ("Star_Earned", p.Sprite (map1 + "1_Parent/Page1/Level_1/Star/Star_3"));
+			Assert.Equal ("Star_Earned", p.Sprite (map1 + "1_Parent/Page1/Level_2/Star/Star_1"));
+			Assert.Equal ("Star_Empty", p.Sprite (map1 + "1_Parent/Page1/Level_2/Star/Star_2"));
 			Assert.Equal ("20", p.Label (map1 + "2_Parent/Page2/Level_20/Star/Label"));
 			Assert.False (p.Find (map1 + "2_Parent/Page2/Level_20/Lock").activeSelf);
 			Assert.True (p.Find (map1 + "2_Parent/Page2/Level_21/Lock").activeSelf);
@@ -48,8 +37,8 @@ public class HomeTests
 			Assert.Equal ("2", p.Label (map2 + "Level_2/Star/Label"));
 			Assert.True (p.Find (map2 + "Level_3/Lock").activeSelf);
 
-			Assert.Equal ("Music_On", Sprite (p, "UI Root/Panel_Homeplay/Bar/MusicButton"));
-			Assert.Equal ("Sound_Off", Sprite (p, "UI Root/Panel_Homeplay/Bar/SoundButton"));
+			Assert.Equal ("Music_On", p.Sprite ("UI Root/Panel_Homeplay/Bar/MusicButton"));
+			Assert.Equal ("Sound_Off", p.Sprite ("UI Root/Panel_Homeplay/Bar/SoundButton"));
 			Assert.Equal (0f, p.Find ("Engine").GetComponent<AudioSource> ().volume);
 
 			ShopScript shop = p.Find ("ShopParent").GetComponent<ShopScript> ();
@@ -246,7 +235,7 @@ public class HomeTests
 	[Fact]
 	public void AStarredDayStartsFreeAndLeavingItReopensThatMap ()
 	{
-		using (Play p = Play.Home (("heart", 1), ("ModeTwoUnlocked", 1), ("LevelArray2", Play.Days (2)), ("StarsObtained2", Stars (2)))) {
+		using (Play p = Play.Home (("heart", 1), ("ModeTwoUnlocked", 1), ("LevelArray2", Play.Days (2)), ("StarsObtained2", Play.Stars (2)))) {
 			p.Run ("send UI Root OnPlayButton", "send UI Root OnMode_2_Button",
 				"send UI Root OnLevelClick2 UI Root/Panel_Levelplay2/Levels_2/Page_1_Parent/Page1/Level_1");
 			Assert.Equal ("0", p.Label ("UI Root/Panel_TargetPrompt/prompt/ContinueButton/EnergyLabel"));

@@ -14,11 +14,7 @@ public class Mode2Tests
 	/// <summary>A player with mode 2 open, arriving home; more prefs may follow.</summary>
 	static Play Player (params (string key, object value)[] prefs)
 	{
-		var all = new List<(string, object)> {
-			("LevelArray", Play.Days (46)), ("level_tutorial_value", 1), ("second_level_tutorial_value", 1), ("third_level_tutorial_value", 1)
-		};
-		all.AddRange (prefs);
-		return Play.Home (all.ToArray ());
+		return Play.Returning (prefs.Prepend (("LevelArray", Play.Days (46))).ToArray ());
 	}
 
 	/// <summary>From home through the mode-2 map and the target prompt into the day, until the shop is open.</summary>
@@ -71,11 +67,11 @@ public class Mode2Tests
 			string panel = "UI Root/Panel_LevelCompletedPrompt/prompt/";
 			Assert.True (p.Find ("UI Root/Panel_LevelCompletedPrompt").activeSelf);
 			Assert.Equal ("Day 1", p.Label (panel + "uppertitle/DayLabel"));
-			Assert.Equal (3, PlayerPrefsX.GetIntArray ("StarsObtained2") [0]);
-			Assert.Equal (new[] { 1, 1, 0 }, PlayerPrefsX.GetIntArray ("LevelArray2").Take (3));
+			Assert.Equal (3, p.Saved ("StarsObtained2") [0]);
+			Assert.Equal (new[] { 1, 1, 0 }, p.Saved ("LevelArray2").Take (3));
 			// Mode 1 keeps its own stars and days.
 			Assert.False (PlayerPrefs.HasKey ("StarsObtained"));
-			Assert.Equal (46, PlayerPrefsX.GetIntArray ("LevelArray").Sum ());
+			Assert.Equal (46, p.Saved ("LevelArray").Sum ());
 			Assert.Equal (worth.ToString (), p.Label (panel + "AllLabels/Earning"));
 			Assert.Equal (p.Int ("Total_Cash").ToString (), p.Label (panel + "AllLabels/CashInCounter"));
 			Assert.True (p.Int ("Total_Cash") > 100);
@@ -98,7 +94,7 @@ public class Mode2Tests
 				p.Run ("send UI Root OnFood_13");
 			}
 			p.Run ("send UI Root OnDustbinButton");
-			Assert.Equal (5, PlayerPrefsX.GetIntArray ("FoodTextValue2") [Tuna]);
+			Assert.Equal (5, p.Saved ("FoodTextValue2") [Tuna]);
 
 			p.Run ("send UI Root OnPhoneButton", "send UI Root OnAddBurgerButton uppertitle_2/12/Bg");
 			string buttons = "UI Root/Panel_LevelBurgerFree/ButtonHeader/";
@@ -108,7 +104,7 @@ public class Mode2Tests
 			Assert.Equal (cash - 5 * price, p.Int ("Total_Cash"));
 
 			p.Run ("wait 8.1");
-			Assert.Equal (10, PlayerPrefsX.GetIntArray ("FoodTextValue2") [Tuna]);
+			Assert.Equal (10, p.Saved ("FoodTextValue2") [Tuna]);
 			Assert.Equal ("Full", p.Label ("UI Root/FoodShelf/FoodBox_13/TextValue"));
 			Assert.False (PlayerPrefs.HasKey ("FoodTextValue"));
 			p.AssertNoException ();
@@ -120,7 +116,7 @@ public class Mode2Tests
 	{
 		// Day 1 has stars in mode 2 only: after an action the pause panel offers no energy
 		// extras, and the replay costs no hearts.
-		string stars = "3" + string.Concat (Enumerable.Repeat (",0", 65));
+		string stars = Play.Stars (3);
 		using (Play p = Player (("LevelArray2", Play.Days (2)), ("StarsObtained2", stars))) {
 			StartDay (p, "Page_1_Parent/Page1/Level_1");
 			int hearts = p.Int ("heart");

@@ -52,6 +52,18 @@ public sealed class Play : IDisposable
 		return play;
 	}
 
+	/// <summary>The flags of a player past every tutorial: the first day, refill, recipe book, shop and free stock.</summary>
+	public static readonly (string key, object value)[] TutorialsDone = {
+		("level_tutorial_value", 1), ("second_level_tutorial_value", 1), ("third_level_tutorial_value", 1),
+		("fourth_level_tutorial_value", 1), ("fifth_level_tutorial_value", 1)
+	};
+
+	/// <summary>A returning player (see Home) past every tutorial, with these prefs besides.</summary>
+	public static Play Returning (params (string key, object value)[] prefs)
+	{
+		return Home (TutorialsDone.Concat (prefs).ToArray ());
+	}
+
 	/// <summary>
 	/// The scripts' static numbers, flags and texts as a new process starts with them: taken at the
 	/// first run, put back at every later one.
@@ -83,6 +95,12 @@ public sealed class Play : IDisposable
 		return string.Join (",", Enumerable.Range (0, 66).Select (i => i < n ? "1" : "0"));
 	}
 
+	/// <summary>A StarsObtained value starting with these stars, the other days 0.</summary>
+	public static string Stars (params int[] first)
+	{
+		return string.Join (",", Enumerable.Range (0, 66).Select (i => i < first.Length ? first [i] : 0));
+	}
+
 	public void Run (params string[] lines)
 	{
 		foreach (string line in lines) {
@@ -105,6 +123,26 @@ public sealed class Play : IDisposable
 	public string Label (string path)
 	{
 		return Find (path).GetComponent<UILabel> ().text;
+	}
+
+	/// <summary>The name of the sprite the object at that path shows.</summary>
+	public string Sprite (string path)
+	{
+		return Find (path).GetComponent<UI2DSprite> ().sprite2D.name;
+	}
+
+	/// <summary>The texts of the toasts now on screen.</summary>
+	public string[] Toasts ()
+	{
+		Transform dialog = Find ("UI Root/Panel_Dialog").transform;
+		return Enumerable.Range (0, dialog.childCount).Select (i => dialog.GetChild (i).Find ("Label"))
+			.Where (label => label != null).Select (label => label.GetComponent<UILabel> ().text).ToArray ();
+	}
+
+	/// <summary>An array pref as the game saved it.</summary>
+	public int[] Saved (string key)
+	{
+		return PlayerPrefsX.GetIntArray (key);
 	}
 
 	/// <summary>No script threw while the game ran.</summary>

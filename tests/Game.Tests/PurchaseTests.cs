@@ -17,11 +17,6 @@ public class PurchaseTests
 
 	const string Map = "UI Root/Panel_Levelplay/Levels/Page_1_Parent/Page1/Level_1";
 
-	static readonly (string, object)[] TutorialsDone = {
-		("level_tutorial_value", 1), ("second_level_tutorial_value", 1), ("third_level_tutorial_value", 1),
-		("fourth_level_tutorial_value", 1), ("fifth_level_tutorial_value", 1)
-	};
-
 	/// <summary>What the billing service writes when a purchase goes through: the product id, read
 	/// from the game's own list.</summary>
 	static void RecordPurchase (Play p, int product)
@@ -85,10 +80,7 @@ public class PurchaseTests
 	[Fact]
 	public void RecordedUnlimitedFoodRefillsEveryBoxInPlay ()
 	{
-		(string, object)[] prefs = new (string, object)[TutorialsDone.Length + 1];
-		TutorialsDone.CopyTo (prefs, 0);
-		prefs [TutorialsDone.Length] = ("FoodTextValue", "3,3,3,3,3,3,3,3,3,3,3,3,3,3,3,3,3,3,3,3,3");
-		using (Play p = Play.Home (prefs)) {
+		using (Play p = Play.Returning (("FoodTextValue", "3,3,3,3,3,3,3,3,3,3,3,3,3,3,3,3,3,3,3,3,3"))) {
 			p.Run ("send UI Root OnPlayButton", "send UI Root OnMode_1_Button", "send UI Root OnLevelClick " + Map,
 				"send UI Root OnContinueButton", "wait 1.5");
 			Assert.Equal ("3", p.Label ("UI Root/FoodShelf/FoodBox_1/TextValue"));
@@ -121,7 +113,7 @@ public class PurchaseTests
 	[Fact]
 	public void RecordedTimeBoosterAddsThirtySecondsToTheDay ()
 	{
-		using (Play p = Play.Home (TutorialsDone)) {
+		using (Play p = Play.Returning ()) {
 			p.Run ("send UI Root OnPlayButton", "send UI Root OnMode_1_Button", "send UI Root OnLevelClick " + Map);
 			RecordPurchase (p, TimeBooster);
 			p.Run ("wait 0.1");

@@ -25,8 +25,8 @@ public class SettingsTests
 			p.Run ("send UI Root OnMusicButton", "send UI Root OnSoundButton");
 			Assert.Equal (1, p.Int ("music_on"));
 			Assert.Equal (1, p.Int ("sound_on"));
-			Assert.Equal ("Music_On", p.Find (Bar + "/MusicButton").GetComponent<UI2DSprite> ().sprite2D.name);
-			Assert.Equal ("Sound_On", p.Find (Bar + "/SoundButton").GetComponent<UI2DSprite> ().sprite2D.name);
+			Assert.Equal ("Music_On", p.Sprite (Bar + "/MusicButton"));
+			Assert.Equal ("Sound_On", p.Sprite (Bar + "/SoundButton"));
 			Assert.Equal (1f, music.volume);
 			Assert.Equal (effects + 1, AudioSource.clipsAtPointCount);
 
@@ -34,8 +34,8 @@ public class SettingsTests
 			p.Run ("send UI Root OnMusicButton", "send UI Root OnSoundButton", "send UI Root OnSettingsButton");
 			Assert.Equal (0, p.Int ("music_on"));
 			Assert.Equal (0, p.Int ("sound_on"));
-			Assert.Equal ("Music_Off", p.Find (Bar + "/MusicButton").GetComponent<UI2DSprite> ().sprite2D.name);
-			Assert.Equal ("Sound_Off", p.Find (Bar + "/SoundButton").GetComponent<UI2DSprite> ().sprite2D.name);
+			Assert.Equal ("Music_Off", p.Sprite (Bar + "/MusicButton"));
+			Assert.Equal ("Sound_Off", p.Sprite (Bar + "/SoundButton"));
 			Assert.Equal (0f, music.volume);
 			Assert.Equal (effects + 1, AudioSource.clipsAtPointCount);
 			Assert.Equal ("SettingBarScale", bar.lastPlayed);

@@ -1,4 +1,3 @@
-using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -11,24 +10,23 @@ public class ShopTests
 	[Fact]
 	public void AnUpgradeCostsItsPriceRaisesCapacityAndPriceInTheNextDayAndCountsForAchievements ()
 	{
-		using (Play p = Play.Home (("Total_Cash", 500), ("level_tutorial_value", 1), ("second_level_tutorial_value", 1),
-			       ("third_level_tutorial_value", 1), ("fourth_level_tutorial_value", 1), ("fifth_level_tutorial_value", 1))) {
+		using (Play p = Play.Returning (("Total_Cash", 500))) {
 			p.Run ("send UI Root OnShopButtonClick UI Root/Panel_Homeplay/Shop/ShopButton", "wait 0.3");
 			Assert.True (p.Find ("ShopParent/Panel_Shop").activeSelf);
 			string cost = p.Label (Rows + "Mode1/Item_1/UpgradeLabel").Split ('\n') [1];
 
 			p.Run ("send ShopParent OnUpgradeButton " + Rows + "Mode1/Item_1");
 			Assert.Equal (500 - int.Parse (cost), p.Int ("Total_Cash"));
-			Assert.Equal (1, PlayerPrefsX.GetIntArray ("UpgradeLevelQuantityName") [0]);
-			Assert.Equal (ShopScript.FoodPrice_1 [0], PlayerPrefsX.GetIntArray ("FoodPrice") [0]);
-			Assert.Equal (int.Parse (cost), PlayerPrefsX.GetIntArray ("AchievementValueArray") [10]);
-			Assert.Equal (int.Parse (cost), PlayerPrefsX.GetIntArray ("AchievementValueArray") [12]);
+			Assert.Equal (1, p.Saved ("UpgradeLevelQuantityName") [0]);
+			Assert.Equal (ShopScript.FoodPrice_1 [0], p.Saved ("FoodPrice") [0]);
+			Assert.Equal (int.Parse (cost), p.Saved ("AchievementValueArray") [10]);
+			Assert.Equal (int.Parse (cost), p.Saved ("AchievementValueArray") [12]);
 
 			// Too few coins for the next level: the more-coins prompt, and nothing is charged.
 			p.Run ("send ShopParent OnUpgradeButton " + Rows + "Mode1/Item_1");
 			Assert.True (p.Find ("ShopParent/MoreCoinsPopUp").activeSelf);
 			Assert.Equal (500 - int.Parse (cost), p.Int ("Total_Cash"));
-			Assert.Equal (1, PlayerPrefsX.GetIntArray ("UpgradeLevelQuantityName") [0]);
+			Assert.Equal (1, p.Saved ("UpgradeLevelQuantityName") [0]);
 
 			// The next day starts with the bigger box, still holding the old stock.
 			p.Run ("key Escape", "send UI Root OnPlayButton", "send UI Root OnMode_1_Button", "send UI Root OnLevelClick Level_1",

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -15,27 +14,9 @@ public class ToolsTests
 	/// </summary>
 	static Play Day (int day, params (string key, object value)[] prefs)
 	{
-		List<(string, object)> all = new List<(string, object)> {
-			("level_tutorial_value", 1), ("second_level_tutorial_value", 1), ("third_level_tutorial_value", 1),
-			("fourth_level_tutorial_value", 1), ("fifth_level_tutorial_value", 1),
-			("LevelArray", string.Join (",", Enumerable.Range (0, 66).Select (i => i < day ? "1" : "0")))
-		};
-		all.AddRange (prefs);
-		Play p = Play.Home (all.ToArray ());
+		Play p = Play.Returning (prefs.Prepend (("LevelArray", Play.Days (day))).ToArray ());
 		p.Run ("send UI Root OnLevelClick Level_" + day, "wait 0.5", "send UI Root OnContinueButton", "wait 7");
 		return p;
-	}
-
-	static string[] Toasts (Play p)
-	{
-		Transform dialog = p.Find ("UI Root/Panel_Dialog").transform;
-		return Enumerable.Range (0, dialog.childCount).Select (i => dialog.GetChild (i).Find ("Label"))
-			.Where (label => label != null).Select (label => label.GetComponent<UILabel> ().text).ToArray ();
-	}
-
-	static int[] Saved (string key)
-	{
-		return PlayerPrefsX.GetIntArray (key);
 	}
 
 	static string Clock (Play p)
@@ -54,29 +35,24 @@ public class ToolsTests
 		return customer.GetComponent<UI2DSprite> ().sprite2D.name;
 	}
 
-	static string Sprite (Play p, string path)
-	{
-		return p.Find (path).GetComponent<UI2DSprite> ().sprite2D.name;
-	}
-
 	[Fact]
 	public void BinEmptiesTheTrayAndCountsWhatWasThrown ()
 	{
 		using (Play p = Day (2)) {
 			p.Run ("send UI Root OnDustbinButton");
-			Assert.Equal (new[] { "Nothing to throw." }, Toasts (p));
+			Assert.Equal (new[] { "Nothing to throw." }, p.Toasts ());
 
 			p.Run ("send UI Root OnFood_1", "send UI Root OnFood_2", "send UI Root OnDustbinButton");
 			Assert.False (p.Find ("Tray/Slot_1").activeSelf);
 			Assert.False (p.Find ("Tray/Slot_2").activeSelf);
-			Assert.Equal (new[] { 2, 2, 2 }, Saved ("AchievementValueArray").Skip (17).Take (3));
-			Assert.Equal (new[] { 2, 2, 2 }, Saved ("AchiMentValueArray").Skip (17).Take (3));
-			Assert.Equal (new[] { 9, 9, 10 }, Saved ("FoodTextValue").Take (3));
+			Assert.Equal (new[] { 2, 2, 2 }, p.Saved ("AchievementValueArray").Skip (17).Take (3));
+			Assert.Equal (new[] { 2, 2, 2 }, p.Saved ("AchiMentValueArray").Skip (17).Take (3));
+			Assert.Equal (new[] { 9, 9, 10 }, p.Saved ("FoodTextValue").Take (3));
 
 			// While a dish cooks there is nothing to throw either.
 			p.Run ("send UI Root OnFood_1", "send UI Root OnHandButton", "send UI Root OnDustbinButton");
-			Assert.Equal ("Nothing to throw.", Toasts (p).Last ());
-			Assert.Equal (2, Saved ("AchievementValueArray") [17]);
+			Assert.Equal ("Nothing to throw.", p.Toasts ().Last ());
+			Assert.Equal (2, p.Saved ("AchievementValueArray") [17]);
 			p.AssertNoException ();
 		}
 	}
@@ -99,12 +75,12 @@ public class ToolsTests
 			Assert.Equal (96, p.Int ("Total_Cash"));
 
 			p.Run ("send UI Root OnPhoneButton");
-			Assert.Equal ("Another Restocking In Progress...", Toasts (p).Last ());
+			Assert.Equal ("Another Restocking In Progress...", p.Toasts ().Last ());
 			Assert.False (p.Find ("Panel_LevelBurgerFree").activeSelf);
 			p.Run ("wait 7");
-			Assert.Equal (8, Saved ("FoodTextValue") [0]);
+			Assert.Equal (8, p.Saved ("FoodTextValue") [0]);
 			p.Run ("wait 1");
-			Assert.Equal (10, Saved ("FoodTextValue") [0]);
+			Assert.Equal (10, p.Saved ("FoodTextValue") [0]);
 			Assert.Equal ("Full", p.Label ("FoodBox_1/TextValue"));
 			Assert.Equal (4, LevelDataManager.level_expenses_cash);
 			p.AssertNoException ();
@@ -125,8 +101,8 @@ public class ToolsTests
 			Assert.True (p.Find ("Panel_ExpressDelivery").activeSelf);
 			p.Run ("wait 2");
 			Assert.False (p.Find ("Panel_ExpressDelivery").activeSelf);
-			Assert.Equal (10, Saved ("FoodTextValue") [0]);
-			Assert.Equal (1, Saved ("AchievementValueArray") [23]);
+			Assert.Equal (10, p.Saved ("FoodTextValue") [0]);
+			Assert.Equal (1, p.Saved ("AchievementValueArray") [23]);
 			Assert.Equal (5, LevelDataManager.level_expenses_cash);
 			p.AssertNoException ();
 		}
@@ -138,13 +114,13 @@ public class ToolsTests
 		using (Play p = Day (2, ("Total_Cash", 4))) {
 			p.Run ("send UI Root OnFood_1", "send UI Root OnFood_1", "send UI Root OnDustbinButton", "send UI Root OnPhoneButton",
 				"send UI Root OnExpressButton");
-			Assert.Equal ("No Item Selected", Toasts (p).Last ());
+			Assert.Equal ("No Item Selected", p.Toasts ().Last ());
 
 			// The price (4) must be below the cash (4): the shop's coin offer opens instead.
 			p.Run ("send UI Root OnAddBurgerButton Panel_LevelBurgerFree/uppertitle_1/0/Bg", "send UI Root OnFreeButton");
 			Assert.True (p.Find ("ShopParent/MoreCoinsPopUp").activeSelf);
 			Assert.Equal (4, p.Int ("Total_Cash"));
-			Assert.Equal (8, Saved ("FoodTextValue") [0]);
+			Assert.Equal (8, p.Saved ("FoodTextValue") [0]);
 
 			string clock = Clock (p);
 			p.Run ("send UI Root OnPhoneCloseButton", "wait 2");
@@ -204,7 +180,7 @@ public class ToolsTests
 
 			p.Run ("send RecipeController ArrowRightClick", "send RecipeController RecipeItem Bg_12", "wait 2");
 			Assert.True (p.Find ("RecipeController").GetComponent<RecipeScript> ().LeftArrow.activeSelf);
-			Assert.Equal (LevelDataManager.FoodItemsName [11], Sprite (p, "Panel_RecipePopUp/Header"));
+			Assert.Equal (LevelDataManager.FoodItemsName [11], p.Sprite ("Panel_RecipePopUp/Header"));
 			int[] ingredients = LevelDataManager.MenuMaterialProductId [11];
 			for (int i = 0; i < 5; i++) {
 				GameObject slot = p.Find ("FooterParent/Ingredient_" + (i + 1));
@@ -222,7 +198,7 @@ public class ToolsTests
 			GameObject customer = FirstCustomer (p);
 			p.Run ("send " + customer.name + " CallRecipeScriptMethod");
 			clock = Clock (p);
-			Assert.Equal (Sprite (p, customer.name + "/Parent/Burger"), Sprite (p, "Panel_RecipePopUp/Header"));
+			Assert.Equal (p.Sprite (customer.name + "/Parent/Burger"), p.Sprite ("Panel_RecipePopUp/Header"));
 			p.Run ("wait 2");
 			Assert.Equal (clock, Clock (p));
 			p.Run ("send RecipeController CloseButtonOnPopUp", "wait 2");

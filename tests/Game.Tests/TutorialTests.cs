@@ -14,13 +14,6 @@ public class TutorialTests
 		return string.Join (",", Enumerable.Range (0, 21).Select (i => i == box ? "1" : "10"));
 	}
 
-	static string[] Toasts (Play p)
-	{
-		Transform dialog = p.Find ("UI Root/Panel_Dialog").transform;
-		return Enumerable.Range (0, dialog.childCount).Select (i => dialog.GetChild (i).Find ("Label"))
-			.Where (label => label != null).Select (label => label.GetComponent<UILabel> ().text).ToArray ();
-	}
-
 	/// <summary>
 	/// A player past the first day but not the refill tutorial, with box 'box' about to run out,
 	/// who starts day 1 of that mode (mode 2 open) and empties the box: the refill tutorial shows.
@@ -50,7 +43,7 @@ public class TutorialTests
 			// the recipe of his order.
 			p.Run ("send UI Root OnTutorial", "send UI Root OnTutorial", "send UI Root OnTutorial", "wait 2.5",
 				"send UI Root OnTutorial", "send UI Root OnTutorial", "send UI Root TutRecipeScriptMethod");
-			Assert.Equal ("Omelette Burger", p.Find ("UI Root/Panel_RecipePopUp/Header").GetComponent<UI2DSprite> ().sprite2D.name);
+			Assert.Equal ("Omelette Burger", p.Sprite ("UI Root/Panel_RecipePopUp/Header"));
 
 			// Close it, make the burger, serve it; the second customer, the bin step, a second burger.
 			p.Run ("send UI Root/RecipeController CloseButtonOnPopUp", "wait 0.5",
@@ -96,15 +89,15 @@ public class TutorialTests
 			Assert.Equal (80, p.Int ("Total_Cash"));
 			// The free-stock hint, once.
 			Assert.Equal (1, p.Int ("fifth_level_tutorial_value"));
-			Assert.Equal ("Free stocking up will cost you less than the express but it will take more time to refill.", Toasts (p).Last ());
+			Assert.Equal ("Free stocking up will cost you less than the express but it will take more time to refill.", p.Toasts ().Last ());
 
 			p.Run ("wait 9");
-			Assert.Equal (10, PlayerPrefsX.GetIntArray ("FoodTextValue") [0]);
+			Assert.Equal (10, p.Saved ("FoodTextValue") [0]);
 			// Done once: emptying a box again shows no tutorial.
 			for (int i = 0; i < 10; i++) {
 				p.Run ("send UI Root OnFood_1", "send UI Root OnDustbinButton");
 			}
-			Assert.Equal (0, PlayerPrefsX.GetIntArray ("FoodTextValue") [0]);
+			Assert.Equal (0, p.Saved ("FoodTextValue") [0]);
 			Assert.False (p.Find ("UI Root/TutorialOn").activeSelf);
 			p.AssertNoException ();
 		}
@@ -127,7 +120,7 @@ public class TutorialTests
 
 				p.Run ("send UI Root/Panel_LevelBurgerFree/TutorialStep/ArrowParent/TutCusCollider OnClick", "wait 9");
 				Assert.Equal (100 - price, p.Int ("Total_Cash"));
-				Assert.Equal (10, PlayerPrefsX.GetIntArray (mode == 1 ? "FoodTextValue" : "FoodTextValue2") [0]);
+				Assert.Equal (10, p.Saved (mode == 1 ? "FoodTextValue" : "FoodTextValue2") [0]);
 				p.AssertNoException ();
 			}
 		}
@@ -150,10 +143,10 @@ public class TutorialTests
 			p.Run ("send UI Root/RecipeController RecipeItem UI Root/Panel_RecipePrompt/Page_1/Bg_4", "wait 0.1");
 			Assert.Equal (1, p.Int ("third_level_tutorial_value"));
 			Assert.False (p.Find ("UI Root/Panel_RecipePrompt/Panel_tutorial/TutorialStep").activeSelf);
-			Assert.Equal (LevelDataManager.FoodItemsName [0], p.Find ("UI Root/Panel_RecipePopUp/Header").GetComponent<UI2DSprite> ().sprite2D.name);
+			Assert.Equal (LevelDataManager.FoodItemsName [0], p.Sprite ("UI Root/Panel_RecipePopUp/Header"));
 
 			p.Run ("send UI Root/RecipeController CloseButtonOnPopUp", "send UI Root/RecipeController RecipeItem UI Root/Panel_RecipePrompt/Page_1/Bg_4");
-			Assert.Equal (LevelDataManager.FoodItemsName [3], p.Find ("UI Root/Panel_RecipePopUp/Header").GetComponent<UI2DSprite> ().sprite2D.name);
+			Assert.Equal (LevelDataManager.FoodItemsName [3], p.Sprite ("UI Root/Panel_RecipePopUp/Header"));
 			p.AssertNoException ();
 		}
 	}
