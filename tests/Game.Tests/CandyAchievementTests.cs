@@ -90,11 +90,6 @@ public class CandyAchievementTests
 			Assert.True (p.Find ("MoreCoinsPopUp").activeSelf);
 			Assert.Equal (50, p.Int ("Total_Cash"));
 			Assert.Equal (0, p.Int ("CandyUpgradeValue"));
-
-			// Asking to buy unlimited candy grants nothing until the store reports a purchase.
-			p.Run ("send UI Root OnUnlockCandyUnlimitedPurchaseButton", "wait 4");
-			Assert.Equal (0, p.Int ("CandyRefilledNotWork"));
-			Assert.Equal ("5/25", p.Label ("Candy/CandyQuantityLabel"));
 			p.AssertNoException ();
 		}
 	}

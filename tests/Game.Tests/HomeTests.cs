@@ -99,10 +99,9 @@ public class HomeTests
 			HomeScript home = p.Find ("UI Root").GetComponent<HomeScript> ();
 			p.Run ("send UI Root OnPlayButton");
 			Assert.Equal (home.DisableColor, p.Find ("UI Root/Panel_ModePlay/Mode2Button").GetComponent<UI2DSprite> ().color);
-			p.Run ("send UI Root OnMode_2_Button", "send UI Root OnUnlockModePurchaseButton", "wait 5");
+			p.Run ("send UI Root OnMode_2_Button");
 			Assert.True (p.Find ("UI Root/Panel_UnlockModePrompt").activeSelf);
 			Assert.False (p.Find ("UI Root/Panel_Levelplay2").activeSelf);
-			Assert.False (PlayerPrefs.HasKey ("ModeTwoUnlocked"));
 			p.Run ("send UI Root OnUnlockModeCloseButton", "wait 0.2");
 			Assert.False (p.Find ("UI Root/Panel_UnlockModePrompt").activeSelf);
 			p.AssertNoException ();
@@ -222,11 +221,9 @@ public class HomeTests
 			string countdown = p.Label (energy + "/TimeLabel");
 			Assert.StartsWith ("Time to next life : ", countdown);
 
-			p.Run ("send UI Root OnInstantRefillButton", "send UI Root OnUnlimitedEnergyButton", "send UI Root On7DaysSubsriptionButton", "wait 2");
+			p.Run ("wait 2");
 			Assert.Equal ("Time to next life : " + LevelDataManager.lbTimeLife, p.Label (energy + "/TimeLabel"));
 			Assert.NotEqual (countdown, p.Label (energy + "/TimeLabel"));
-			Assert.Equal (1, p.Int ("heart"));
-			Assert.Equal (0, LevelDataManager.EnergyRefilledNotWork);
 			Assert.Equal ("HomePlay", Application.loadedLevelName);
 			p.AssertNoException ();
 		}

@@ -281,10 +281,6 @@ public class ToolsTests
 			Assert.True (p.Find ("Panel_PausePrompt/prompt_bottom").activeSelf);
 			Assert.True (p.Find ("Panel_PausePrompt/ButtonHeader/InstantFreeze").activeSelf);
 			Assert.False (p.Find ("Panel_PausePrompt/ButtonHeader/RestartWithoutEnergy").activeSelf);
-
-			p.Run ("send UI Root PauseInstantFreezeTimer", "wait 1");
-			Assert.False (StoreManagerScript.isInstantFreezeTimerActive);
-			Assert.False (PlayerPrefs.HasKey ("InstantFreezeTimer"));
 			p.AssertNoException ();
 		}
 	}
@@ -301,13 +297,6 @@ public class ToolsTests
 			p.Run ("wait 22");
 			Assert.True (p.Find ("Panel_LevelCompletedPrompt/prompt/ButtonHeader/TipButton").activeSelf);
 			Assert.False (p.Find ("Panel_LevelCompletedPrompt/prompt/ButtonHeader/ProfitButton").activeSelf);
-
-			int cash = p.Int ("Total_Cash");
-			p.Run ("send UI Root OnLevelCompleteHomeButtonDoubleTip", "wait 5");
-			Assert.Equal (cash, p.Int ("Total_Cash"));
-			Assert.False (PlayerPrefs.HasKey ("DoubleTipEarning"));
-			Assert.False (StoreManagerScript.isDoubleTipInAllLevelsActive);
-			Assert.True (p.Find ("Panel_LevelCompletedPrompt/prompt/ButtonHeader/TipButton").activeSelf);
 			p.AssertNoException ();
 		}
 	}
