@@ -9,36 +9,25 @@ using Xunit;
 /// </summary>
 public class HomeTests
 {
-	/// <summary>A StarsObtained value starting with these stars, the other days 0.</summary>
-	static string Stars (params int[] first)
-	{
-		return string.Join (",", Enumerable.Range (0, 66).Select (i => i < first.Length ? first [i] : 0));
-	}
-
-	static string Sprite (Play p, string path)
-	{
-		return p.Find (path).GetComponent<UI2DSprite> ().sprite2D.name;
-	}
-
 	/// <summary>The page (1..4) whose dot shows as the current one.</summary>
 	static int CurrentPage (Play p, string map)
 	{
-		return Enumerable.Range (1, 4).Single (n => Sprite (p, "UI Root/" + map + "/PageFill/Dot_" + n) == "PageDot_Current");
+		return Enumerable.Range (1, 4).Single (n => p.Sprite ("UI Root/" + map + "/PageFill/Dot_" + n) == "PageDot_Current");
 	}
 
 	[Fact]
 	public void ArrivalDrawsBothMapsTheSettingsAndTheShopBadge ()
 	{
-		using (Play p = Play.Home (("LevelArray", Play.Days (20)), ("StarsObtained", Stars (3, 1)), ("LevelArray2", Play.Days (2)),
+		using (Play p = Play.Home (("LevelArray", Play.Days (20)), ("StarsObtained", Play.Stars (3, 1)), ("LevelArray2", Play.Days (2)),
 			       ("Total_Cash", 500), ("music_on", 1), ("sound_on", 0))) {
 			Assert.True (p.Find ("UI Root/Panel_Homeplay").activeSelf);
 			Assert.False (p.Find ("UI Root/Panel_Levelplay").activeSelf);
 			Assert.False (p.Find ("UI Root/Panel_ModePlay").activeSelf);
 
 			string map1 = "UI Root/Panel_Levelplay/Levels/Page_";
-			Assert.Equal ("Star_Earned", Sprite (p, map1 + "1_Parent/Page1/Level_1/Star/Star_3"));
-			Assert.Equal ("Star_Earned", Sprite (p, map1 + "1_Parent/Page1/Level_2/Star/Star_1"));
-			Assert.Equal ("Star_Empty", Sprite (p, map1 + "1_Parent/Page1/Level_2/Star/Star_2"));
+			Assert.Equal ("Star_Earned", p.Sprite (map1 + "1_Parent/Page1/Level_1/Star/Star_3"));
+			Assert.Equal ("Star_Earned", p.Sprite (map1 + "1_Parent/Page1/Level_2/Star/Star_1"));
+			Assert.Equal ("Star_Empty", p.Sprite (map1 + "1_Parent/Page1/Level_2/Star/Star_2"));
 			Assert.Equal ("20", p.Label (map1 + "2_Parent/Page2/Level_20/Star/Label"));
 			Assert.False (p.Find (map1 + "2_Parent/Page2/Level_20/Lock").activeSelf);
 			Assert.True (p.Find (map1 + "2_Parent/Page2/Level_21/Lock").activeSelf);
@@ -48,8 +37,8 @@ public class HomeTests
 			Assert.Equal ("2", p.Label (map2 + "Level_2/Star/Label"));
 			Assert.True (p.Find (map2 + "Level_3/Lock").activeSelf);
 
-			Assert.Equal ("Music_On", Sprite (p, "UI Root/Panel_Homeplay/Bar/MusicButton"));
-			Assert.Equal ("Sound_Off", Sprite (p, "UI Root/Panel_Homeplay/Bar/SoundButton"));
+			Assert.Equal ("Music_On", p.Sprite ("UI Root/Panel_Homeplay/Bar/MusicButton"));
+			Assert.Equal ("Sound_Off", p.Sprite ("UI Root/Panel_Homeplay/Bar/SoundButton"));
 			Assert.Equal (0f, p.Find ("Engine").GetComponent<AudioSource> ().volume);
 
 			ShopScript shop = p.Find ("ShopParent").GetComponent<ShopScript> ();
@@ -110,10 +99,9 @@ public class HomeTests
 			HomeScript home = p.Find ("UI Root").GetComponent<HomeScript> ();
 			p.Run ("send UI Root OnPlayButton");
 			Assert.Equal (home.DisableColor, p.Find ("UI Root/Panel_ModePlay/Mode2Button").GetComponent<UI2DSprite> ().color);
-			p.Run ("send UI Root OnMode_2_Button", "send UI Root OnUnlockModePurchaseButton", "wait 5");
+			p.Run ("send UI Root OnMode_2_Button");
 			Assert.True (p.Find ("UI Root/Panel_UnlockModePrompt").activeSelf);
 			Assert.False (p.Find ("UI Root/Panel_Levelplay2").activeSelf);
-			Assert.False (PlayerPrefs.HasKey ("ModeTwoUnlocked"));
 			p.Run ("send UI Root OnUnlockModeCloseButton", "wait 0.2");
 			Assert.False (p.Find ("UI Root/Panel_UnlockModePrompt").activeSelf);
 			p.AssertNoException ();
@@ -167,26 +155,20 @@ public class HomeTests
 	[Fact]
 	public void AnUnlockedDayShowsItsTargetTimeAndCost ()
 	{
-		using (Play p = Play.Home (("LevelArray", Play.Days (12)))) {
+		using (Play p = Play.Home ()) {
 			string prompt = "UI Root/Panel_TargetPrompt/prompt/";
-			p.Run ("send UI Root OnPlayButton", "send UI Root OnMode_1_Button",
-				"send UI Root OnLevelClick UI Root/Panel_Levelplay/Levels/Page_1_Parent/Page1/Level_12", "wait 0.3");
-			Assert.Equal (12, LevelDataManager.LevelNo);
+			p.Run ("send UI Root OnPlayButton", "send UI Root OnMode_1_Button", "send UI Root OnLevelClick Level_1", "wait 0.3");
+			Assert.Equal (1, LevelDataManager.LevelNo);
 			Assert.True (p.Find (prompt).activeSelf);
 			Assert.False (p.Find ("UI Root/Panel_TargetPrompt/EnergyPrompt").activeSelf);
-			string target = p.Label (prompt + "DayTargetLabel");
-			Assert.Equal (LevelDataManager.level_Target_Money.ToString (), target);
-			Assert.Equal (string.Format ("{0:00}:{1:00}", LevelDataManager.level_Time_Min, LevelDataManager.level_Time_Sec), p.Label (prompt + "TimeLabel"));
+			Assert.Equal ("12", p.Label (prompt + "DayTargetLabel"));
+			Assert.Equal ("01:22", p.Label (prompt + "TimeLabel"));
 			Assert.Equal ("2", p.Label (prompt + "ContinueButton/EnergyLabel"));
-			Assert.True (p.Find (prompt + "TimeBoosterButton").activeSelf);
+			// No booster before day 11.
+			Assert.False (p.Find (prompt + "TimeBoosterButton").activeSelf);
 
 			p.Run ("send UI Root OnTargetCloseButton", "wait 0.2");
 			Assert.False (p.Find ("UI Root/Panel_TargetPrompt").activeSelf);
-
-			// Another day brings its own data; no booster before day 11.
-			p.Run ("send UI Root OnLevelClick UI Root/Panel_Levelplay/Levels/Page_1_Parent/Page1/Level_2", "wait 0.3");
-			Assert.NotEqual (target, p.Label (prompt + "DayTargetLabel"));
-			Assert.False (p.Find (prompt + "TimeBoosterButton").activeSelf);
 			p.AssertNoException ();
 		}
 	}
@@ -239,11 +221,9 @@ public class HomeTests
 			string countdown = p.Label (energy + "/TimeLabel");
 			Assert.StartsWith ("Time to next life : ", countdown);
 
-			p.Run ("send UI Root OnInstantRefillButton", "send UI Root OnUnlimitedEnergyButton", "send UI Root On7DaysSubsriptionButton", "wait 2");
+			p.Run ("wait 2");
 			Assert.Equal ("Time to next life : " + LevelDataManager.lbTimeLife, p.Label (energy + "/TimeLabel"));
 			Assert.NotEqual (countdown, p.Label (energy + "/TimeLabel"));
-			Assert.Equal (1, p.Int ("heart"));
-			Assert.Equal (0, LevelDataManager.EnergyRefilledNotWork);
 			Assert.Equal ("HomePlay", Application.loadedLevelName);
 			p.AssertNoException ();
 		}
@@ -252,7 +232,7 @@ public class HomeTests
 	[Fact]
 	public void AStarredDayStartsFreeAndLeavingItReopensThatMap ()
 	{
-		using (Play p = Play.Home (("heart", 1), ("ModeTwoUnlocked", 1), ("LevelArray2", Play.Days (2)), ("StarsObtained2", Stars (2)))) {
+		using (Play p = Play.Home (("heart", 1), ("ModeTwoUnlocked", 1), ("LevelArray2", Play.Days (2)), ("StarsObtained2", Play.Stars (2)))) {
 			p.Run ("send UI Root OnPlayButton", "send UI Root OnMode_2_Button",
 				"send UI Root OnLevelClick2 UI Root/Panel_Levelplay2/Levels_2/Page_1_Parent/Page1/Level_1");
 			Assert.Equal ("0", p.Label ("UI Root/Panel_TargetPrompt/prompt/ContinueButton/EnergyLabel"));

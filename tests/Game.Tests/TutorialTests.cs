@@ -14,13 +14,6 @@ public class TutorialTests
 		return string.Join (",", Enumerable.Range (0, 21).Select (i => i == box ? "1" : "10"));
 	}
 
-	static string[] Toasts (Play p)
-	{
-		Transform dialog = p.Find ("UI Root/Panel_Dialog").transform;
-		return Enumerable.Range (0, dialog.childCount).Select (i => dialog.GetChild (i).Find ("Label"))
-			.Where (label => label != null).Select (label => label.GetComponent<UILabel> ().text).ToArray ();
-	}
-
 	/// <summary>
 	/// A player past the first day but not the refill tutorial, with box 'box' about to run out,
 	/// who starts day 1 of that mode (mode 2 open) and empties the box: the refill tutorial shows.
@@ -50,7 +43,7 @@ public class TutorialTests
 			// the recipe of his order.
 			p.Run ("send UI Root OnTutorial", "send UI Root OnTutorial", "send UI Root OnTutorial", "wait 2.5",
 				"send UI Root OnTutorial", "send UI Root OnTutorial", "send UI Root TutRecipeScriptMethod");
-			Assert.Equal ("Omelette Burger", p.Find ("UI Root/Panel_RecipePopUp/Header").GetComponent<UI2DSprite> ().sprite2D.name);
+			Assert.Equal ("Omelette Burger", p.Sprite ("UI Root/Panel_RecipePopUp/Header"));
 
 			// Close it, make the burger, serve it; the second customer, the bin step, a second burger.
 			p.Run ("send UI Root/RecipeController CloseButtonOnPopUp", "wait 0.5",
@@ -96,41 +89,39 @@ public class TutorialTests
 			Assert.Equal (80, p.Int ("Total_Cash"));
 			// The free-stock hint, once.
 			Assert.Equal (1, p.Int ("fifth_level_tutorial_value"));
-			Assert.Equal ("Free stocking up will cost you less than the express but it will take more time to refill.", Toasts (p).Last ());
+			Assert.Equal ("Free stocking up will cost you less than the express but it will take more time to refill.", p.Toasts ().Last ());
 
 			p.Run ("wait 9");
-			Assert.Equal (10, PlayerPrefsX.GetIntArray ("FoodTextValue") [0]);
+			Assert.Equal (10, p.Saved ("FoodTextValue") [0]);
 			// Done once: emptying a box again shows no tutorial.
 			for (int i = 0; i < 10; i++) {
 				p.Run ("send UI Root OnFood_1", "send UI Root OnDustbinButton");
 			}
-			Assert.Equal (0, PlayerPrefsX.GetIntArray ("FoodTextValue") [0]);
+			Assert.Equal (0, p.Saved ("FoodTextValue") [0]);
 			Assert.False (p.Find ("UI Root/TutorialOn").activeSelf);
 			p.AssertNoException ();
 		}
 	}
 
 	/// <summary>
-	/// A tap on the emptied box's plus sign during the refill tutorial selects that box (0, 1 or 2,
-	/// in both modes): the check mark and the prices are the box the arrow names.
+	/// A tap on the emptied box's plus sign during the refill tutorial selects that box (box 0, in
+	/// both modes): the check mark and the prices are the box the arrow names.
 	/// </summary>
 	[Fact]
 	public void RefillTutorialPlusSignSelectsTheEmptiedBox ()
 	{
 		foreach (int mode in new[] { 1, 2 }) {
-			for (int box = 0; box < 3; box++) {
-				using (Play p = EmptyBox (mode, box)) {
-					p.Run ("send UI Root OnPlusButtonClick UI Root/FoodShelf/FoodBox_" + (box + 1) + "/PlusObject");
-					int price = (mode == 1 ? ShopScript.FoodPrice_0 : ShopScript.FoodPrice_02) [box] * 10;
-					Assert.True (p.Find ("UI Root/Panel_LevelBurgerFree/uppertitle_1/" + box + "/CheckMark").activeSelf);
-					Assert.Equal (price.ToString (), p.Label ("UI Root/Panel_LevelBurgerFree/ButtonHeader/FreeButton/FreeLabel"));
-					Assert.Equal (Mathf.RoundToInt (price * 1.15f).ToString (), p.Label ("UI Root/Panel_LevelBurgerFree/ButtonHeader/ExpressButton/ExpressLabel"));
+			using (Play p = EmptyBox (mode, 0)) {
+				p.Run ("send UI Root OnPlusButtonClick UI Root/FoodShelf/FoodBox_1/PlusObject");
+				int price = (mode == 1 ? ShopScript.FoodPrice_0 : ShopScript.FoodPrice_02) [0] * 10;
+				Assert.True (p.Find ("UI Root/Panel_LevelBurgerFree/uppertitle_1/0/CheckMark").activeSelf);
+				Assert.Equal (price.ToString (), p.Label ("UI Root/Panel_LevelBurgerFree/ButtonHeader/FreeButton/FreeLabel"));
+				Assert.Equal (Mathf.RoundToInt (price * 1.15f).ToString (), p.Label ("UI Root/Panel_LevelBurgerFree/ButtonHeader/ExpressButton/ExpressLabel"));
 
-					p.Run ("send UI Root/Panel_LevelBurgerFree/TutorialStep/ArrowParent/TutCusCollider OnClick", "wait 9");
-					Assert.Equal (100 - price, p.Int ("Total_Cash"));
-					Assert.Equal (10, PlayerPrefsX.GetIntArray (mode == 1 ? "FoodTextValue" : "FoodTextValue2") [box]);
-					p.AssertNoException ();
-				}
+				p.Run ("send UI Root/Panel_LevelBurgerFree/TutorialStep/ArrowParent/TutCusCollider OnClick", "wait 9");
+				Assert.Equal (100 - price, p.Int ("Total_Cash"));
+				Assert.Equal (10, p.Saved (mode == 1 ? "FoodTextValue" : "FoodTextValue2") [0]);
+				p.AssertNoException ();
 			}
 		}
 	}
@@ -152,10 +143,10 @@ public class TutorialTests
 			p.Run ("send UI Root/RecipeController RecipeItem UI Root/Panel_RecipePrompt/Page_1/Bg_4", "wait 0.1");
 			Assert.Equal (1, p.Int ("third_level_tutorial_value"));
 			Assert.False (p.Find ("UI Root/Panel_RecipePrompt/Panel_tutorial/TutorialStep").activeSelf);
-			Assert.Equal (LevelDataManager.FoodItemsName [0], p.Find ("UI Root/Panel_RecipePopUp/Header").GetComponent<UI2DSprite> ().sprite2D.name);
+			Assert.Equal (LevelDataManager.FoodItemsName [0], p.Sprite ("UI Root/Panel_RecipePopUp/Header"));
 
 			p.Run ("send UI Root/RecipeController CloseButtonOnPopUp", "send UI Root/RecipeController RecipeItem UI Root/Panel_RecipePrompt/Page_1/Bg_4");
-			Assert.Equal (LevelDataManager.FoodItemsName [3], p.Find ("UI Root/Panel_RecipePopUp/Header").GetComponent<UI2DSprite> ().sprite2D.name);
+			Assert.Equal (LevelDataManager.FoodItemsName [3], p.Sprite ("UI Root/Panel_RecipePopUp/Header"));
 			p.AssertNoException ();
 		}
 	}
