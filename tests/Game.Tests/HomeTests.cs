@@ -152,6 +152,42 @@ public class HomeTests
 		}
 	}
 
+	/// <summary>
+	/// A day tapped on the map saves the game to its file. After a new install the home screen
+	/// offers it while it holds more progress: Load brings back its days, stars and coins; Close
+	/// keeps the new save.
+	/// </summary>
+	[Fact]
+	public void ASavedGameIsOfferedAfterANewInstallAndLoads ()
+	{
+		using (Play p = Play.Home (("level_tutorial_value", 1), ("LevelArray", Play.Days (10)), ("StarsObtained", Play.Stars (3, 3, 3, 3, 3, 3, 3, 3, 3)), ("Total_Cash", 900))) {
+			Assert.False (p.Find ("ShopParent/Panel_GameProgress").activeSelf);
+			p.Run ("send UI Root OnPlayButton", "send UI Root OnMode_1_Button", "send UI Root OnLevelClick Level_3");
+
+			// A new player who has just played the tutorial day.
+			var newPlayer = new (string, object)[] { ("level_tutorial_value", 1), ("LevelArray", Play.Days (1)) };
+			p.Reinstall (newPlayer);
+			Assert.True (p.Find ("ShopParent/Panel_GameProgress").activeSelf);
+			p.Run ("send ShopParent OnGameProgressLoadButton", "wait 6", "send UI Root OnPlayButton", "send UI Root OnMode_1_Button");
+			Assert.False (p.Find ("ShopParent/Panel_GameProgress").activeSelf);
+			Assert.Equal (900, p.Int ("Total_Cash"));
+			Assert.Equal (Play.Days (10), PlayerPrefs.GetString ("LevelArray"));
+			Assert.Equal ("Star_Earned", p.Sprite ("UI Root/Panel_Levelplay/Levels/Page_1_Parent/Page1/Level_9/Star/Star_3"));
+
+			p.Reinstall (newPlayer);
+			p.Run ("send ShopParent OnGameProgressCloseButton", "wait 0.5");
+			Assert.False (p.Find ("ShopParent/Panel_GameProgress").activeSelf);
+			Assert.Equal (100, p.Int ("Total_Cash"));
+			Assert.Equal (Play.Days (1), PlayerPrefs.GetString ("LevelArray"));
+
+			// A saved game with less progress is not offered.
+			p.Run ("send UI Root OnPlayButton", "send UI Root OnMode_1_Button", "send UI Root OnLevelClick Level_1");
+			p.Reinstall (("LevelArray", Play.Days (10)));
+			Assert.False (p.Find ("ShopParent/Panel_GameProgress").activeSelf);
+			p.AssertNoException ();
+		}
+	}
+
 	[Fact]
 	public void AnUnlockedDayShowsItsTargetTimeAndCost ()
 	{

@@ -23,6 +23,12 @@ public sealed class Play : IDisposable
 	public Play (params (string key, object value)[] prefs)
 	{
 		Console.SetOut (Output);
+		Start (prefs);
+	}
+
+	/// <summary>The PlayerPrefs file holds just these values, and the game boots.</summary>
+	void Start ((string key, object value)[] prefs)
+	{
 		EngineHost.UsePrefsFile (prefsFile);
 		PlayerPrefs.DeleteAll ();
 		foreach (var (key, value) in prefs) {
@@ -43,13 +49,28 @@ public sealed class Play : IDisposable
 	/// <summary>A returning player whose last visit was today: boot goes straight to HomePlay.</summary>
 	public static Play Home (params (string key, object value)[] prefs)
 	{
+		Play play = new Play (Today (prefs));
+		play.Run ("wait 6");
+		return play;
+	}
+
+	/// <summary>
+	/// A new install of a returning player (see Home): the PlayerPrefs file, at the same path, holds
+	/// just these values, and the data folder beside it stays.
+	/// </summary>
+	public void Reinstall (params (string key, object value)[] prefs)
+	{
+		Start (Today (prefs));
+		Run ("wait 6");
+	}
+
+	static (string key, object value)[] Today ((string key, object value)[] prefs)
+	{
 		var all = new (string, object)[prefs.Length + 2];
 		all [0] = ("CurrentDate", DateTime.Now.ToBinary ().ToString ());
 		all [1] = ("PrivacyPolicyOnce", 1);
 		prefs.CopyTo (all, 2);
-		Play play = new Play (all);
-		play.Run ("wait 6");
-		return play;
+		return all;
 	}
 
 	/// <summary>The flags of a player past every tutorial: the first day, refill, recipe book, shop and free stock.</summary>
@@ -155,5 +176,8 @@ public sealed class Play : IDisposable
 	{
 		Console.SetOut (console);
 		File.Delete (prefsFile);
+		if (Directory.Exists (prefsFile + ".data")) {
+			Directory.Delete (prefsFile + ".data", true);
+		}
 	}
 }
