@@ -163,11 +163,11 @@ public static partial class Scenes
 			slot.transform.localPosition = new Vector3 (WheelRadius * (float)Math.Sin (angle), WheelRadius * (float)Math.Cos (angle), 0f);
 			slots [i] = slot.AddComponent<UITexture> ();
 			slot.AddComponent<ItemWheelController> ();
-			// Slots are 73.5 apart on the ring. At 64 wide some slot always touches the pointer
-			// (its box turns with the wheel and grows to 75 across when half-way between two), and
-			// only the nearest one does, but within half a degree of the half-way point.
+			// Slots are 73.5 apart on the ring, and each box is as wide, as the art's slots fill the
+			// wheel: wherever the wheel stops, the pointer rests on a slot (near the half-way point
+			// on two, and the first one met gives the prize).
 			BoxCollider box = slot.AddComponent<BoxCollider> ();
-			box.size = new Vector3 (64f, 64f, 1f);
+			box.size = new Vector3 (73.5f, 73.5f, 1f);
 		}
 
 		GameObject pointer = Make ("Pointer", popup);

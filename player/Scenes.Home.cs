@@ -181,7 +181,7 @@ public static partial class Scenes
 
 		GameObject candy = Make ("Candy", home);
 		PlaceSprite (candy, "CandyCircle", "CandyCircle");
-		PlaceLabel (candy, "CandyCollectLabel", "");
+		PlaceLabel (candy, "CandyCollectLabel", "Collect");
 		PlaceLabel (candy, "CandyQuantityLabel", "");
 		Make ("CandyNotification", candy);
 		return home;

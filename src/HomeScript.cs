@@ -2273,8 +2273,8 @@ public class HomeScript : MonoBehaviour {
 		} else {
 			LevelDataManager.TimerOn = PlayerPrefs.GetInt ("TimerOn");
 		}
-		// TimerOn 1 opens the upgrade page. TimerOn 0 or 2 opens the reward page and adds the candy
-		// for the current upgrade level.
+		// TimerOn 1 opens the upgrade page. TimerOn 2, or 0 while the collect circle shows (candy
+		// below the maximum), opens the reward page and adds the candy for the current upgrade level.
 		if (LevelDataManager.TimerOn == 1) {
 			CandyPage_1.SetActive (true);
 			CandyPage_1.transform.FindChild ("CandyPrompt").gameObject.GetComponent<Animation> ().Play ("PromptAnim");
@@ -2305,7 +2305,7 @@ public class HomeScript : MonoBehaviour {
 			}
 
 
-		} else if (LevelDataManager.TimerOn == 0 || LevelDataManager.TimerOn == 2) {
+		} else if ((LevelDataManager.TimerOn == 0 && LevelDataManager.TotalCandy < LevelDataManager.TotalMaximumCandy) || LevelDataManager.TimerOn == 2) {
 			CandyPage_2.SetActive (true);
 			CandyPage_2.transform.FindChild ("CandyNotificationPrompt").gameObject.GetComponent<Animation> ().Play ("PromptAnim");
 			CandyPage_1.SetActive (false);

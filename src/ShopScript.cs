@@ -187,6 +187,18 @@ public class ShopScript : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// The coin packs show their prices from the store's price list, which it fills in its Start: a
+	/// frame later every Start has run. Then every opener of the more-coins prompt shows them.
+	/// </summary>
+	IEnumerator Start ()
+	{
+		yield return null;
+		for (int i = 0; i < CoinPackCount; i++) {
+			MoreCoinsPopUp.transform.FindChild ("Panel_MoreCoinPopUp/MorePrompt/CoinPack_" + (i + 1).ToString () + "/PriceLabel").GetComponent<UILabel> ().text = StoreManagerScript.GooglePrice [i];
+		}
+	}
+
 	void Update ()
 	{
 		// The loading page runs on real time, because the scene behind it may pause the game.
@@ -479,12 +491,6 @@ public class ShopScript : MonoBehaviour {
 		MoreCoinsPopUp.SetActive (true);
 		LevelDataManager.ShopPromptAllOpenOrClosed = true;
 		MoreCoinsPopUp.transform.FindChild ("Panel_MoreCoinPopUp/MorePrompt").GetComponent<Animator> ().Play ("PromptControlAnim", -1, 0f);
-		// Pack prices come from the store's price list, which it fills in its Start.
-		for (int i = 0; i < CoinPackCount; i++) {
-			if (StoreManagerScript.GooglePrice != null && StoreManagerScript.GooglePrice.Length > i) {
-				MoreCoinsPopUp.transform.FindChild ("Panel_MoreCoinPopUp/MorePrompt/CoinPack_" + (i + 1).ToString () + "/PriceLabel").GetComponent<UILabel> ().text = StoreManagerScript.GooglePrice [i];
-			}
-		}
 	}
 
 	/// <summary>

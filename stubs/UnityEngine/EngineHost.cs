@@ -26,7 +26,6 @@ namespace UnityEngine
 		/// <summary>Every exception thrown by a script callback, caught as Unity does.</summary>
 		public static List<Exception> Exceptions = new List<Exception> ();
 
-		internal const int RandomSeed = 12345;
 		internal static readonly object NoArgument = new object ();
 		internal static int hierarchyVersion;
 
@@ -60,8 +59,9 @@ namespace UnityEngine
 			scenes [name] = build;
 		}
 
-		/// <summary>Destroys every object (kept ones too), resets clock, input, Random, Exceptions, Quit and
-		/// a pending LoadLevel, then builds the scene. FrameUpdate subscribers and PlayerPrefs stay.</summary>
+		/// <summary>Destroys every object (kept ones too), resets clock, input, Exceptions, Quit and a
+		/// pending LoadLevel, seeds Random from the clock as Unity does on every run, then builds the
+		/// scene. FrameUpdate subscribers and PlayerPrefs stay.</summary>
 		public static void Boot (string sceneName)
 		{
 			foreach (GameObject go in allObjects) {
@@ -86,7 +86,7 @@ namespace UnityEngine
 			Physics.Reset ();
 			Time.Reset ();
 			Input.Reset ();
-			Random.InitState (RandomSeed);
+			Random.InitState (unchecked ((int)DateTime.Now.Ticks));
 			Exceptions.Clear ();
 			QuitRequested = false;
 			quitSent = false;

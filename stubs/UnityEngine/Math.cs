@@ -234,15 +234,10 @@ namespace UnityEngine
 		public static int RoundToInt (float f) { return (int)Math.Round (f); }
 	}
 
-	/// <summary>Seedable xorshift128 generator; EngineHost.Boot seeds it with a fixed value.</summary>
+	/// <summary>Seedable xorshift128 generator; EngineHost.Boot seeds it from the clock.</summary>
 	public static class Random
 	{
 		static uint s0, s1, s2, s3;
-
-		static Random ()
-		{
-			InitState (EngineHost.RandomSeed);
-		}
 
 		public static void InitState (int seed)
 		{

@@ -43,6 +43,7 @@ public class CandyAchievementTests
 		using (Play p = Play.Home (("TimerOn", 1), ("CandyTimerEnd", Passed ()), ("TotalCandy", 22), ("CandyUpgradeValue", 1))) {
 			Assert.Equal (2, p.Int ("TimerOn"));
 			Assert.True (p.Find ("Candy/CandyCircle").activeSelf);
+			Assert.Equal ("Collect", p.Label ("Candy/CandyCollectLabel"));
 
 			p.Run ("send UI Root OnCollectButtonClick", "wait 0.5");
 			Assert.Equal ("X 6", p.Label ("CandyPage_2/CandyNotificationPrompt/CandyLabelInPage2"));
@@ -54,6 +55,11 @@ public class CandyAchievementTests
 			Assert.False (PlayerPrefs.HasKey ("CandyTimerEnd"));
 			Assert.Equal ("Max. Candy", p.Label ("Candy/CandyCollectLabel"));
 			Assert.False (p.Find ("Candy/CandyCircle").activeSelf);
+
+			// At the maximum the candy button opens no page.
+			p.Run ("send UI Root OnCollectButtonClick", "wait 0.5");
+			Assert.False (p.Find ("CandyPage_2").activeSelf);
+			Assert.False (p.Find ("CandyPage_1").activeSelf);
 			p.AssertNoException ();
 		}
 	}
@@ -88,6 +94,7 @@ public class CandyAchievementTests
 		using (Play p = Play.Home (("TimerOn", 1), ("Total_Cash", 50))) {
 			p.Run ("send UI Root OnCollectButtonClick", "wait 0.5", "send UI Root OnCandyUpgradePurchaseButton", "wait 0.5");
 			Assert.True (p.Find ("MoreCoinsPopUp").activeSelf);
+			Assert.Equal (StoreManagerScript.GooglePrice [0], p.Label ("CoinPack_1/PriceLabel"));
 			Assert.Equal (50, p.Int ("Total_Cash"));
 			Assert.Equal (0, p.Int ("CandyUpgradeValue"));
 			p.AssertNoException ();

@@ -27,8 +27,13 @@ public class DayTests
 			"send UI Root OnLevelClick UI Root/Panel_Levelplay/Levels/Page_1_Parent/Page1/Level_" + day);
 	}
 
+	/// <summary>
+	/// The day starts with a given draw of seats and orders, in which each dish meets the customer
+	/// it was made for on the belt.
+	/// </summary>
 	static void StartDay (Play p)
 	{
+		UnityEngine.Random.InitState (1);
 		p.Run ("send UI Root OnContinueButton", "wait 1");
 		Assert.Equal ("GamePlay", Application.loadedLevelName);
 	}

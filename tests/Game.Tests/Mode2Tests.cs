@@ -18,8 +18,13 @@ public class Mode2Tests
 	}
 
 	/// <summary>From home through the mode-2 map and the target prompt into the day, until the shop is open.</summary>
+	/// <summary>
+	/// The day starts with a given draw of seats and orders, in which each dish meets the customer
+	/// it was made for on the belt.
+	/// </summary>
 	static void StartDay (Play p, string day)
 	{
+		UnityEngine.Random.InitState (1);
 		p.Run ("send UI Root OnPlayButton", "send UI Root OnMode_2_Button", "send UI Root OnLevelClick2 Levels_2/" + day,
 			"send UI Root OnContinueButton", "wait 6");
 	}
