@@ -749,11 +749,12 @@ public class LevelDataManager : MonoBehaviour
 	/// </summary>
 	static Dictionary<string, int[]> ReadSavedGame ()
 	{
-		if (!File.Exists (SavedGameFile ())) {
+		string file = SavedGameFile ();
+		if (!File.Exists (file)) {
 			return null;
 		}
 		Dictionary<string, int[]> saved = new Dictionary<string, int[]> ();
-		foreach (string line in File.ReadAllLines (SavedGameFile ())) {
+		foreach (string line in File.ReadAllLines (file)) {
 			string[] parts = line.Split ('=');
 			saved [parts [0]] = Array.ConvertAll (parts [1].Split (','), Int32.Parse);
 		}
