@@ -133,19 +133,17 @@ public partial class NewGamePlay : MonoBehaviour {
 	int MakeMeNumber(int foodInd, params int[] excludeList)
 	{
 		HashSet<int> excluding = new HashSet<int>(excludeList);
-		// Candidates are positions 0..MakingProductId.Count-1 whose value is not in excludeList;
-		// the excluded values are product IDs from availableOrderForCustomers, compared against
-		// positions.
-		var me = Enumerable.Range(0, LevelDataManager.MakingProductId.Count).Where(i => !excluding.Contains(i));
-		// The index is drawn over the full count, not over the filtered candidates, so with 4
-		// products and 2 excluded any draw of 2 or 3 lands past the end.
-		int index = randNumber.Next(0, LevelDataManager.MakingProductId.Count);
+		// Candidates are positions 0..MakingProductId.Count-1 whose product ID is not in
+		// excludeList, the product IDs from availableOrderForCustomers.
+		var me = Enumerable.Range(0, LevelDataManager.MakingProductId.Count).Where(i => !excluding.Contains(LevelDataManager.MakingProductId[i]));
+		// The index is drawn over the filtered candidates.
+		int index = randNumber.Next(0, me.Count());
 		LevelDataManager.Logger("index " + index);
 		int returnValue = -1;
 		try
 		{
-		// ElementAt throws ArgumentOutOfRangeException when index reaches past the filtered
-		// sequence; that case is handled by the catch below.
+		// ElementAt throws ArgumentOutOfRangeException when every product is excluded; that case
+		// is handled by the catch below.
 		returnValue = me.ElementAt(index);
 		LevelDataManager.Logger("returnValue " + returnValue);
 			

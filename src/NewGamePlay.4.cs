@@ -493,8 +493,7 @@ public partial class NewGamePlay : MonoBehaviour
     }
 
     /// <summary>
-    /// Tap handler for food box 21, at index 20. Here the food sound plays before the tray and
-    /// stock checks, and the locked branch shows its popup without the lock sound.
+    /// Tap handler for food box 21, at index 20.
     /// </summary>
     public void OnFood_21()
     {
@@ -518,10 +517,6 @@ public partial class NewGamePlay : MonoBehaviour
             soundManager.LockFoodSoundPlay();
             return;
         }
-
-        // Plays on every tap that gets past the preparing check, whether or not an item is then
-        // added.
-        soundManager.FoodSoundPlay_2();
 
         if (MakingIndex != null && MakingIndex.Count < CurrentItmLength)
         {
@@ -552,14 +547,16 @@ public partial class NewGamePlay : MonoBehaviour
             }
         }
 
-        // The locked popup appears after the sound above has already played.
         if (LevelDataManager.FoodLockValue[20] == 0)
         {
             GameObject Instant = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
             Instant.transform.parent = Panel_Dialog.transform;
             Instant.transform.localScale = Vector3.one;
             Instant.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[20], 0.5f, 0.5f);
+            soundManager.LockFoodSoundPlay();
+            return;
         }
+        soundManager.FoodSoundPlay_2();
     }
 
     /// <summary>

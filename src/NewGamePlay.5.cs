@@ -511,10 +511,11 @@ public partial class NewGamePlay : MonoBehaviour {
 			{
 				// The next level is unlocked only from a level that is itself unlocked. LevelArray
 				// is indexed from 0 while LevelNo starts at 1, so index LevelNo is the following
-				// level. Level 66 unlocks nothing further.
+				// level. Level 66 unlocks nothing further, and a replay of a cleared level, whose
+				// next level is already open, counts in neither counter below.
 				if(LevelDataManager.LevelArray[LevelDataManager.LevelNo-1] == 1)
 				{
-					if(LevelDataManager.LevelNo < 66)
+					if(LevelDataManager.LevelNo < 66 && LevelDataManager.LevelArray[LevelDataManager.LevelNo] == 0)
 					{
 						LevelDataManager.LevelArray[LevelDataManager.LevelNo] = 1;
 						

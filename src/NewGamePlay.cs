@@ -149,6 +149,10 @@ public partial class NewGamePlay : MonoBehaviour
 		for (int i = 0; i < TrayIngredients.Length; i++) {
 			TrayIngredients [i].SetActive (false);
 		}
+		// Saved stock replaces the in-memory values before the boxes below are drawn.
+		if (PlayerPrefs.HasKey ("FoodTextValue")) {
+			LevelDataManager.FoodTextValue = PlayerPrefsX.GetIntArray ("FoodTextValue");
+		}
 		for (int i = 0; i < FoodBox.Length; i++) {
 
 			// A value of 1 marks an unlocked box, which gets its lock and clock hidden. Locked
@@ -204,11 +208,6 @@ public partial class NewGamePlay : MonoBehaviour
 		MakingTrayItem.SetActive (false);
 
 
-		// Saved stock replaces the in-memory values from this point on. The labels above were
-		// drawn before this load.
-		if (PlayerPrefs.HasKey ("FoodTextValue")) {
-			LevelDataManager.FoodTextValue = PlayerPrefsX.GetIntArray ("FoodTextValue");
-		}
 		LevelDataManager.Logger ("LevelDataManager.level_tutorial_value " + LevelDataManager.level_tutorial_value);
 
 		if (LevelDataManager.level_tutorial_value == 0) {
@@ -449,7 +448,8 @@ public partial class NewGamePlay : MonoBehaviour
 				LevelDataManager.FoodTextValue = PlayerPrefsX.GetIntArray ("FoodTextValue");
 			}
 			for (int i = 0; i < FoodBox.Length; i++) {
-				
+				// Locked boxes stay hidden, as Awake left them.
+				if (LevelDataManager.FoodLockValue [i] != 1) continue;
 				// An empty box shows no fill and a plus sign for refilling.
 				if (LevelDataManager.FoodTextValue [i] == 0) {
 					FoodBox [i].GetComponent<UI2DSprite> ().fillAmount = 0;

@@ -159,25 +159,23 @@ public partial class NewGamePlay2 : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Picks a product index not in excludeList, falling back to a neighbour of foodInd.
-	/// excludeList holds product ids from availableOrderForCustomers, but they are compared against
-	/// indices 0..MakingProductId.Count-1, so this only works cleanly when ids and indices line up.
+	/// Picks a product index whose id is not in excludeList, falling back to a neighbour of foodInd.
+	/// excludeList holds product ids from availableOrderForCustomers.
 	/// </summary>
 	int MakeMeNumber(int foodInd ,params int[] excludeList){
 		var excluding = new HashSet<int>(excludeList);
-		var possibleNumbers = Enumerable.Range(0, LevelDataManager.MakingProductId.Count).Where(i => !excluding.Contains(i));
-		// rndIndex spans the full product count, while possibleNumbers is shorter once anything is
-		// excluded. Any rndIndex past its end throws, which sends control to the fallback below.
-		int rndIndex = randNumber.Next(0,LevelDataManager.MakingProductId.Count);
+		var possibleNumbers = Enumerable.Range(0, LevelDataManager.MakingProductId.Count).Where(i => !excluding.Contains(LevelDataManager.MakingProductId[i]));
+		// rndIndex spans the remaining candidates. With every product excluded it is past the
+		// end and throws, which sends control to the fallback below.
+		int rndIndex = randNumber.Next(0,possibleNumbers.Count());
 		
 		LevelDataManager.Logger("index " +rndIndex);
 		int returnValue=-1;
 		try {
 
 
-			// ElementAt on the filtered sequence throws ArgumentOutOfRangeException when rndIndex
-			// is at or past the number of remaining candidates. That includes the case where every
-			// index is excluded.
+			// ElementAt on the filtered sequence throws ArgumentOutOfRangeException when every
+			// product is excluded.
 			returnValue = possibleNumbers.ElementAt(rndIndex);
 
 			LevelDataManager.Logger("returnValue " +returnValue);

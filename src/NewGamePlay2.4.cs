@@ -531,7 +531,7 @@ public partial class NewGamePlay2 : MonoBehaviour
 	}
 	public void OnFood_21()
 	{
-		// Same flow as OnFood_14 for index 20, except for the order of the sound.
+		// Same flow as OnFood_14 for index 20.
 		if (LevelDataManager.WhichDeliveryPerform == 20) {
 				//when food needed item on tray then works
 				return;
@@ -550,12 +550,6 @@ public partial class NewGamePlay2 : MonoBehaviour
 			soundManager.LockFoodSoundPlay();
 			return;
 		}
-		// Unlike the other food taps, the normal food sound plays here before the stock and lock
-		// checks, so it also plays for a locked or empty box. The lock popup below then shows with
-		// no lock sound.
-		soundManager.FoodSoundPlay_2();
-		
-		
 		if(MakingIndex!=null && MakingIndex.Count<CurrentItmLength)//0n click food number decrease and number zero to lock the food
 		{
 			if(LevelDataManager.FoodTextValue2[20]>0 && LevelDataManager.FoodLockValue2[20]>0)
@@ -600,7 +594,10 @@ public partial class NewGamePlay2 : MonoBehaviour
 			panelUI.transform.localScale = Vector3.one;
 			panelUI.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[20], 0.5f,0.5f);
 			
-			
+			soundManager.LockFoodSoundPlay();
+		}else
+		{
+			soundManager.FoodSoundPlay_2();
 		}
 	}
 	

@@ -567,10 +567,11 @@ public partial class NewGamePlay2 : MonoBehaviour {
 			{
 				// The next day unlocks only on the first clear of an unlocked day below 66, which
 				// keeps LevelNo in range of LevelArray2. Counter 13 counts consecutive clears up
-				// to 7, and counter 27 counts days cleared up to 66.
+				// to 7, and counter 27 counts days cleared up to 66; a replay of a cleared day,
+				// whose next day is already open, counts in neither.
 				if(LevelDataManager.LevelArray2 [LevelDataManager.LevelNo-1] == 1){
 				
-					if(LevelDataManager.LevelNo < 66)
+					if(LevelDataManager.LevelNo < 66 && LevelDataManager.LevelArray2 [LevelDataManager.LevelNo] == 0)
 					{
 						LevelDataManager.LevelArray2 [LevelDataManager.LevelNo]=1;
 						if(LevelDataManager.ValueArray[13] >= 0 && LevelDataManager.ValueArray[13] < 7)

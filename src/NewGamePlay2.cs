@@ -139,6 +139,11 @@ public partial class NewGamePlay2 : MonoBehaviour
         {
             TrayIngredients[z].SetActive(false);
         }
+        // Saved stock, when there is any, replaces FoodTextValue2 before the boxes below are drawn.
+        if (PlayerPrefs.HasKey("FoodTextValue2"))
+        {
+            LevelDataManager.FoodTextValue2 = PlayerPrefsX.GetIntArray("FoodTextValue2");
+        }
         for (int y = 0; y < FoodBox.Length; y++)
         {
             // A FoodLockValue2 value of 1 means the box is unlocked and shows its stock. Any other
@@ -206,13 +211,6 @@ public partial class NewGamePlay2 : MonoBehaviour
                 availableSeatForCustomers[i] = true;
         }
         MakingTrayItem.SetActive(false);
-        // Saved stock, when there is any, replaces FoodTextValue2 only after the labels above were
-        // drawn from the earlier values. The boxes therefore show the pre-load stock until the
-        // next refresh.
-        if (PlayerPrefs.HasKey("FoodTextValue2"))
-        {
-            LevelDataManager.FoodTextValue2 = PlayerPrefsX.GetIntArray("FoodTextValue2");
-        }
 
         LevelDataManager.Logger("LevelDataManager.level_tutorial_value " + LevelDataManager.level_tutorial_value);
         if (LevelDataManager.level_tutorial_value == 0)
@@ -508,10 +506,10 @@ public partial class NewGamePlay2 : MonoBehaviour
             }
             // This redraw matches the one in Awake. Empty stock shows an empty box with the plus
             // sign. A box at its full amount, or any box while ItemReffiledNotWork2 is 1 or more,
-            // is labeled "Full". Any other amount shows the number. Unlike Awake, it does not
-            // check FoodLockValue2.
+            // is labeled "Full". Any other amount shows the number. Locked boxes stay hidden.
             for (int y = 0; y < FoodBox.Length; y++)
             {
+                if (LevelDataManager.FoodLockValue2[y] != 1) continue;
                 if (LevelDataManager.FoodTextValue2[y] == 0)
                 {
                     FoodBox[y].GetComponent<UI2DSprite>().fillAmount = 0;

@@ -168,9 +168,10 @@ public class DayTests
 	public void StarsCountTheTargetTheClockAndEveryCustomerAndNeverFall ()
 	{
 		// Day 10 opens all six seats. A day already at 3 stars keeps them when a replay serves
-		// all but one customer before closing time (target and time: 2 stars).
+		// all but one customer before closing time (target and time: 2 stars), and counts no
+		// second day cleared.
 		string threeStars = Play.Stars (0, 0, 0, 0, 0, 0, 0, 0, 0, 3);
-		using (Play p = Returning (10, ("StarsObtained", threeStars))) {
+		using (Play p = Returning (11, ("StarsObtained", threeStars))) {
 			ChooseDay (p, 10);
 			StartDay (p);
 			Assert.All (Game (p).availableSeatForCustomers, Assert.True);
@@ -188,6 +189,7 @@ public class DayTests
 			Assert.Equal (LevelDataManager.level_Total_Customers - 1, LevelDataManager.customer_Served_Count);
 			Assert.Equal (3, p.Saved ("StarsObtained") [9]);
 			Assert.Equal (1, p.Saved ("LevelArray") [10]);
+			Assert.Equal (0, LevelDataManager.ValueArray [27]);
 			p.AssertNoException ();
 		}
 		// The target reached but the clock run out (a day whose clock is cut to 30 s): 1 star.

@@ -80,6 +80,14 @@ public class Mode2Tests
 			Assert.Equal (worth.ToString (), p.Label (panel + "AllLabels/Earning"));
 			Assert.Equal (p.Int ("Total_Cash").ToString (), p.Label (panel + "AllLabels/CashInCounter"));
 			Assert.True (p.Int ("Total_Cash") > 100);
+			Assert.Equal (1, LevelDataManager.ValueArray [27]);
+
+			// A replay won again counts no second day cleared.
+			p.Run ("send UI Root OnLevelCompleteReplayButton", "wait 7");
+			ServeEveryone (p);
+			Assert.True (p.Find ("UI Root/Panel_LevelCompletedPrompt").activeSelf);
+			Assert.Equal (1, LevelDataManager.ValueArray [27]);
+			Assert.Equal (1, LevelDataManager.ValueArray [13]);
 			p.AssertNoException ();
 		}
 	}
@@ -89,8 +97,11 @@ public class Mode2Tests
 	{
 		// Day 19 brings the tuna sandwich, whose tuna (ingredient 12) costs another price in
 		// mode 2 than in mode 1.
-		using (Play p = Player (("LevelArray2", Play.Days (19)))) {
+		// Box 21 is still locked, with no stock saved: the refresh after the restock keeps it hidden.
+		string stock = string.Join (",", Enumerable.Repeat (10, 20)) + ",0";
+		using (Play p = Player (("LevelArray2", Play.Days (19)), ("FoodTextValue2", stock))) {
 			StartDay (p, "Page_2_Parent/Page2/Level_19");
+			Assert.Equal (0, LevelDataManager.FoodLockValue2 [20]);
 			const int Tuna = 12;
 			int price = LevelDataManager.FoodPrice2 [Tuna];
 			Assert.NotEqual (LevelDataManager.FoodPrice [Tuna], price);
@@ -111,6 +122,7 @@ public class Mode2Tests
 			p.Run ("wait 8.1");
 			Assert.Equal (10, p.Saved ("FoodTextValue2") [Tuna]);
 			Assert.Equal ("Full", p.Label ("UI Root/FoodShelf/FoodBox_13/TextValue"));
+			Assert.False (p.Find ("UI Root/FoodShelf/FoodBox_21/PlusObject").activeSelf);
 			Assert.False (PlayerPrefs.HasKey ("FoodTextValue"));
 			p.AssertNoException ();
 		}
