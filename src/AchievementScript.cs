@@ -158,10 +158,10 @@ public class AchievementScript : MonoBehaviour
 	{
 		CoinLabel.text=LevelDataManager.TotalCash.ToString ();// for showing current coin in prompt
 		itemAward.SetActive (false);// by the for the animation of reward for coins after claiming the achivement
-		// The rows are built only once; when the prompt opens again the existing rows are just
-		// re-shown, because they are never destroyed.
+		// The rows are built only once; when the prompt opens again the existing rows are re-shown
+		// and refreshed from the current values, because they are never destroyed.
 		if(AddObject.Count>0)
-			ActivateList ();
+			ResetAchievement ();
 		else
 		{
 			// The positions are reset before building, so each row sits 170 units below the
@@ -914,7 +914,7 @@ public class AchievementScript : MonoBehaviour
 				LevelDataManager.TotalCash = PlayerPrefs.GetInt ("Total_Cash");
 				CoinLabel.text = LevelDataManager.TotalCash.ToString ();
 				itemAward.SetActive (false);
-			});
+			}).setUseEstimatedTime(true);
 			// The rows are refreshed right away so the claimed row shows its completed box while
 			// the coin animation is still running.
 			ResetAchievement();// for reseting on instantiation

@@ -157,9 +157,9 @@ public class AdsManager : MonoBehaviour
  
     private void ShowInterstitial()
     {
-        // This throws if RequestInterstitial has not run, because interstitial is still null; the
-        // counter order in Update makes sure it runs first.
-        if (interstitial.IsLoaded())
+        // interstitial is still null when the counter passed 1 within one frame, so the preload in
+        // Update never ran; then nothing is shown in this cycle.
+        if (interstitial != null && interstitial.IsLoaded())
         {
             interstitial.Show();
         }      

@@ -50,10 +50,13 @@ public class ExampleDragDropItem : UIDragDropItem
 			}
 		else
 		{
-			// Only a non-customer surface sends the candy back; a null surface leaves it where it
-			// fell.
+			// A non-customer surface sends the candy back, as does a drop on no surface below.
 			transform.localPosition=OriginalPosition;
 		}
+		}
+		else
+		{
+			transform.localPosition=OriginalPosition;
 		}
 		base.OnDragDropRelease(surface);
 	}

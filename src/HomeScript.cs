@@ -720,7 +720,10 @@ public class HomeScript : MonoBehaviour {
 			StoreManagerScript.ClosePromptInHomeScript = false;
 			OnTargetCloseButton ();
 			OnCandyCloseButton_1 ();
-			OnCandyCloseButton_2 ();
+			// Only an open collect page is closed, since closing it restarts the candy timer.
+			if (CandyPage_2.activeSelf) {
+				OnCandyCloseButton_2 ();
+			}
 		}
 	}
 
@@ -2404,7 +2407,7 @@ public class HomeScript : MonoBehaviour {
 		// The flag is set so the back key routes to OnUnlockModeCloseButton while this prompt is
 		// open.
 		LevelDataManager.ShopPromptAllOpenOrClosed = true;
-		if (StoreManagerScript.GooglePrice.Length > 17) {
+		if (StoreManagerScript.GooglePrice.Length > 18) {
 			Panel_UnlockModePrompt.transform.FindChild ("prompt/ContinueButton/StartLabel").GetComponent<UILabel> ().text = StoreManagerScript.GooglePrice [18];
 		}
 		Panel_UnlockModePrompt.transform.FindChild ("prompt").gameObject.GetComponent<Animation> ().Play ("PromptAnim");

@@ -459,8 +459,8 @@ public class SoundManager : MonoBehaviour {
 				DontDestroyOnLoad(musicLoopInstanceObj); 
 			}
 			
-			// When effects are off, the object is still created but left stopped. A later
-			// ResumeMusic will start it anyway, because ResumeMusic does not check the setting.
+			// When effects are off, the object is still created but left stopped, and ResumeMusic
+			// leaves it so.
 			if (PlayerPrefs.GetInt("music_on") == 1)
 			{			
 				musicLoopInstanceObj.audio.Play();
@@ -513,7 +513,7 @@ public class SoundManager : MonoBehaviour {
 		string MusicLoopInstanceName = "MusicLoopInstance(" + audioName + ")";				
 		
 		GameObject oldAudioGameObj = GameObject.Find(MusicLoopInstanceName);
-		if (oldAudioGameObj != null)
+		if (oldAudioGameObj != null && PlayerPrefs.GetInt("music_on") == 1)
 		{	
 			// Play after Pause continues from the paused position.
 			oldAudioGameObj.audio.Play();

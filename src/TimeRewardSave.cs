@@ -49,9 +49,9 @@ public class TimeRewardSave : MonoBehaviour {
 
             TimeSpan DelayFinalTime = ResumeDateTime.Subtract(QuitDateTime);
 
-            // TimeSpan text is [-][d.]hh:mm:ss. After splitting on ':', the first part can hold
-            // days before a '.'.
-            Key = DelayFinalTime.ToString();
+            // The span is taken without its sign, as [d.]hh:mm:ss. After splitting on ':', the
+            // first part can hold days before a '.'.
+            Key = DelayFinalTime.Duration().ToString();
 		
             string[] DaySplit = Key.Split(':');
             string[] LengthSplit = DaySplit[0].Split('.');
@@ -130,7 +130,7 @@ public class TimeRewardSave : MonoBehaviour {
                 TimeSpan DelayFinalTime = ResumeDateTime.Subtract(QuitDateTime);
                 Debug.Log("Duration: " + DelayFinalTime);
 
-                Key = DelayFinalTime.ToString();
+                Key = DelayFinalTime.Duration().ToString();
 
                 string[] DaySplit = Key.Split(':');
 

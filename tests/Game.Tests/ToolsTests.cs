@@ -246,6 +246,12 @@ public class ToolsTests
 			Assert.False (p.Find ("Panel_PausePrompt").activeSelf);
 			Assert.NotEqual (clock, Clock (p));
 
+			// Under 11 s the warning loop starts, stopped while the sound is off, and a pause and
+			// resume leave it stopped.
+			p.Find ("TimerBar").GetComponent<NewTimerScript> ().myTimer = 11f;
+			p.Run ("wait 0.5", "send UI Root OnPauseButton", "send UI Root OnPauseResumeButton");
+			Assert.False (p.Find ("MusicLoopInstance(TimerRemaining)").GetComponent<AudioSource> ().isPlaying);
+
 			p.Run ("send UI Root OnPauseButton", "send UI Root OnPauseHomeButton", "wait 3");
 			Assert.Equal ("HomePlay", Application.loadedLevelName);
 			Assert.True (p.Find ("Panel_Levelplay").activeSelf);
