@@ -261,6 +261,12 @@ public class HomeTests
 			Assert.Equal ("Time to next life : " + LevelDataManager.lbTimeLife, p.Label (energy + "/TimeLabel"));
 			Assert.NotEqual (countdown, p.Label (energy + "/TimeLabel"));
 			Assert.Equal ("HomePlay", Application.loadedLevelName);
+
+			// A reward video watched from the prompt (as the ad plug-in reports it) gives a heart.
+			AdsManager.rewardVideo = 1;
+			p.Run ("wait 0.1");
+			Assert.Equal (2, p.Int ("heart"));
+			Assert.Equal (0, AdsManager.rewardVideo);
 			p.AssertNoException ();
 		}
 	}
