@@ -1303,9 +1303,11 @@ public class HomeScript : MonoBehaviour {
 		PlayerPrefs.SetInt (key, value);
 		Bar.transform.FindChild ("SoundButton").GetComponent<UI2DSprite> ().sprite2D = SoundSprite [PlayerPrefs.GetInt ("sound_on")];
 
-		// Sound on or off is applied by setting the Engine AudioSource volume to 1 or 0.
+		// Sound on or off is applied by setting the Engine AudioSource volume to 1 or 0. Turned on,
+		// the home music starts if it was never given while the sound was off.
 		if (PlayerPrefs.GetInt ("sound_on") == 1) {
 			GameObject.Find ("Engine").GetComponent<AudioSource> ().volume = 1;
+			soundManager.OuterBgSoundPlay ();
 		} else {
 			GameObject.Find ("Engine").GetComponent<AudioSource> ().volume = 0;
 		}

@@ -28,6 +28,7 @@ public class SettingsTests
 			Assert.Equal ("Music_On", p.Sprite (Bar + "/MusicButton"));
 			Assert.Equal ("Sound_On", p.Sprite (Bar + "/SoundButton"));
 			Assert.Equal (1f, music.volume);
+			Assert.True (music.isPlaying);
 			Assert.Equal (effects + 1, AudioSource.clipsAtPointCount);
 
 			effects = AudioSource.clipsAtPointCount;
