@@ -126,6 +126,9 @@ public partial class NewGamePlay : MonoBehaviour {
 				FoodBox[LevelDataManager.WhichDeliveryPerform].transform.FindChild("PlusObject").transform.gameObject.SetActive(false);
 				// Cash is saved right after deduction so that a restart cannot restore it.
 				PlayerPrefs.SetInt("Total_Cash",LevelDataManager.TotalCash);
+				// The paid stock is saved at once, so leaving the day before the delivery ends keeps it.
+				LevelDataManager.FoodTextValue[LevelDataManager.WhichDeliveryPerform] = LevelDataManager.TotalFoodTextValue[LevelDataManager.WhichDeliveryPerform];
+				PlayerPrefsX.SetIntArray("FoodTextValue", LevelDataManager.FoodTextValue);
 				// Each achievement counter stops at its own cap (25, 100, 250, 100, 750, 2000).
 				// Both arrays are saved after every step, so a partial run still persists what was
 				// counted. Express purchases count toward 23-25 as well as 28-30. Free ones count
@@ -211,6 +214,9 @@ public partial class NewGamePlay : MonoBehaviour {
 				LevelDataManager.isFreeDeliveryInProgress = true;
 				LevelDataManager.TotalCash -= price;
 				PlayerPrefs.SetInt("Total_Cash",LevelDataManager.TotalCash);
+				// The paid stock is saved at once, so leaving the day before the delivery ends keeps it.
+				LevelDataManager.FoodTextValue[LevelDataManager.WhichDeliveryPerform] = LevelDataManager.TotalFoodTextValue[LevelDataManager.WhichDeliveryPerform];
+				PlayerPrefsX.SetIntArray("FoodTextValue", LevelDataManager.FoodTextValue);
 				// The cost-versus-time hint is shown once ever, because the flag is saved before
 				// the popup.
 				if(LevelDataManager.fifth_level_tutorial_value == 0)

@@ -199,6 +199,9 @@ public partial class NewGamePlay2 : MonoBehaviour
                 LevelDataManager.Logger("after cutting LevelDataManager.TotalCash " + LevelDataManager.TotalCash);
                 FoodBox[LevelDataManager.WhichDeliveryPerform].transform.FindChild("PlusObject").transform.gameObject.SetActive(false);
                 PlayerPrefs.SetInt("Total_Cash", LevelDataManager.TotalCash);
+                // The paid stock is saved at once, so leaving the day before the delivery ends keeps it.
+                LevelDataManager.FoodTextValue2[LevelDataManager.WhichDeliveryPerform] = LevelDataManager.TotalFoodTextValue2[LevelDataManager.WhichDeliveryPerform];
+                PlayerPrefsX.SetIntArray("FoodTextValue2", LevelDataManager.FoodTextValue2);
                 // Each achievement counter only grows while it is below its target of 25, 100, 250
                 // and so on. Once it reaches the target it stops, so it never passes that value.
                 // Both arrays are saved after every increment.
@@ -279,6 +282,9 @@ public partial class NewGamePlay2 : MonoBehaviour
                 LevelDataManager.isFreeDeliveryInProgress = true;
                 LevelDataManager.TotalCash -= (getvalue);
                 PlayerPrefs.SetInt("Total_Cash", LevelDataManager.TotalCash);
+                // The paid stock is saved at once, so leaving the day before the delivery ends keeps it.
+                LevelDataManager.FoodTextValue2[LevelDataManager.WhichDeliveryPerform] = LevelDataManager.TotalFoodTextValue2[LevelDataManager.WhichDeliveryPerform];
+                PlayerPrefsX.SetIntArray("FoodTextValue2", LevelDataManager.FoodTextValue2);
                 // The hint comparing free and express delivery is shown only once. The flag is
                 // saved before the popup, so it will not repeat after a restart.
                 if (LevelDataManager.fifth_level_tutorial_value == 0)

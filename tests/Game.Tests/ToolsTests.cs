@@ -78,11 +78,18 @@ public class ToolsTests
 			Assert.Equal ("Another Restocking In Progress...", p.Toasts ().Last ());
 			Assert.False (p.Find ("Panel_LevelBurgerFree").activeSelf);
 			p.Run ("wait 7");
-			Assert.Equal (8, p.Saved ("FoodTextValue") [0]);
+			Assert.Equal ("8", p.Label ("FoodBox_1/TextValue"));
 			p.Run ("wait 1");
 			Assert.Equal (10, p.Saved ("FoodTextValue") [0]);
 			Assert.Equal ("Full", p.Label ("FoodBox_1/TextValue"));
 			Assert.Equal (4, LevelDataManager.level_expenses_cash);
+
+			// A restock paid for and left before the clock ends is kept.
+			p.Run ("send UI Root OnFood_1", "send UI Root OnDustbinButton", "send UI Root OnPhoneButton",
+				"send UI Root OnAddBurgerButton Panel_LevelBurgerFree/uppertitle_1/0/Bg", "send UI Root OnFreeButton",
+				"send UI Root OnPauseButton", "send UI Root OnPauseHomeButton", "wait 3");
+			Assert.Equal (94, p.Int ("Total_Cash"));
+			Assert.Equal (10, p.Saved ("FoodTextValue") [0]);
 			p.AssertNoException ();
 		}
 	}
