@@ -30,7 +30,7 @@ public partial class NewGamePlay : MonoBehaviour {
 	void createCustomer(int _seatIndex)
 	{
 		// During the tutorial the seat is forced, overriding whatever seat the caller passed in.
-		if(!tuTorialComplete)
+		if(!tutorialComplete)
 		{
 			if(LevelDataManager.level_tutorial_value == 0)
 			{
@@ -88,11 +88,11 @@ public partial class NewGamePlay : MonoBehaviour {
 		// shows "3/10".
 		CustomerBar.transform.FindChild("CustomerLabel").GetComponent<UILabel>().text = (LevelDataManager.level_Total_Customers - ShownCustomerLength).ToString()+"/"+LevelDataManager.level_Total_Customers.ToString(); 
 		StartCoroutine(reactiveCustomerCreation());
-		GameObject cloneCustomer = customers[UnityEngine.Random.Range(0, customers.Length)];	// Select randomly a character
+		GameObject customerPrefab = customers[UnityEngine.Random.Range(0, customers.Length)];	// Select randomly a character
 		Vector3 spawnLocation = seatPositions[_seatIndex];	// Get the seat position
 		// Marked taken before the customer exists so the next seat scan skips it.
 		availableSeatForCustomers[_seatIndex] = false;	// Seat is no more free
-		newCustomer = (GameObject)Instantiate(cloneCustomer, new Vector3(0f,0f,0f), Quaternion.Euler(0f,0f,0f)) as GameObject;
+		newCustomer = Instantiate(customerPrefab, new Vector3(0f,0f,0f), Quaternion.Euler(0f,0f,0f)) as GameObject;
 		newCustomer.transform.name = "Customer_"+cusValue;   //for person name
 		cusValue = cusValue+1;
 		newCustomer.transform.parent = GameObject.Find("Panel_Gameplay").transform;
@@ -100,16 +100,16 @@ public partial class NewGamePlay : MonoBehaviour {
 		int food_indexer = UnityEngine.Random.Range(0, LevelDataManager.MakingProductId.Count);
 		// Position of this product ID among the orders already placed on seats, or -1 if no seat
 		// has asked for it.
-		int food_indexer_check = Array.IndexOf(availableOrderForCustomers, LevelDataManager.MakingProductId[food_indexer]);
-		int made_valued_from_method_1 = 0;
+		int orderedSeat = Array.IndexOf(availableOrderForCustomers, LevelDataManager.MakingProductId[food_indexer]);
+		int newFoodIndex = 0;
 		// Re-rolls only when the same product already sits at a seat after this one and more than
 		// one product exists, to spread orders around.
-		if(_seatIndex<food_indexer_check && LevelDataManager.MakingProductId.Count > 1)
+		if(_seatIndex<orderedSeat && LevelDataManager.MakingProductId.Count > 1)
 		{
-			LevelDataManager.Logger("_seatIndex " + _seatIndex + " newseatIndex " + food_indexer_check);
-			made_valued_from_method_1 = MakeMeNumber(food_indexer, availableOrderForCustomers);
-			if(made_valued_from_method_1!= -1)
-			food_indexer = made_valued_from_method_1;
+			LevelDataManager.Logger("_seatIndex " + _seatIndex + " newseatIndex " + orderedSeat);
+			newFoodIndex = MakeMeNumber(food_indexer, availableOrderForCustomers);
+			if(newFoodIndex!= -1)
+			food_indexer = newFoodIndex;
 			LevelDataManager.Logger("food_indexer " + food_indexer);
 		}
 		LevelDataManager.Logger("out food_indexer " + food_indexer);
@@ -135,16 +135,16 @@ public partial class NewGamePlay : MonoBehaviour {
 		HashSet<int> excluding = new HashSet<int>(excludeList);
 		// Candidates are positions 0..MakingProductId.Count-1 whose product ID is not in
 		// excludeList, the product IDs from availableOrderForCustomers.
-		var me = Enumerable.Range(0, LevelDataManager.MakingProductId.Count).Where(i => !excluding.Contains(LevelDataManager.MakingProductId[i]));
+		var possibleNumbers = Enumerable.Range(0, LevelDataManager.MakingProductId.Count).Where(i => !excluding.Contains(LevelDataManager.MakingProductId[i]));
 		// The index is drawn over the filtered candidates.
-		int index = randNumber.Next(0, me.Count());
+		int index = randNumber.Next(0, possibleNumbers.Count());
 		LevelDataManager.Logger("index " + index);
 		int returnValue = -1;
 		try
 		{
 		// ElementAt throws ArgumentOutOfRangeException when every product is excluded; that case
 		// is handled by the catch below.
-		returnValue = me.ElementAt(index);
+		returnValue = possibleNumbers.ElementAt(index);
 		LevelDataManager.Logger("returnValue " + returnValue);
 			
 		}
@@ -242,7 +242,7 @@ public partial class NewGamePlay : MonoBehaviour {
 	// While a burger is being made the tray is showing, so taps give a wait message instead of
 	// adding ingredients.
 	if(MakingTrayItem.activeSelf){
-			GameObject textFlyIns = (GameObject)Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
+			GameObject textFlyIns = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
 			textFlyIns.transform.parent = Panel_Dialog.transform;
 			textFlyIns.transform.localScale = Vector3.one;
 			textFlyIns.GetComponent<PopupAchievement>().ShowPopup("Hold on.Burger will need some time to prepare.",0.5f,0.5f);
@@ -327,7 +327,7 @@ public partial class NewGamePlay : MonoBehaviour {
 		// message and sound.
 		if(LevelDataManager.FoodLockValue[0]==0)
 		{
-			GameObject textFlyIns = (GameObject)Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
+			GameObject textFlyIns = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
 			textFlyIns.transform.parent = Panel_Dialog.transform;
 			textFlyIns.transform.localScale = Vector3.one;
 			textFlyIns.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[0],0.5f,0.5f);
@@ -353,7 +353,7 @@ public partial class NewGamePlay : MonoBehaviour {
 		}
 		
 		if(MakingTrayItem.activeSelf){
-			GameObject textFlyIns = (GameObject)Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
+			GameObject textFlyIns = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
 			textFlyIns.transform.parent = Panel_Dialog.transform;
 			textFlyIns.transform.localScale = Vector3.one;
 			textFlyIns.GetComponent<PopupAchievement>().ShowPopup("Hold on.Burger will need some time to prepare.",0.5f,0.5f);
@@ -428,7 +428,7 @@ public partial class NewGamePlay : MonoBehaviour {
 		}
 		if(LevelDataManager.FoodLockValue[1]==0)
 		{
-			GameObject textFlyIns = (GameObject)Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
+			GameObject textFlyIns = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
 			textFlyIns.transform.parent = Panel_Dialog.transform;
 			textFlyIns.transform.localScale = Vector3.one;
 			textFlyIns.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[1],0.5f,0.5f);
@@ -455,7 +455,7 @@ public partial class NewGamePlay : MonoBehaviour {
 		}
 		
 		if(MakingTrayItem.activeSelf){
-			GameObject textFlyIns = (GameObject)Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
+			GameObject textFlyIns = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
 			textFlyIns.transform.parent = Panel_Dialog.transform;
 			textFlyIns.transform.localScale = Vector3.one;
 			textFlyIns.GetComponent<PopupAchievement>().ShowPopup("Hold on.Burger will need some time to prepare.",0.5f,0.5f);
@@ -551,7 +551,7 @@ public partial class NewGamePlay : MonoBehaviour {
 		}
 		if(LevelDataManager.FoodLockValue[2]==0)
 		{
-			GameObject textFlyIns = (GameObject)Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
+			GameObject textFlyIns = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
 			textFlyIns.transform.parent = Panel_Dialog.transform;
 			textFlyIns.transform.localScale = Vector3.one;
 			textFlyIns.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[2],0.5f,0.5f);

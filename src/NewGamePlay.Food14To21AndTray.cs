@@ -27,10 +27,10 @@ public partial class NewGamePlay : MonoBehaviour
         // preparation finishes, so no ingredient is added.
         if (MakingTrayItem.activeSelf)
         {
-            GameObject Instant = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
-            Instant.transform.parent = Panel_Dialog.transform;
-            Instant.transform.localScale = Vector3.one;
-            Instant.GetComponent<PopupAchievement>().ShowPopup("Hold on.Burger will need some time to prepare.", 0.5f, 0.5f);
+            GameObject popup = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
+            popup.transform.parent = Panel_Dialog.transform;
+            popup.transform.localScale = Vector3.one;
+            popup.GetComponent<PopupAchievement>().ShowPopup("Hold on.Burger will need some time to prepare.", 0.5f, 0.5f);
             soundManager.LockFoodSoundPlay();
             return;
         }
@@ -83,11 +83,11 @@ public partial class NewGamePlay : MonoBehaviour
         // above 0, this popup only appears on taps that added nothing.
         if (LevelDataManager.FoodLockValue[13] == 0)
         {
-            GameObject Instant = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
-            Instant.transform.parent = Panel_Dialog.transform;
-            Instant.transform.localScale = Vector3.one;
+            GameObject popup = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
+            popup.transform.parent = Panel_Dialog.transform;
+            popup.transform.localScale = Vector3.one;
             // The popup text comes from the locked description at the same index as this box.
-            Instant.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[13], 0.5f, 0.5f);
+            popup.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[13], 0.5f, 0.5f);
             soundManager.LockFoodSoundPlay();
             return;
         }
@@ -113,10 +113,10 @@ public partial class NewGamePlay : MonoBehaviour
 
         if (MakingTrayItem.activeSelf)
         {
-            GameObject Instant = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
-            Instant.transform.parent = Panel_Dialog.transform;
-            Instant.transform.localScale = Vector3.one;
-            Instant.GetComponent<PopupAchievement>().ShowPopup("Hold on.Burger will need some time to prepare.", 0.5f, 0.5f);
+            GameObject popup = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
+            popup.transform.parent = Panel_Dialog.transform;
+            popup.transform.localScale = Vector3.one;
+            popup.GetComponent<PopupAchievement>().ShowPopup("Hold on.Burger will need some time to prepare.", 0.5f, 0.5f);
             soundManager.LockFoodSoundPlay();
             return;
         }
@@ -152,10 +152,10 @@ public partial class NewGamePlay : MonoBehaviour
 
         if (LevelDataManager.FoodLockValue[14] == 0)
         {
-            GameObject Instant = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
-            Instant.transform.parent = Panel_Dialog.transform;
-            Instant.transform.localScale = Vector3.one;
-            Instant.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[14], 0.5f, 0.5f);
+            GameObject popup = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
+            popup.transform.parent = Panel_Dialog.transform;
+            popup.transform.localScale = Vector3.one;
+            popup.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[14], 0.5f, 0.5f);
             soundManager.LockFoodSoundPlay();
             return;
         }
@@ -179,10 +179,10 @@ public partial class NewGamePlay : MonoBehaviour
 
         if (MakingTrayItem.activeSelf)
         {
-            GameObject Instant = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
-            Instant.transform.parent = Panel_Dialog.transform;
-            Instant.transform.localScale = Vector3.one;
-            Instant.GetComponent<PopupAchievement>().ShowPopup("Hold on.Burger will need some time to prepare.", 0.5f, 0.5f);
+            GameObject popup = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
+            popup.transform.parent = Panel_Dialog.transform;
+            popup.transform.localScale = Vector3.one;
+            popup.GetComponent<PopupAchievement>().ShowPopup("Hold on.Burger will need some time to prepare.", 0.5f, 0.5f);
             soundManager.LockFoodSoundPlay();
             return;
         }
@@ -218,10 +218,10 @@ public partial class NewGamePlay : MonoBehaviour
 
         if (LevelDataManager.FoodLockValue[15] == 0)
         {
-            GameObject Instant = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
-            Instant.transform.parent = Panel_Dialog.transform;
-            Instant.transform.localScale = Vector3.one;
-            Instant.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[15], 0.5f, 0.5f);
+            GameObject popup = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
+            popup.transform.parent = Panel_Dialog.transform;
+            popup.transform.localScale = Vector3.one;
+            popup.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[15], 0.5f, 0.5f);
             soundManager.LockFoodSoundPlay();
             return;
         }
@@ -245,10 +245,10 @@ public partial class NewGamePlay : MonoBehaviour
 
         if (MakingTrayItem.activeSelf)
         {
-            GameObject Instant = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
-            Instant.transform.parent = Panel_Dialog.transform;
-            Instant.transform.localScale = Vector3.one;
-            Instant.GetComponent<PopupAchievement>().ShowPopup("Hold on.Burger will need some time to prepare.", 0.5f, 0.5f);
+            GameObject popup = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
+            popup.transform.parent = Panel_Dialog.transform;
+            popup.transform.localScale = Vector3.one;
+            popup.GetComponent<PopupAchievement>().ShowPopup("Hold on.Burger will need some time to prepare.", 0.5f, 0.5f);
             soundManager.LockFoodSoundPlay();
             return;
         }
@@ -284,10 +284,10 @@ public partial class NewGamePlay : MonoBehaviour
 
         if (LevelDataManager.FoodLockValue[16] == 0)
         {
-            GameObject Instant = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
-            Instant.transform.parent = Panel_Dialog.transform;
-            Instant.transform.localScale = Vector3.one;
-            Instant.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[16], 0.5f, 0.5f);
+            GameObject popup = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
+            popup.transform.parent = Panel_Dialog.transform;
+            popup.transform.localScale = Vector3.one;
+            popup.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[16], 0.5f, 0.5f);
             soundManager.LockFoodSoundPlay();
             return;
         }
@@ -311,10 +311,10 @@ public partial class NewGamePlay : MonoBehaviour
 
         if (MakingTrayItem.activeSelf)
         {
-            GameObject Instant = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
-            Instant.transform.parent = Panel_Dialog.transform;
-            Instant.transform.localScale = Vector3.one;
-            Instant.GetComponent<PopupAchievement>().ShowPopup("Hold on.Burger will need some time to prepare.", 0.5f, 0.5f);
+            GameObject popup = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
+            popup.transform.parent = Panel_Dialog.transform;
+            popup.transform.localScale = Vector3.one;
+            popup.GetComponent<PopupAchievement>().ShowPopup("Hold on.Burger will need some time to prepare.", 0.5f, 0.5f);
             soundManager.LockFoodSoundPlay();
             return;
         }
@@ -350,10 +350,10 @@ public partial class NewGamePlay : MonoBehaviour
 
         if (LevelDataManager.FoodLockValue[17] == 0)
         {
-            GameObject Instant = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
-            Instant.transform.parent = Panel_Dialog.transform;
-            Instant.transform.localScale = Vector3.one;
-            Instant.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[17], 0.5f, 0.5f);
+            GameObject popup = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
+            popup.transform.parent = Panel_Dialog.transform;
+            popup.transform.localScale = Vector3.one;
+            popup.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[17], 0.5f, 0.5f);
             soundManager.LockFoodSoundPlay();
             return;
         }
@@ -377,10 +377,10 @@ public partial class NewGamePlay : MonoBehaviour
 
         if (MakingTrayItem.activeSelf)
         {
-            GameObject Instant = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
-            Instant.transform.parent = Panel_Dialog.transform;
-            Instant.transform.localScale = Vector3.one;
-            Instant.GetComponent<PopupAchievement>().ShowPopup("Hold on.Burger will need some time to prepare.", 0.5f, 0.5f);
+            GameObject popup = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
+            popup.transform.parent = Panel_Dialog.transform;
+            popup.transform.localScale = Vector3.one;
+            popup.GetComponent<PopupAchievement>().ShowPopup("Hold on.Burger will need some time to prepare.", 0.5f, 0.5f);
             soundManager.LockFoodSoundPlay();
             return;
         }
@@ -416,10 +416,10 @@ public partial class NewGamePlay : MonoBehaviour
 
         if (LevelDataManager.FoodLockValue[18] == 0)
         {
-            GameObject Instant = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
-            Instant.transform.parent = Panel_Dialog.transform;
-            Instant.transform.localScale = Vector3.one;
-            Instant.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[18], 0.5f, 0.5f);
+            GameObject popup = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
+            popup.transform.parent = Panel_Dialog.transform;
+            popup.transform.localScale = Vector3.one;
+            popup.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[18], 0.5f, 0.5f);
             soundManager.LockFoodSoundPlay();
             return;
         }
@@ -443,10 +443,10 @@ public partial class NewGamePlay : MonoBehaviour
 
         if (MakingTrayItem.activeSelf)
         {
-            GameObject Instant = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
-            Instant.transform.parent = Panel_Dialog.transform;
-            Instant.transform.localScale = Vector3.one;
-            Instant.GetComponent<PopupAchievement>().ShowPopup("Hold on.Burger will need some time to prepare.", 0.5f, 0.5f);
+            GameObject popup = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
+            popup.transform.parent = Panel_Dialog.transform;
+            popup.transform.localScale = Vector3.one;
+            popup.GetComponent<PopupAchievement>().ShowPopup("Hold on.Burger will need some time to prepare.", 0.5f, 0.5f);
             soundManager.LockFoodSoundPlay();
             return;
         }
@@ -482,10 +482,10 @@ public partial class NewGamePlay : MonoBehaviour
 
         if (LevelDataManager.FoodLockValue[19] == 0)
         {
-            GameObject Instant = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
-            Instant.transform.parent = Panel_Dialog.transform;
-            Instant.transform.localScale = Vector3.one;
-            Instant.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[19], 0.5f, 0.5f);
+            GameObject popup = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
+            popup.transform.parent = Panel_Dialog.transform;
+            popup.transform.localScale = Vector3.one;
+            popup.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[19], 0.5f, 0.5f);
             soundManager.LockFoodSoundPlay();
             return;
         }
@@ -509,10 +509,10 @@ public partial class NewGamePlay : MonoBehaviour
 
         if (MakingTrayItem.activeSelf)
         {
-            GameObject Instant = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
-            Instant.transform.parent = Panel_Dialog.transform;
-            Instant.transform.localScale = Vector3.one;
-            Instant.GetComponent<PopupAchievement>().ShowPopup("Hold on.Burger will need some time to prepare.", 0.5f, 0.5f);
+            GameObject popup = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
+            popup.transform.parent = Panel_Dialog.transform;
+            popup.transform.localScale = Vector3.one;
+            popup.GetComponent<PopupAchievement>().ShowPopup("Hold on.Burger will need some time to prepare.", 0.5f, 0.5f);
 
             soundManager.LockFoodSoundPlay();
             return;
@@ -549,10 +549,10 @@ public partial class NewGamePlay : MonoBehaviour
 
         if (LevelDataManager.FoodLockValue[20] == 0)
         {
-            GameObject Instant = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
-            Instant.transform.parent = Panel_Dialog.transform;
-            Instant.transform.localScale = Vector3.one;
-            Instant.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[20], 0.5f, 0.5f);
+            GameObject popup = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
+            popup.transform.parent = Panel_Dialog.transform;
+            popup.transform.localScale = Vector3.one;
+            popup.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[20], 0.5f, 0.5f);
             soundManager.LockFoodSoundPlay();
             return;
         }
@@ -602,10 +602,10 @@ public partial class NewGamePlay : MonoBehaviour
         // While a burger is preparing, the tray counts as having nothing to throw.
         if (MakingTrayItem.activeSelf)
         {
-            GameObject Instant = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
-            Instant.transform.parent = Panel_Dialog.transform;
-            Instant.transform.localScale = Vector3.one;
-            Instant.GetComponent<PopupAchievement>().ShowPopup("Nothing to throw.", 0.5f, 0.5f);
+            GameObject popup = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
+            popup.transform.parent = Panel_Dialog.transform;
+            popup.transform.localScale = Vector3.one;
+            popup.GetComponent<PopupAchievement>().ShowPopup("Nothing to throw.", 0.5f, 0.5f);
             soundManager.LockFoodSoundPlay();
             return;
         }
@@ -613,10 +613,10 @@ public partial class NewGamePlay : MonoBehaviour
         // Slots fill from 0, so an inactive slot 0 means the tray is empty.
         if (!TrayIngredients[0].activeSelf)
         {
-            GameObject Instant = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
-            Instant.transform.parent = Panel_Dialog.transform;
-            Instant.transform.localScale = Vector3.one;
-            Instant.GetComponent<PopupAchievement>().ShowPopup("Nothing to throw.", 0.5f, 0.5f);
+            GameObject popup = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
+            popup.transform.parent = Panel_Dialog.transform;
+            popup.transform.localScale = Vector3.one;
+            popup.GetComponent<PopupAchievement>().ShowPopup("Nothing to throw.", 0.5f, 0.5f);
             soundManager.LockFoodSoundPlay();
             return;
         }
@@ -631,7 +631,7 @@ public partial class NewGamePlay : MonoBehaviour
         soundManager.DustbinSoundPlay();
 
         // The count is read before Clear so the achievements get the real number thrown away.
-        int ThrownIngle = MakingIndex.Count;
+        int thrownCount = MakingIndex.Count;
         MakingIndex.Clear();
         // Shrinks the list's storage as well as emptying it.
         MakingIndex.TrimExcess();
@@ -640,25 +640,25 @@ public partial class NewGamePlay : MonoBehaviour
         // One bin can carry it past the limit: 48 plus 3 items gives 51.
         if (LevelDataManager.ValueArray[17] >= 0 && LevelDataManager.ValueArray[17] < 50)
         {
-            LevelDataManager.ValueArray[17] += ThrownIngle;
+            LevelDataManager.ValueArray[17] += thrownCount;
             // ValueArray and AchiMentValueArray get the same increment, and each is saved under
             // its own key right away.
             PlayerPrefsX.SetIntArray("AchievementValueArray", LevelDataManager.ValueArray);
-            LevelDataManager.AchiMentValueArray[17] += ThrownIngle;
+            LevelDataManager.AchiMentValueArray[17] += thrownCount;
             PlayerPrefsX.SetIntArray("AchiMentValueArray", LevelDataManager.AchiMentValueArray);
 		}
         if (LevelDataManager.ValueArray[18] >= 0 && LevelDataManager.ValueArray[18] < 250)
         {
-            LevelDataManager.ValueArray[18] += ThrownIngle;
+            LevelDataManager.ValueArray[18] += thrownCount;
             PlayerPrefsX.SetIntArray("AchievementValueArray", LevelDataManager.ValueArray);
-            LevelDataManager.AchiMentValueArray[18] += ThrownIngle;
+            LevelDataManager.AchiMentValueArray[18] += thrownCount;
             PlayerPrefsX.SetIntArray("AchiMentValueArray", LevelDataManager.AchiMentValueArray);
 		}
         if (LevelDataManager.ValueArray[19] >= 0 && LevelDataManager.ValueArray[19] < 500)
         {
-            LevelDataManager.ValueArray[19] += ThrownIngle;
+            LevelDataManager.ValueArray[19] += thrownCount;
             PlayerPrefsX.SetIntArray("AchievementValueArray", LevelDataManager.ValueArray);
-            LevelDataManager.AchiMentValueArray[19] += ThrownIngle;
+            LevelDataManager.AchiMentValueArray[19] += thrownCount;
             PlayerPrefsX.SetIntArray("AchiMentValueArray", LevelDataManager.AchiMentValueArray);
         }
         // In the first tutorial step, using the bin moves the tutorial to -5. It also raises
@@ -690,10 +690,10 @@ public partial class NewGamePlay : MonoBehaviour
         // once.
         if (MakingTrayItem.activeSelf)
         {
-            GameObject Instant = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
-            Instant.transform.parent = Panel_Dialog.transform;
-            Instant.transform.localScale = Vector3.one;
-            Instant.GetComponent<PopupAchievement>().ShowPopup("Hold on.Burger will need some time to prepare.", 0.5f, 0.5f);
+            GameObject popup = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
+            popup.transform.parent = Panel_Dialog.transform;
+            popup.transform.localScale = Vector3.one;
+            popup.GetComponent<PopupAchievement>().ShowPopup("Hold on.Burger will need some time to prepare.", 0.5f, 0.5f);
             soundManager.LockFoodSoundPlay();
             return;
         }
@@ -701,10 +701,10 @@ public partial class NewGamePlay : MonoBehaviour
         // Preparation needs at least one item, and slot 0 is filled first.
         if (!TrayIngredients[0].activeSelf)
         {
-            GameObject Instant = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
-            Instant.transform.parent = Panel_Dialog.transform;
-            Instant.transform.localScale = Vector3.one;
-            Instant.GetComponent<PopupAchievement>().ShowPopup("Add Ingredients", 0.5f, 0.5f);
+            GameObject popup = Instantiate(TextFlyZone, new Vector3(0f, -650f, 0f), Quaternion.identity) as GameObject;
+            popup.transform.parent = Panel_Dialog.transform;
+            popup.transform.localScale = Vector3.one;
+            popup.GetComponent<PopupAchievement>().ShowPopup("Add Ingredients", 0.5f, 0.5f);
             soundManager.LockFoodSoundPlay();
 
             return;

@@ -8,7 +8,7 @@ public partial class NewGamePlay : MonoBehaviour {
 	IEnumerator WaitForItemPrepare()
 	{
 		// The preparation delay in seconds comes from entry 21 of TotalFoodTextValue.
-		float time = LevelDataManager.TotalFoodTextValue[21] * 1.0f;
+		float time = LevelDataManager.TotalFoodTextValue[21];
 		yield return new WaitForSeconds (time);
 		MakingTrayItem.SetActive(false);
 		GameObject foodorder = Instantiate(DeliverFoodItem, new Vector3(-1000,-44,0), Quaternion.Euler(0,0,0)) as GameObject;
@@ -33,7 +33,7 @@ public partial class NewGamePlay : MonoBehaviour {
 			if(LevelDataManager.level_tutorial_value == -5)
 			{
 				TutorialOn.gameObject.SetActive (false);
-				tuTorialComplete = true;
+				tutorialComplete = true;
 				TimerBar.GetComponent<NewTimerScript>().StopTimer = true;
 				LevelDataManager.level_tutorial_value = 1;
 				PlayerPrefs.SetInt("level_tutorial_value", LevelDataManager.level_tutorial_value);
@@ -609,7 +609,7 @@ public partial class NewGamePlay : MonoBehaviour {
 			Panel_LevelBurgerFree.transform.FindChild("TutorialStep/ArrowParent/TutCusCollider").GetComponent<UIButtonMessage>().functionName = "OnFreeButton";
 			Panel_LevelBurgerFree.transform.FindChild("TutorialStep/TutBox/TutLabel").GetComponent<UILabel> ().text = "Tap free button to stock up the selected ingredients.";
 			SecondTweenForTutBoxAndGirl (Panel_LevelBurgerFree.transform.FindChild("TutorialStep/TutBox").gameObject , Panel_LevelBurgerFree.transform.FindChild("TutorialStep/Girl").gameObject , true );
-			go = Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/"+btnName.ToString()+"/Bg").gameObject;
+			go = Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/"+btnName+"/Bg").gameObject;
 		}
 		
 		int[] TotalFoodTextValueArray = LevelDataManager.TotalFoodTextValue;

@@ -5,18 +5,11 @@ public partial class NewGamePlay : MonoBehaviour {
 
 	/// <summary>
 	/// Fills the ingredient stock panel: unlocked slots get their icon, a count label and an alpha
-	/// pulse, locked slots get the question mark and no label. The argument is copied into val1,
-	/// which is then reset to 0 and never read, so the result is the same for any value.
+	/// pulse, locked slots get the question mark and no label. The argument is not read, so the
+	/// result is the same for any value.
 	/// </summary>
 	private void OnPhoneCallingButt(int val) 
 	{
-		int val1=0;
-		
-		if(val!=-1)
-		{
-			val1=val;
-		}
-		 
 		// Capacities come from LevelDataManager directly, while current counts and lock flags are
 		// reloaded from PlayerPrefs just below. Both arrays must be at least FoodBox.Length long
 		// or the loop throws.
@@ -36,10 +29,6 @@ public partial class NewGamePlay : MonoBehaviour {
 		
 		LevelDataManager.Logger("LevelDataManager.FoodLockValue "+LevelDataManager.FoodLockValue.Length);
 		
-		
-		
-		
-		val1=0;
 		// Slots are split across three rows by index: 0 to 6 under uppertitle_1, 7 to 13 under
 		// uppertitle_2, 14 and up under uppertitle_3. Each child is found by its index as a name,
 		// so the hierarchy must have a child named after every index.

@@ -67,7 +67,7 @@ public partial class NewGamePlay : MonoBehaviour
 
 	public GameObject TutorialOn;
 	public GameObject[] AllButtons;
-	private bool tuTorialComplete;
+	private bool tutorialComplete;
 	private SoundManager soundManager;
 	public GameObject[] FoodPosition;
 
@@ -233,10 +233,10 @@ public partial class NewGamePlay : MonoBehaviour
 
 			TutorialOn.transform.FindChild ("TutCusCollider").gameObject.SetActive (false);
 			TutorialOn.SetActive (true);
-			tuTorialComplete = false;
+			tutorialComplete = false;
 		} else {
 			TutorialOn.SetActive (false);
-			tuTorialComplete = true;
+			tutorialComplete = true;
 			FoodBox [0].GetComponent<UI2DSprite> ().depth = ActualFoodLayer;
 			FoodBox [1].GetComponent<UI2DSprite> ().depth = ActualFoodLayer;
 			FoodBox [2].GetComponent<UI2DSprite> ().depth = ActualFoodLayer;
@@ -342,10 +342,10 @@ public partial class NewGamePlay : MonoBehaviour
 		CustomerBar.transform.FindChild ("CustomerLabel").GetComponent<UILabel> ().text = ("0/" + LevelDataManager.level_Total_Customers.ToString ());
 
 
-		LevelDataManager.Logger ("tuto start  " + tuTorialComplete);
+		LevelDataManager.Logger ("tuto start  " + tutorialComplete);
 		// In the tutorial, customers and candy stay off and some buttons are hidden until the
 		// tutorial script takes over. Otherwise both are enabled here.
-		if (!tuTorialComplete) {
+		if (!tutorialComplete) {
 			base.StartCoroutine ("TutStart");
 			AllButtons [0].SetActive (false);
 
@@ -361,7 +361,7 @@ public partial class NewGamePlay : MonoBehaviour
 
 	void Update ()
 	{
-		if (!tuTorialComplete) {
+		if (!tutorialComplete) {
 			TutUpdate ();
 		}
 		// This runs every frame, so a customer can be created on any frame while spawning is
