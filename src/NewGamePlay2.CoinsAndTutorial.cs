@@ -307,7 +307,7 @@ public partial class NewGamePlay2 : MonoBehaviour
 	{
 
 
-		LevelDataManager.Logger ("tuto "+tuTorialComplete);
+		LevelDataManager.Logger ("tuto "+tutorialComplete);
 		if (LevelDataManager.level_tutorial_value == 0) 
 		{
 			yield return new WaitForSeconds (0.1f);

@@ -8,28 +8,28 @@ using UnityEngine.UI;
 public partial class NewGamePlay2 : MonoBehaviour {
 
     /// <summary>
-    /// Returns true only when every seat under consideration is occupied, despite the name. Before
-    /// level 10 only the first three seats count, so extra seats never block the check.
+    /// Returns true only when every seat under consideration is free. Before level 10 only the
+    /// first three seats count, so extra seats never block the check.
     /// </summary>
     bool FreeSeatsCheck()
     {
-        bool _temp = true;
+        bool allFree = true;
         for (int i = 0; i < availableSeatForCustomers.Length; i++) {
             if (LevelDataManager.LevelNo < 10) {
                 if (i < 3) {
                     if (!availableSeatForCustomers[i]) {
-                        _temp = false;
+                        allFree = false;
                         break;
                     }
                 }
             } else {
                 if (!availableSeatForCustomers[i]) {
-                    _temp = false;
+                    allFree = false;
                     break;
                 }
             }
         }
-        if (_temp) { return true; } else {
+        if (allFree) { return true; } else {
             return false;
         }
     }
@@ -54,7 +54,7 @@ public partial class NewGamePlay2 : MonoBehaviour {
 		}
 	}
 	void createCustomer(int _seatIndex){
-        if (!tuTorialComplete)
+        if (!tutorialComplete)
         {
             // During the tutorial the first customer is forced to seat 0 and the second to seat 1,
             // whatever seat the caller chose, so the arrow positions below point at the right
@@ -127,15 +127,15 @@ public partial class NewGamePlay2 : MonoBehaviour {
 
 		int food_indexer=UnityEngine.Random.Range(0,LevelDataManager.MakingProductId.Count);
 
-		int _food_order=Array.IndexOf(availableOrderForCustomers,LevelDataManager.MakingProductId[food_indexer]);
+		int orderedSeat=Array.IndexOf(availableOrderForCustomers,LevelDataManager.MakingProductId[food_indexer]);
 
 		int newFoodIndex=0;
 		
 		// Re-rolls the order only when the chosen product already sits at a seat index above this
 		// one and more than one product exists. A product with no current order gives IndexOf -1,
 		// so it is never re-rolled.
-		if(_seatIndex<_food_order && LevelDataManager.MakingProductId.Count>1){
-			LevelDataManager.Logger("_seatIndex "+_seatIndex+" newseatIndex "+_food_order);
+		if(_seatIndex<orderedSeat && LevelDataManager.MakingProductId.Count>1){
+			LevelDataManager.Logger("_seatIndex "+_seatIndex+" newseatIndex "+orderedSeat);
 			newFoodIndex=MakeMeNumber(food_indexer,availableOrderForCustomers);
 			// MakeMeNumber can return -1 only when ElementAt succeeds on a -1, which cannot happen
 			// here. The guard keeps the first random pick in that case.

@@ -23,10 +23,10 @@ public partial class NewGamePlay2 : MonoBehaviour
 		{
 			// The popup is created in world space and then parented under Panel_Dialog. Its scale
 			// is reset to one so the NGUI panel's scale does not shrink or grow it.
-			GameObject panelUI = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity) as GameObject;
-			panelUI.transform.parent = Panel_Dialog.transform;
-			panelUI.transform.localScale = Vector3.one;
-			panelUI.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.", 0.5f,0.5f);
+			GameObject popup = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity) as GameObject;
+			popup.transform.parent = Panel_Dialog.transform;
+			popup.transform.localScale = Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.", 0.5f,0.5f);
 			
 			soundManager.LockFoodSoundPlay();
 			return;
@@ -87,10 +87,10 @@ public partial class NewGamePlay2 : MonoBehaviour
 		// always shows its description popup.
 		if(LevelDataManager.FoodLockValue2[13]==0)
 		{
-			GameObject panelUI = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity)as GameObject;
-			panelUI.transform.parent = Panel_Dialog.transform;
-			panelUI.transform.localScale = Vector3.one;
-			panelUI.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[13], 0.5f,0.5f);
+			GameObject popup = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity)as GameObject;
+			popup.transform.parent = Panel_Dialog.transform;
+			popup.transform.localScale = Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[13], 0.5f,0.5f);
 			
 			soundManager.LockFoodSoundPlay();
 		}else
@@ -110,10 +110,10 @@ public partial class NewGamePlay2 : MonoBehaviour
 		
 		if(MakingTrayItem.activeSelf)//food making,if true it means making food,then click on food returns nothing
 		{
-			GameObject panelUI = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity) as GameObject;
-			panelUI.transform.parent = Panel_Dialog.transform;
-			panelUI.transform.localScale = Vector3.one;
-			panelUI.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.", 0.5f,0.5f);
+			GameObject popup = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity) as GameObject;
+			popup.transform.parent = Panel_Dialog.transform;
+			popup.transform.localScale = Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.", 0.5f,0.5f);
 			
 			soundManager.LockFoodSoundPlay();
 			return;
@@ -159,10 +159,10 @@ public partial class NewGamePlay2 : MonoBehaviour
 		}
 		if(LevelDataManager.FoodLockValue2[14]==0)
 		{
-			GameObject panelUI = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity)as GameObject;
-			panelUI.transform.parent = Panel_Dialog.transform;
-			panelUI.transform.localScale = Vector3.one;
-			panelUI.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[14], 0.5f,0.5f);
+			GameObject popup = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity)as GameObject;
+			popup.transform.parent = Panel_Dialog.transform;
+			popup.transform.localScale = Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[14], 0.5f,0.5f);
 			
 			soundManager.LockFoodSoundPlay();
 		}else
@@ -183,10 +183,10 @@ public partial class NewGamePlay2 : MonoBehaviour
 		
 		if(MakingTrayItem.activeSelf)//food making,if true it means making food,then click on food returns nothing
 		{
-			GameObject panelUI = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity) as GameObject;
-			panelUI.transform.parent = Panel_Dialog.transform;
-			panelUI.transform.localScale = Vector3.one;
-			panelUI.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.", 0.5f,0.5f);
+			GameObject popup = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity) as GameObject;
+			popup.transform.parent = Panel_Dialog.transform;
+			popup.transform.localScale = Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.", 0.5f,0.5f);
 			
 			soundManager.LockFoodSoundPlay();
 			return;
@@ -232,10 +232,10 @@ public partial class NewGamePlay2 : MonoBehaviour
 		}
 		if(LevelDataManager.FoodLockValue2[15]==0)
 		{
-			GameObject panelUI = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity)as GameObject;
-			panelUI.transform.parent = Panel_Dialog.transform;
-			panelUI.transform.localScale = Vector3.one;
-			panelUI.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[15], 0.5f,0.5f);
+			GameObject popup = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity)as GameObject;
+			popup.transform.parent = Panel_Dialog.transform;
+			popup.transform.localScale = Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[15], 0.5f,0.5f);
 			
 			soundManager.LockFoodSoundPlay();
 		}else
@@ -254,10 +254,10 @@ public partial class NewGamePlay2 : MonoBehaviour
 		
 		if(MakingTrayItem.activeSelf)//food making,if true it means making food,then click on food returns nothing
 		{
-			GameObject panelUI = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity) as GameObject;
-			panelUI.transform.parent = Panel_Dialog.transform;
-			panelUI.transform.localScale = Vector3.one;
-			panelUI.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.", 0.5f,0.5f);
+			GameObject popup = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity) as GameObject;
+			popup.transform.parent = Panel_Dialog.transform;
+			popup.transform.localScale = Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.", 0.5f,0.5f);
 			
 			soundManager.LockFoodSoundPlay();
 			return;
@@ -303,10 +303,10 @@ public partial class NewGamePlay2 : MonoBehaviour
 		}
 		if(LevelDataManager.FoodLockValue2[16]==0)
 		{
-			GameObject panelUI = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity)as GameObject;
-			panelUI.transform.parent = Panel_Dialog.transform;
-			panelUI.transform.localScale = Vector3.one;
-			panelUI.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[16], 0.5f,0.5f);
+			GameObject popup = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity)as GameObject;
+			popup.transform.parent = Panel_Dialog.transform;
+			popup.transform.localScale = Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[16], 0.5f,0.5f);
 			
 			soundManager.LockFoodSoundPlay();
 		}else
@@ -325,10 +325,10 @@ public partial class NewGamePlay2 : MonoBehaviour
 		
 		if(MakingTrayItem.activeSelf)//food making,if true it means making food,then click on food returns nothing
 		{
-			GameObject panelUI = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity) as GameObject;
-			panelUI.transform.parent = Panel_Dialog.transform;
-			panelUI.transform.localScale = Vector3.one;
-			panelUI.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.", 0.5f,0.5f);
+			GameObject popup = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity) as GameObject;
+			popup.transform.parent = Panel_Dialog.transform;
+			popup.transform.localScale = Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.", 0.5f,0.5f);
 			
 			soundManager.LockFoodSoundPlay();
 			return;
@@ -374,10 +374,10 @@ public partial class NewGamePlay2 : MonoBehaviour
 		}
 		if(LevelDataManager.FoodLockValue2[17]==0)
 		{
-			GameObject panelUI = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity)as GameObject;
-			panelUI.transform.parent = Panel_Dialog.transform;
-			panelUI.transform.localScale = Vector3.one;
-			panelUI.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[17], 0.5f,0.5f);
+			GameObject popup = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity)as GameObject;
+			popup.transform.parent = Panel_Dialog.transform;
+			popup.transform.localScale = Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[17], 0.5f,0.5f);
 			
 			soundManager.LockFoodSoundPlay();
 		}else
@@ -396,10 +396,10 @@ public partial class NewGamePlay2 : MonoBehaviour
 		
 		if(MakingTrayItem.activeSelf)//food making,if true it means making food,then click on food returns nothing
 		{
-			GameObject panelUI = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity) as GameObject;
-			panelUI.transform.parent = Panel_Dialog.transform;
-			panelUI.transform.localScale = Vector3.one;
-			panelUI.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.", 0.5f,0.5f);
+			GameObject popup = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity) as GameObject;
+			popup.transform.parent = Panel_Dialog.transform;
+			popup.transform.localScale = Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.", 0.5f,0.5f);
 			
 			soundManager.LockFoodSoundPlay();
 			return;
@@ -445,10 +445,10 @@ public partial class NewGamePlay2 : MonoBehaviour
 		}
 		if(LevelDataManager.FoodLockValue2[18]==0)
 		{
-			GameObject panelUI = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity)as GameObject;
-			panelUI.transform.parent = Panel_Dialog.transform;
-			panelUI.transform.localScale = Vector3.one;
-			panelUI.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[18], 0.5f,0.5f);
+			GameObject popup = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity)as GameObject;
+			popup.transform.parent = Panel_Dialog.transform;
+			popup.transform.localScale = Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[18], 0.5f,0.5f);
 			
 			soundManager.LockFoodSoundPlay();
 		}else
@@ -469,10 +469,10 @@ public partial class NewGamePlay2 : MonoBehaviour
 		
 		if(MakingTrayItem.activeSelf)//food making,if true it means making food,then click on food returns nothing
 		{
-			GameObject panelUI = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity) as GameObject;
-			panelUI.transform.parent = Panel_Dialog.transform;
-			panelUI.transform.localScale = Vector3.one;
-			panelUI.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.", 0.5f,0.5f);
+			GameObject popup = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity) as GameObject;
+			popup.transform.parent = Panel_Dialog.transform;
+			popup.transform.localScale = Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.", 0.5f,0.5f);
 			
 			soundManager.LockFoodSoundPlay();
 			return;
@@ -518,10 +518,10 @@ public partial class NewGamePlay2 : MonoBehaviour
 		}
 		if(LevelDataManager.FoodLockValue2[19]==0)
 		{
-			GameObject panelUI = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity)as GameObject;
-			panelUI.transform.parent = Panel_Dialog.transform;
-			panelUI.transform.localScale = Vector3.one;
-			panelUI.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[19], 0.5f,0.5f);
+			GameObject popup = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity)as GameObject;
+			popup.transform.parent = Panel_Dialog.transform;
+			popup.transform.localScale = Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[19], 0.5f,0.5f);
 			
 			soundManager.LockFoodSoundPlay();
 		}else
@@ -542,10 +542,10 @@ public partial class NewGamePlay2 : MonoBehaviour
 		
 		if(MakingTrayItem.activeSelf)//food making,if true it means making food,then click on food returns nothing
 		{
-			GameObject panelUI = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity) as GameObject;
-			panelUI.transform.parent = Panel_Dialog.transform;
-			panelUI.transform.localScale = Vector3.one;
-			panelUI.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.", 0.5f,0.5f);
+			GameObject popup = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity) as GameObject;
+			popup.transform.parent = Panel_Dialog.transform;
+			popup.transform.localScale = Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.", 0.5f,0.5f);
 			
 			soundManager.LockFoodSoundPlay();
 			return;
@@ -589,10 +589,10 @@ public partial class NewGamePlay2 : MonoBehaviour
 		}
 		if(LevelDataManager.FoodLockValue2[20]==0)
 		{
-			GameObject panelUI = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity)as GameObject;
-			panelUI.transform.parent = Panel_Dialog.transform;
-			panelUI.transform.localScale = Vector3.one;
-			panelUI.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[20], 0.5f,0.5f);
+			GameObject popup = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity)as GameObject;
+			popup.transform.parent = Panel_Dialog.transform;
+			popup.transform.localScale = Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[20], 0.5f,0.5f);
 			
 			soundManager.LockFoodSoundPlay();
 		}else
@@ -655,10 +655,10 @@ public partial class NewGamePlay2 : MonoBehaviour
 		if(MakingTrayItem.activeSelf)//making food,returns nothing on click
 		{
 			
-			GameObject panelUI = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity) as GameObject;
-			panelUI.transform.parent = Panel_Dialog.transform;
-			panelUI.transform.localScale = Vector3.one;
-			panelUI.GetComponent<PopupAchievement>().ShowPopup("Nothing to throw.", 0.5f,0.5f);
+			GameObject popup = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity) as GameObject;
+			popup.transform.parent = Panel_Dialog.transform;
+			popup.transform.localScale = Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup("Nothing to throw.", 0.5f,0.5f);
 			
 			soundManager.LockFoodSoundPlay();
 			return;
@@ -668,10 +668,10 @@ public partial class NewGamePlay2 : MonoBehaviour
 		// throw.
 		if(!TrayIngredients[0].activeSelf)
 		{
-			GameObject panelUI = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity) as GameObject;
-			panelUI.transform.parent = Panel_Dialog.transform;
-			panelUI.transform.localScale = Vector3.one;
-			panelUI.GetComponent<PopupAchievement>().ShowPopup("Nothing to throw.", 0.5f,0.5f);
+			GameObject popup = Instantiate(TextFlyZone,new Vector3(0,-650,0),Quaternion.identity) as GameObject;
+			popup.transform.parent = Panel_Dialog.transform;
+			popup.transform.localScale = Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup("Nothing to throw.", 0.5f,0.5f);
 			
 			soundManager.LockFoodSoundPlay();
 			return;
@@ -686,9 +686,9 @@ public partial class NewGamePlay2 : MonoBehaviour
 		LevelDataManager.AnyActionPerformForEnergy=1;
 		soundManager.DustbinSoundPlay();
 		
-		// The item count must be read before Clear. Afterwards the list is empty, and k is the
+		// The item count must be read before Clear. Afterwards the list is empty, and thrownCount is the
 		// number of items thrown away.
-		int k=MakingIndex.Count;
+		int thrownCount=MakingIndex.Count;
 		
 		MakingIndex.Clear();
 		MakingIndex.TrimExcess();
@@ -698,33 +698,33 @@ public partial class NewGamePlay2 : MonoBehaviour
 		// growing.
 		if(LevelDataManager.ValueArray[17]>=0 && LevelDataManager.ValueArray[17]<50)
 		{
-			LevelDataManager.ValueArray[17]+=k;
+			LevelDataManager.ValueArray[17]+=thrownCount;
 			// Both achievement arrays are saved after each change, so a counter that is still
 			// growing is kept even if a later step fails.
 			PlayerPrefsX.SetIntArray("AchievementValueArray",
 			                         LevelDataManager.ValueArray);
 			
-			LevelDataManager.AchiMentValueArray[17]+=k;
+			LevelDataManager.AchiMentValueArray[17]+=thrownCount;
 			PlayerPrefsX.SetIntArray("AchiMentValueArray",
 			                         LevelDataManager.AchiMentValueArray);
 		}
 		if(LevelDataManager.ValueArray[18]>=0 && LevelDataManager.ValueArray[18]<250)
 		{
-			LevelDataManager.ValueArray[18]+=k;
+			LevelDataManager.ValueArray[18]+=thrownCount;
 			PlayerPrefsX.SetIntArray("AchievementValueArray",
 			                         LevelDataManager.ValueArray);
 			
-			LevelDataManager.AchiMentValueArray[18]+=k;
+			LevelDataManager.AchiMentValueArray[18]+=thrownCount;
 			PlayerPrefsX.SetIntArray("AchiMentValueArray",
 			                         LevelDataManager.AchiMentValueArray);
 		}
 		if(LevelDataManager.ValueArray[19]>=0 && LevelDataManager.ValueArray[19]<500)
 		{
-			LevelDataManager.ValueArray[19]+=k;
+			LevelDataManager.ValueArray[19]+=thrownCount;
 			PlayerPrefsX.SetIntArray("AchievementValueArray",
 			                         LevelDataManager.ValueArray);
 			
-			LevelDataManager.AchiMentValueArray[19]+=k;
+			LevelDataManager.AchiMentValueArray[19]+=thrownCount;
 			PlayerPrefsX.SetIntArray("AchiMentValueArray",
 			                         LevelDataManager.AchiMentValueArray);
 		}

@@ -26,10 +26,10 @@ public partial class NewGamePlay2 : MonoBehaviour {
 		// the wait message and the lock sound instead.
 		if (MakingTrayItem.activeSelf == true)
 		{
-			GameObject Popup2 = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
-			Popup2.transform.parent = Panel_Dialog.transform;
-			Popup2.transform.localScale = Vector3.one;
-			Popup2.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.",0.5f,0.5f);
+			GameObject popup = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
+			popup.transform.parent = Panel_Dialog.transform;
+			popup.transform.localScale = Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.",0.5f,0.5f);
 			
 			soundManager.LockFoodSoundPlay();
 		}
@@ -115,13 +115,13 @@ public partial class NewGamePlay2 : MonoBehaviour {
 			// even when the tray is full or MakingIndex is null.
 			if (LevelDataManager.FoodLockValue2[3] == 0)
 			{
-				GameObject Popup2 = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
-				Popup2.transform.parent = Panel_Dialog.transform;
-				Popup2.transform.localScale = Vector3.one;
+				GameObject popup = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
+				popup.transform.parent = Panel_Dialog.transform;
+				popup.transform.localScale = Vector3.one;
 				
 				// The lock message for each box comes from the entry at the same index in
 				// LockedDescriptionName.
-				Popup2.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[3],0.5f,0.5f);
+				popup.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[3],0.5f,0.5f);
 				
 				soundManager.LockFoodSoundPlay();
 				
@@ -155,10 +155,10 @@ public partial class NewGamePlay2 : MonoBehaviour {
 		
 		if (MakingTrayItem.activeSelf == true)
 		{
-			GameObject Popup2 = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
-			Popup2.transform.parent = Panel_Dialog.transform;
-			Popup2.transform.localScale = Vector3.one;
-			Popup2.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.",0.5f,0.5f);
+			GameObject popup = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
+			popup.transform.parent = Panel_Dialog.transform;
+			popup.transform.localScale = Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.",0.5f,0.5f);
 			
 			soundManager.LockFoodSoundPlay();
 		}
@@ -214,11 +214,11 @@ public partial class NewGamePlay2 : MonoBehaviour {
 			
 			if (LevelDataManager.FoodLockValue2[4] == 0)
 			{
-				GameObject Popup2 = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
-				Popup2.transform.parent = Panel_Dialog.transform;
-				Popup2.transform.localScale = Vector3.one;
+				GameObject popup = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
+				popup.transform.parent = Panel_Dialog.transform;
+				popup.transform.localScale = Vector3.one;
 				
-				Popup2.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[4],0.5f,0.5f);
+				popup.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[4],0.5f,0.5f);
 				
 				soundManager.LockFoodSoundPlay();
 				
@@ -250,10 +250,10 @@ public partial class NewGamePlay2 : MonoBehaviour {
 		
 		if (MakingTrayItem.activeSelf == true)
 		{
-			GameObject Popup2 = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
-			Popup2.transform.parent = Panel_Dialog.transform;
-			Popup2.transform.localScale = Vector3.one;
-			Popup2.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.",0.5f,0.5f);
+			GameObject popup = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
+			popup.transform.parent = Panel_Dialog.transform;
+			popup.transform.localScale = Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.",0.5f,0.5f);
 			
 			soundManager.LockFoodSoundPlay();
 		}
@@ -309,11 +309,11 @@ public partial class NewGamePlay2 : MonoBehaviour {
 			
 			if (LevelDataManager.FoodLockValue2[5] == 0)
 			{
-				GameObject Popup2 = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
-				Popup2.transform.parent = Panel_Dialog.transform;
-				Popup2.transform.localScale = Vector3.one;
+				GameObject popup = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
+				popup.transform.parent = Panel_Dialog.transform;
+				popup.transform.localScale = Vector3.one;
 				
-				Popup2.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[5],0.5f,0.5f);
+				popup.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[5],0.5f,0.5f);
 				
 				soundManager.LockFoodSoundPlay();
 				
@@ -345,10 +345,10 @@ public partial class NewGamePlay2 : MonoBehaviour {
 		
 		if (MakingTrayItem.activeSelf == true)
 		{
-			GameObject Popup2 = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
-			Popup2.transform.parent = Panel_Dialog.transform;
-			Popup2.transform.localScale = Vector3.one;
-			Popup2.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.",0.5f,0.5f);
+			GameObject popup = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
+			popup.transform.parent = Panel_Dialog.transform;
+			popup.transform.localScale = Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.",0.5f,0.5f);
 			
 			soundManager.LockFoodSoundPlay();
 		}
@@ -404,11 +404,11 @@ public partial class NewGamePlay2 : MonoBehaviour {
 			
 			if (LevelDataManager.FoodLockValue2[6] == 0)
 			{
-				GameObject Popup2 = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
-				Popup2.transform.parent = Panel_Dialog.transform;
-				Popup2.transform.localScale = Vector3.one;
+				GameObject popup = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
+				popup.transform.parent = Panel_Dialog.transform;
+				popup.transform.localScale = Vector3.one;
 				
-				Popup2.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[6],0.5f,0.5f);
+				popup.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[6],0.5f,0.5f);
 				
 				soundManager.LockFoodSoundPlay();
 				
@@ -441,10 +441,10 @@ public partial class NewGamePlay2 : MonoBehaviour {
 		
 		if (MakingTrayItem.activeSelf == true)
 		{
-			GameObject Popup2 = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
-			Popup2.transform.parent = Panel_Dialog.transform;
-			Popup2.transform.localScale = Vector3.one;
-			Popup2.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.",0.5f,0.5f);
+			GameObject popup = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
+			popup.transform.parent = Panel_Dialog.transform;
+			popup.transform.localScale = Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.",0.5f,0.5f);
 			
 			soundManager.LockFoodSoundPlay();
 		}
@@ -500,11 +500,11 @@ public partial class NewGamePlay2 : MonoBehaviour {
 			
 			if (LevelDataManager.FoodLockValue2[7] == 0)
 			{
-				GameObject Popup2 = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
-				Popup2.transform.parent = Panel_Dialog.transform;
-				Popup2.transform.localScale = Vector3.one;
+				GameObject popup = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
+				popup.transform.parent = Panel_Dialog.transform;
+				popup.transform.localScale = Vector3.one;
 				
-				Popup2.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[7],0.5f,0.5f);
+				popup.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[7],0.5f,0.5f);
 				
 				soundManager.LockFoodSoundPlay();
 				
@@ -537,10 +537,10 @@ public partial class NewGamePlay2 : MonoBehaviour {
 		
 		if (MakingTrayItem.activeSelf == true)
 		{
-			GameObject Popup2 = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
-			Popup2.transform.parent = Panel_Dialog.transform;
-			Popup2.transform.localScale = Vector3.one;
-			Popup2.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.",0.5f,0.5f);
+			GameObject popup = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
+			popup.transform.parent = Panel_Dialog.transform;
+			popup.transform.localScale = Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.",0.5f,0.5f);
 			
 			soundManager.LockFoodSoundPlay();
 		}
@@ -596,11 +596,11 @@ public partial class NewGamePlay2 : MonoBehaviour {
 			
 			if (LevelDataManager.FoodLockValue2[8] == 0)
 			{
-				GameObject Popup2 = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
-				Popup2.transform.parent = Panel_Dialog.transform;
-				Popup2.transform.localScale = Vector3.one;
+				GameObject popup = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
+				popup.transform.parent = Panel_Dialog.transform;
+				popup.transform.localScale = Vector3.one;
 				
-				Popup2.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[8],0.5f,0.5f);
+				popup.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[8],0.5f,0.5f);
 				
 				soundManager.LockFoodSoundPlay();
 				
@@ -633,10 +633,10 @@ public partial class NewGamePlay2 : MonoBehaviour {
 		
 		if (MakingTrayItem.activeSelf == true)
 		{
-			GameObject Popup2 = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
-			Popup2.transform.parent = Panel_Dialog.transform;
-			Popup2.transform.localScale = Vector3.one;
-			Popup2.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.",0.5f,0.5f);
+			GameObject popup = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
+			popup.transform.parent = Panel_Dialog.transform;
+			popup.transform.localScale = Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.",0.5f,0.5f);
 			
 			soundManager.LockFoodSoundPlay();
 		}
@@ -692,11 +692,11 @@ public partial class NewGamePlay2 : MonoBehaviour {
 			
 			if (LevelDataManager.FoodLockValue2[9] == 0)
 			{
-				GameObject Popup2 = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
-				Popup2.transform.parent = Panel_Dialog.transform;
-				Popup2.transform.localScale = Vector3.one;
+				GameObject popup = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
+				popup.transform.parent = Panel_Dialog.transform;
+				popup.transform.localScale = Vector3.one;
 				
-				Popup2.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[9],0.5f,0.5f);
+				popup.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[9],0.5f,0.5f);
 				
 				soundManager.LockFoodSoundPlay();
 				
@@ -728,10 +728,10 @@ public partial class NewGamePlay2 : MonoBehaviour {
 		
 		if (MakingTrayItem.activeSelf == true)
 		{
-			GameObject Popup2 = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
-			Popup2.transform.parent = Panel_Dialog.transform;
-			Popup2.transform.localScale = Vector3.one;
-			Popup2.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.",0.5f,0.5f);
+			GameObject popup = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
+			popup.transform.parent = Panel_Dialog.transform;
+			popup.transform.localScale = Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.",0.5f,0.5f);
 			
 			soundManager.LockFoodSoundPlay();
 		}
@@ -787,11 +787,11 @@ public partial class NewGamePlay2 : MonoBehaviour {
 			
 			if (LevelDataManager.FoodLockValue2[10] == 0)
 			{
-				GameObject Popup2 = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
-				Popup2.transform.parent = Panel_Dialog.transform;
-				Popup2.transform.localScale = Vector3.one;
+				GameObject popup = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
+				popup.transform.parent = Panel_Dialog.transform;
+				popup.transform.localScale = Vector3.one;
 				
-				Popup2.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[10],0.5f,0.5f);
+				popup.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[10],0.5f,0.5f);
 				
 				soundManager.LockFoodSoundPlay();
 				
@@ -824,10 +824,10 @@ public partial class NewGamePlay2 : MonoBehaviour {
 		
 		if (MakingTrayItem.activeSelf == true)
 		{
-			GameObject Popup2 = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
-			Popup2.transform.parent = Panel_Dialog.transform;
-			Popup2.transform.localScale = Vector3.one;
-			Popup2.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.",0.5f,0.5f);
+			GameObject popup = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
+			popup.transform.parent = Panel_Dialog.transform;
+			popup.transform.localScale = Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.",0.5f,0.5f);
 			
 			soundManager.LockFoodSoundPlay();
 		}
@@ -883,11 +883,11 @@ public partial class NewGamePlay2 : MonoBehaviour {
 			
 			if (LevelDataManager.FoodLockValue2[11] == 0)
 			{
-				GameObject Popup2 = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
-				Popup2.transform.parent = Panel_Dialog.transform;
-				Popup2.transform.localScale = Vector3.one;
+				GameObject popup = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
+				popup.transform.parent = Panel_Dialog.transform;
+				popup.transform.localScale = Vector3.one;
 				
-				Popup2.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[11],0.5f,0.5f);
+				popup.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[11],0.5f,0.5f);
 				
 				soundManager.LockFoodSoundPlay();
 				
@@ -921,10 +921,10 @@ public partial class NewGamePlay2 : MonoBehaviour {
 		
 		if (MakingTrayItem.activeSelf == true)
 		{
-			GameObject Popup2 = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
-			Popup2.transform.parent = Panel_Dialog.transform;
-			Popup2.transform.localScale = Vector3.one;
-			Popup2.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.",0.5f,0.5f);
+			GameObject popup = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
+			popup.transform.parent = Panel_Dialog.transform;
+			popup.transform.localScale = Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup("Hold on.Sandwich will need some time to prepare.",0.5f,0.5f);
 			
 			soundManager.LockFoodSoundPlay();
 		}
@@ -980,11 +980,11 @@ public partial class NewGamePlay2 : MonoBehaviour {
 			
 			if (LevelDataManager.FoodLockValue2[12] == 0)
 			{
-				GameObject Popup2 = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
-				Popup2.transform.parent = Panel_Dialog.transform;
-				Popup2.transform.localScale = Vector3.one;
+				GameObject popup = Instantiate(TextFlyZone, new Vector3(0,-650,0), Quaternion.identity) as GameObject;
+				popup.transform.parent = Panel_Dialog.transform;
+				popup.transform.localScale = Vector3.one;
 				
-				Popup2.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[12],0.5f,0.5f);
+				popup.GetComponent<PopupAchievement>().ShowPopup(ShopScript.LockedDescriptionName[12],0.5f,0.5f);
 				
 				soundManager.LockFoodSoundPlay();
 				

@@ -12,10 +12,10 @@ public partial class NewGamePlay2 : MonoBehaviour {
 		// it, so a second press is refused instead of starting a second coroutine.
 		if(MakingTrayItem.activeSelf)
 		{
-			GameObject Msg3 = Instantiate (TextFlyZone,new Vector3(0f,-650f,0f),Quaternion.identity)as GameObject;
-			Msg3.transform.parent=Panel_Dialog.transform;
-			Msg3.transform.localScale=Vector3.one;
-			Msg3.GetComponent<PopupAchievement>().ShowPopup ("Hold on.Sandwich will need some time to prepare.",0.5f,0.5f);
+			GameObject popup = Instantiate (TextFlyZone,new Vector3(0f,-650f,0f),Quaternion.identity)as GameObject;
+			popup.transform.parent=Panel_Dialog.transform;
+			popup.transform.localScale=Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup ("Hold on.Sandwich will need some time to prepare.",0.5f,0.5f);
 			soundManager.LockFoodSoundPlay();
 			return;
 		}
@@ -23,10 +23,10 @@ public partial class NewGamePlay2 : MonoBehaviour {
 		// always being the first slot filled.
 		if(!TrayIngredients[0].activeSelf)
 		{
-			GameObject Msg4 = Instantiate (TextFlyZone,new Vector3(0f,-650f,0f),Quaternion.identity)as GameObject;
-			Msg4.transform.parent=Panel_Dialog.transform;
-			Msg4.transform.localScale=Vector3.one;
-			Msg4.GetComponent<PopupAchievement>().ShowPopup ("Add Ingredients",0.5f,0.5f);
+			GameObject popup = Instantiate (TextFlyZone,new Vector3(0f,-650f,0f),Quaternion.identity)as GameObject;
+			popup.transform.parent=Panel_Dialog.transform;
+			popup.transform.localScale=Vector3.one;
+			popup.GetComponent<PopupAchievement>().ShowPopup ("Add Ingredients",0.5f,0.5f);
 			soundManager.LockFoodSoundPlay();
 		}else {
 			//for energy
@@ -42,23 +42,23 @@ public partial class NewGamePlay2 : MonoBehaviour {
 			if(LevelDataManager.level_tutorial_value==0||LevelDataManager.level_tutorial_value==-5)
 			{
 				TutorialOn.transform.FindChild("ArrowParent").transform.localPosition=new Vector3(90f,15f,0f);
-				GameObject Tu5=TutorialOn.transform.FindChild("TutBox").transform.gameObject;
-				Tu5.gameObject.SetActive(true);
-				GameObject Tu6=TutorialOn.transform.FindChild("Girl").transform.gameObject;
-				Tu6.gameObject.SetActive(true);
+				GameObject tutBox=TutorialOn.transform.FindChild("TutBox").transform.gameObject;
+				tutBox.gameObject.SetActive(true);
+				GameObject tutGirl=TutorialOn.transform.FindChild("Girl").transform.gameObject;
+				tutGirl.gameObject.SetActive(true);
 				LevelDataManager.Logger("hello this is number nine");
-				Tu5.transform.FindChild("TutLabel").gameObject.GetComponent<UILabel>().text="Hold on.Sandwich will need some time to prepare.";
+				tutBox.transform.FindChild("TutLabel").gameObject.GetComponent<UILabel>().text="Hold on.Sandwich will need some time to prepare.";
 				// Raises the sprite depth of this button so it draws above the tutorial overlay.
 				AllButtons[2].gameObject.GetComponent<UI2DSprite>().depth=5;
 				if(LevelDataManager.level_tutorial_value==-5)
 				{
-					Tu5.gameObject.SetActive(false);
-					Tu6.gameObject.SetActive(false);
-					TweenForTutBoxAndGirl(Tu5,Tu6,false);
+					tutBox.gameObject.SetActive(false);
+					tutGirl.gameObject.SetActive(false);
+					TweenForTutBoxAndGirl(tutBox,tutGirl,false);
 				}
 				else
 				{
-					TweenForTutBoxAndGirl(Tu5,Tu6,true);
+					TweenForTutBoxAndGirl(tutBox,tutGirl,true);
 				}
 			}
 			for(int i=0;i<TrayIngredients.Length;i++)
@@ -86,12 +86,12 @@ public partial class NewGamePlay2 : MonoBehaviour {
 		{
 			TutorialOn.transform.FindChild("ArrowParent").transform.localPosition=new Vector3(-500f,90f,0f);
 			TutorialOn.transform.FindChild("ArrowParent").transform.localRotation=Quaternion.Euler(new Vector3(0f,0f,-20f));
-			GameObject Tu5=TutorialOn.transform.FindChild("TutBox").transform.gameObject;
-			Tu5.gameObject.SetActive(true);
-			GameObject Tu6=TutorialOn.transform.FindChild("Girl").transform.gameObject;
-			Tu6.gameObject.SetActive(true);
-			TweenForTutBoxAndGirl(Tu5,Tu6,true);
-			Tu5.transform.FindChild("TutLabel").gameObject.GetComponent<UILabel>().text="Perfect burger will add to the rolling tray from here.";
+			GameObject tutBox=TutorialOn.transform.FindChild("TutBox").transform.gameObject;
+			tutBox.gameObject.SetActive(true);
+			GameObject tutGirl=TutorialOn.transform.FindChild("Girl").transform.gameObject;
+			tutGirl.gameObject.SetActive(true);
+			TweenForTutBoxAndGirl(tutBox,tutGirl,true);
+			tutBox.transform.FindChild("TutLabel").gameObject.GetComponent<UILabel>().text="Perfect burger will add to the rolling tray from here.";
 			foodorder.gameObject.GetComponent<UI2DSprite>().depth=25;
 			// Ends the tutorial and saves value 1 so it does not run again.
 			// TutorialCompleteFirstTime = 1 makes the level-complete code treat this run as the
@@ -99,7 +99,7 @@ public partial class NewGamePlay2 : MonoBehaviour {
 			if(LevelDataManager.level_tutorial_value==-5)
 			{
 				TutorialOn.transform.gameObject.SetActive(false);
-				tuTorialComplete=true;
+				tutorialComplete=true;
 				TimerBar.GetComponent<NewTimerScript>().StopTimer=true;
 				LevelDataManager.level_tutorial_value=1;
 				PlayerPrefs.SetInt("level_tutorial_value",LevelDataManager.level_tutorial_value);
@@ -119,13 +119,13 @@ public partial class NewGamePlay2 : MonoBehaviour {
 		for (int i = 0; i < LevelDataManager.MenuMaterialProductId.Length; i++) {
 			// MakingIndex is copied again on every pass of the loop. It is only cleared after the
 			// lookup finishes, so every copy is the same.
-			int [] innerArray1=MakingIndex.ToArray();
+			int [] MakingIndexArr=MakingIndex.ToArray();
 			int[] innerArray = LevelDataManager.MenuMaterialProductId[i];
-			if (innerArray1!=null&&innerArray!=null)
+			if (MakingIndexArr!=null&&innerArray!=null)
 			{
-				if(innerArray1.Length==innerArray.Length)
+				if(MakingIndexArr.Length==innerArray.Length)
 				{
-					if (System.Linq.Enumerable.SequenceEqual( innerArray1,innerArray))
+					if (System.Linq.Enumerable.SequenceEqual( MakingIndexArr,innerArray))
 					{
 						foodindex=i;
 						break;
@@ -188,12 +188,12 @@ public partial class NewGamePlay2 : MonoBehaviour {
 			// continues during this step of the tutorial.
 			LeanTween.delayedCall(TutorialOn.gameObject,2f,()=>{
 				TutorialOn.transform.FindChild("ArrowParent").transform.gameObject.SetActive(false);
-				GameObject Tu5=TutorialOn.transform.FindChild("TutBox").transform.gameObject;
-				Tu5.gameObject.SetActive(true);
-				GameObject Tu6=TutorialOn.transform.FindChild("Girl").transform.gameObject;
-				Tu6.gameObject.SetActive(true);
-				TweenForTutBoxAndGirl(Tu5,Tu6,true);
-				Tu5.transform.FindChild("TutLabel").gameObject.GetComponent<UILabel>().text="Item will automatically serve to the customer and cash will be added to your cash counter.";
+				GameObject tutBox=TutorialOn.transform.FindChild("TutBox").transform.gameObject;
+				tutBox.gameObject.SetActive(true);
+				GameObject tutGirl=TutorialOn.transform.FindChild("Girl").transform.gameObject;
+				tutGirl.gameObject.SetActive(true);
+				TweenForTutBoxAndGirl(tutBox,tutGirl,true);
+				tutBox.transform.FindChild("TutLabel").gameObject.GetComponent<UILabel>().text="Item will automatically serve to the customer and cash will be added to your cash counter.";
 				TutorialOn.transform.FindChild("Bg").gameObject.GetComponent<UI2DSprite>().color=new Color(1f,1f,1f,0.2f);
 				TutCount=4;
 				Time.timeScale=1f;

@@ -26,19 +26,19 @@ public partial class NewGamePlay2 : MonoBehaviour
            );
 			go = Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/"+currentparentname+"/Bg").gameObject;
         }
-        int[] FoodTextValueMaxOne = LevelDataManager.TotalFoodTextValue2;
+        int[] totalFood = LevelDataManager.TotalFoodTextValue2;
         // The parent object's name is read as the food index, so box objects must be named by
         // their number in FoodTextValue2.
-        int ii = System.Convert.ToInt32(currentparentname);
+        int boxIndex = System.Convert.ToInt32(currentparentname);
         if (currentparentname!=System.String.Empty)
         {
             // A box that is already at its maximum cannot be selected, and tapping it clears any
             // current selection.
-            if (LevelDataManager.FoodTextValue2[ii] != FoodTextValueMaxOne[ii])
+            if (LevelDataManager.FoodTextValue2[boxIndex] != totalFood[boxIndex])
             {
                 // Tapping the box that is already selected clears the selection, so repeated taps
                 // on one box switch the check mark on and off.
-                if (LevelDataManager.WhichDeliveryPerform != ii)
+                if (LevelDataManager.WhichDeliveryPerform != boxIndex)
                 {
                     CheckMark.SetActive(true);
                     CheckMark.transform.parent = go.gameObject.transform.parent.transform;
@@ -46,13 +46,13 @@ public partial class NewGamePlay2 : MonoBehaviour
                     // Express price is the refill cost plus 15%, rounded to the nearest whole
                     // coin. For example, a price of 4 with a max of 10 and a stock of 6 gives 4*4
                     // = 16, then 16 + 2.4 = 18.4, which rounds to 18.
-                    expressprice = Mathf.RoundToInt(((LevelDataManager.FoodPrice2[ii]) * (FoodTextValueMaxOne[ii] - LevelDataManager.FoodTextValue2[ii])) + ((LevelDataManager.FoodPrice2[ii]) * (FoodTextValueMaxOne[ii] - LevelDataManager.FoodTextValue2[ii]))*(0.15f));
+                    expressprice = Mathf.RoundToInt(((LevelDataManager.FoodPrice2[boxIndex]) * (totalFood[boxIndex] - LevelDataManager.FoodTextValue2[boxIndex])) + ((LevelDataManager.FoodPrice2[boxIndex]) * (totalFood[boxIndex] - LevelDataManager.FoodTextValue2[boxIndex]))*(0.15f));
                     // Free price is the same refill cost with no surcharge, so it is never above
                     // the express price. In the same example it is 16.
-                    freeprice = ((LevelDataManager.FoodPrice2[ii]) * (FoodTextValueMaxOne[ii] - LevelDataManager.FoodTextValue2[ii]));
+                    freeprice = ((LevelDataManager.FoodPrice2[boxIndex]) * (totalFood[boxIndex] - LevelDataManager.FoodTextValue2[boxIndex]));
                     ExpressLabel.GetComponent<UILabel>().text = expressprice.ToString();
                     FreeLabel.GetComponent<UILabel>().text = freeprice.ToString();
-                    LevelDataManager.WhichDeliveryPerform = ii;
+                    LevelDataManager.WhichDeliveryPerform = boxIndex;
                 }
                 else
                 {
@@ -105,8 +105,8 @@ public partial class NewGamePlay2 : MonoBehaviour
         string currentparentname = go.gameObject.transform.parent.name;
         // Plus buttons sit under a parent named "<prefix>_<number>". The part after the first
         // underscore is taken as the box number.
-        string[] pointCutArray = currentparentname.Split("_"[0]);
-        currentparentname = pointCutArray[1];
+        string[] nameParts = currentparentname.Split("_"[0]);
+        currentparentname = nameParts[1];
         if (LevelDataManager.level_tutorial_value == 1 && LevelDataManager.second_level_tutorial_value == 0)
         {
             // The box index is 0-based while the tapped name is 1-based, as the decrement below expects.
@@ -124,30 +124,30 @@ public partial class NewGamePlay2 : MonoBehaviour
             go = Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + SecTutWhichFoodBox + "/Bg").gameObject;
             LevelDataManager.Logger("level tut  2" + go.gameObject.transform.parent.name);
         }
-        int[] FoodTextValueMaxOne = LevelDataManager.TotalFoodTextValue2;
-        int ii = System.Convert.ToInt32(currentparentname);
+        int[] totalFood = LevelDataManager.TotalFoodTextValue2;
+        int boxIndex = System.Convert.ToInt32(currentparentname);
         LevelDataManager.AnyActionPerformForEnergy = 1;
         // That number is 1-based, so it is shifted to the 0-based index used by the arrays and the
         // box names.
-        ii -= 1;
+        boxIndex -= 1;
         // Boxes are split seven per row panel: 0-6 under uppertitle_1, 7-13 under uppertitle_2 and
         // 14-20 under uppertitle_3. Indexes outside 0-20 keep the tapped object.
-        if (ii >= 0 && ii < 7)
+        if (boxIndex >= 0 && boxIndex < 7)
         {
-            go = Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + ii.ToString() + "/Bg").gameObject;
+            go = Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + boxIndex.ToString() + "/Bg").gameObject;
         }
-        else if (ii >= 7 && ii < 14)
+        else if (boxIndex >= 7 && boxIndex < 14)
         {
-            go = Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + ii.ToString() + "/Bg").gameObject;
+            go = Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + boxIndex.ToString() + "/Bg").gameObject;
         }
-        else if (ii >= 14 && ii < 21)
+        else if (boxIndex >= 14 && boxIndex < 21)
         {
-            go = Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + ii.ToString() + "/Bg").gameObject;
+            go = Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + boxIndex.ToString() + "/Bg").gameObject;
         }
         soundManager.FoodAddSoundPlay();
         if (currentparentname != System.String.Empty)
         {
-            if (LevelDataManager.FoodTextValue2[ii] != FoodTextValueMaxOne[ii])
+            if (LevelDataManager.FoodTextValue2[boxIndex] != totalFood[boxIndex])
             {
                 // Unlike the box tap, this path only selects when nothing is checked yet, so it
                 // never clears or replaces an existing selection.
@@ -156,11 +156,11 @@ public partial class NewGamePlay2 : MonoBehaviour
                     CheckMark.SetActive(true);
                     CheckMark.transform.parent = go.gameObject.transform.parent.transform;
                     CheckMark.transform.localPosition = go.gameObject.transform.localPosition;
-                    expressprice = Mathf.RoundToInt(((LevelDataManager.FoodPrice2[ii]) * (FoodTextValueMaxOne[ii] - LevelDataManager.FoodTextValue2[ii])) + ((LevelDataManager.FoodPrice2[ii]) * (FoodTextValueMaxOne[ii] - LevelDataManager.FoodTextValue2[ii])) * (0.15f));
-                    freeprice = ((LevelDataManager.FoodPrice2[ii]) * (FoodTextValueMaxOne[ii] - LevelDataManager.FoodTextValue2[ii]));
+                    expressprice = Mathf.RoundToInt(((LevelDataManager.FoodPrice2[boxIndex]) * (totalFood[boxIndex] - LevelDataManager.FoodTextValue2[boxIndex])) + ((LevelDataManager.FoodPrice2[boxIndex]) * (totalFood[boxIndex] - LevelDataManager.FoodTextValue2[boxIndex])) * (0.15f));
+                    freeprice = ((LevelDataManager.FoodPrice2[boxIndex]) * (totalFood[boxIndex] - LevelDataManager.FoodTextValue2[boxIndex]));
                     ExpressLabel.GetComponent<UILabel>().text = expressprice.ToString();
                     FreeLabel.GetComponent<UILabel>().text = freeprice.ToString();
-                    LevelDataManager.WhichDeliveryPerform = ii;
+                    LevelDataManager.WhichDeliveryPerform = boxIndex;
                 }
             }
         }
@@ -179,10 +179,10 @@ public partial class NewGamePlay2 : MonoBehaviour
     {
         if (LevelDataManager.WhichDeliveryPerform != -1)
         {
-            int getvalue = expressprice;
+            int price = expressprice;
             // The comparison is strict, so cash exactly equal to the price is not enough and sends
             // the player to the coin shop.
-            if (getvalue < LevelDataManager.TotalCash)
+            if (price < LevelDataManager.TotalCash)
             {
                 Panel_LevelBurgerFree.SetActive(false);
                 // The panel paused the game by setting timeScale to 0 when it opened. Time must
@@ -191,11 +191,11 @@ public partial class NewGamePlay2 : MonoBehaviour
                 soundManager.ExpressDeliverySoundPlay();
                 Panel_ExpressDelivery.SetActive(true);
                 // The express panel is given the amount paid.
-                Panel_ExpressDelivery.GetComponent<ExpressDeliveryScript>().StartFromHere(getvalue);
+                Panel_ExpressDelivery.GetComponent<ExpressDeliveryScript>().StartFromHere(price);
                 LevelDataManager.isFreeDeliveryInProgress = true;
                 // Cash is deducted and then written to PlayerPrefs straight away, so the charge
                 // persists even if the game closes during the delivery.
-                LevelDataManager.TotalCash -= (getvalue);
+                LevelDataManager.TotalCash -= (price);
                 LevelDataManager.Logger("after cutting LevelDataManager.TotalCash " + LevelDataManager.TotalCash);
                 FoodBox[LevelDataManager.WhichDeliveryPerform].transform.FindChild("PlusObject").transform.gameObject.SetActive(false);
                 PlayerPrefs.SetInt("Total_Cash", LevelDataManager.TotalCash);
@@ -267,8 +267,8 @@ public partial class NewGamePlay2 : MonoBehaviour
     {
         if (LevelDataManager.WhichDeliveryPerform != -1)
         {
-            int getvalue = freeprice;
-            if (getvalue < LevelDataManager.TotalCash)
+            int price = freeprice;
+            if (price < LevelDataManager.TotalCash)
             {
                 Panel_LevelBurgerFree.SetActive(false);
                 Time.timeScale = 1;
@@ -278,9 +278,9 @@ public partial class NewGamePlay2 : MonoBehaviour
                 // The clock fill is started with the box index and the amount paid. The plus
                 // button is hidden, so no second restock can start from that box while the clock
                 // runs.
-                FoodBox[LevelDataManager.WhichDeliveryPerform].transform.FindChild("ClockBase").GetComponent<ClockFillScript>().CallFillToAnimate(8, LevelDataManager.WhichDeliveryPerform, getvalue);
+                FoodBox[LevelDataManager.WhichDeliveryPerform].transform.FindChild("ClockBase").GetComponent<ClockFillScript>().CallFillToAnimate(8, LevelDataManager.WhichDeliveryPerform, price);
                 LevelDataManager.isFreeDeliveryInProgress = true;
-                LevelDataManager.TotalCash -= (getvalue);
+                LevelDataManager.TotalCash -= (price);
                 PlayerPrefs.SetInt("Total_Cash", LevelDataManager.TotalCash);
                 // The paid stock is saved at once, so leaving the day before the delivery ends keeps it.
                 LevelDataManager.FoodTextValue2[LevelDataManager.WhichDeliveryPerform] = LevelDataManager.TotalFoodTextValue2[LevelDataManager.WhichDeliveryPerform];

@@ -5,11 +5,6 @@ public partial class NewGamePlay2 : MonoBehaviour
 {
 	private void OnPhoneCallingButt(int val)
 	{
-		int num = 0;
-		if (val != -1)
-		{
-			num = val;
-		}
 		// This keeps the array object from before the saved values are reloaded below. The labels
 		// read their totals from it, so the totals come from the data manager's current array and
 		// not from PlayerPrefs.
@@ -25,162 +20,162 @@ public partial class NewGamePlay2 : MonoBehaviour
 			LevelDataManager.FoodTextValue2 = PlayerPrefsX.GetIntArray("FoodTextValue2");
 		}
 		LevelDataManager.Logger("LevelDataManager.FoodLockValue2 " + LevelDataManager.FoodLockValue2.Length);
-		num = 0;
-		// FoodLockValue2, FoodTextValue2 and totalFood are indexed by the same num. Each must be
+		int boxIndex = 0;
+		// FoodLockValue2, FoodTextValue2 and totalFood are indexed by the same boxIndex. Each must be
 		// at least as long as FoodBox, or this loop throws.
-		while (num < FoodBox.Length)
+		while (boxIndex < FoodBox.Length)
 		{
 			// Indices 0-6 go in row uppertitle_1, 7-13 in uppertitle_2, and everything from 14 up
 			// in uppertitle_3. Child objects are named by the overall index, so row 2 holds
 			// children "7" to "13" and not "0" to "6".
-			if (num < 7)
+			if (boxIndex < 7)
 			{
-				if (LevelDataManager.FoodLockValue2[num] == 1)
+				if (LevelDataManager.FoodLockValue2[boxIndex] == 1)
 				{
 					// An unlocked dish shows its FoodBox sprite. MakePixelPerfect resets the
 					// native size before the scale below shrinks it.
-					Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + num + "/Bg/icon").GetComponent<UI2DSprite>().sprite2D = FoodBox[num].GetComponent<UI2DSprite>().sprite2D;
-					Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + num + "/Bg/icon").GetComponent<UI2DSprite>().MakePixelPerfect();
+					Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + boxIndex + "/Bg/icon").GetComponent<UI2DSprite>().sprite2D = FoodBox[boxIndex].GetComponent<UI2DSprite>().sprite2D;
+					Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + boxIndex + "/Bg/icon").GetComponent<UI2DSprite>().MakePixelPerfect();
 					// Index 3 is drawn at 0.7 in this row and all others at 0.8.
-					if (num == 3)
+					if (boxIndex == 3)
 					{
-						Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + num + "/Bg/icon").transform.localScale = new Vector3(0.7f, 0.7f, 1f);
+						Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + boxIndex + "/Bg/icon").transform.localScale = new Vector3(0.7f, 0.7f, 1f);
 					}
 					else
 					{
-						Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + num + "/Bg/icon").transform.localScale = new Vector3(0.8f, 0.8f, 1f);
+						Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + boxIndex + "/Bg/icon").transform.localScale = new Vector3(0.8f, 0.8f, 1f);
 					}
-					Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + num + "/Bg/Label").gameObject.SetActive(true);
+					Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + boxIndex + "/Bg/Label").gameObject.SetActive(true);
 					// When ItemReffiledNotWork2 is nonzero, the label reads "Full" instead of
 					// "current/total". The fade below still compares the real counts.
 					if (LevelDataManager.ItemReffiledNotWork2 == 0)
 					{
-						Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + num + "/Bg/Label").GetComponent<UILabel>().text = LevelDataManager.FoodTextValue2[num].ToString() + "/" + totalFood[num].ToString();
+						Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + boxIndex + "/Bg/Label").GetComponent<UILabel>().text = LevelDataManager.FoodTextValue2[boxIndex].ToString() + "/" + totalFood[boxIndex].ToString();
 					}
 					else
 					{
-						Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + num + "/Bg/Label").GetComponent<UILabel>().text = "Full";
+						Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + boxIndex + "/Bg/Label").GetComponent<UILabel>().text = "Full";
 					}
 					// A fully stocked dish fades from 1 to 0.5 alpha. Any other dish returns from
 					// 0.5 to 1. ResetToBeginning comes before from/to change, so a tween already
 					// running restarts from the new start value.
-					if (LevelDataManager.FoodTextValue2[num] == totalFood[num])
+					if (LevelDataManager.FoodTextValue2[boxIndex] == totalFood[boxIndex])
 					{
-						Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + num + "/Bg").GetComponent<TweenAlpha>().ResetToBeginning();
-						Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + num + "/Bg").GetComponent<TweenAlpha>().from = 1f;
-						Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + num + "/Bg").GetComponent<TweenAlpha>().to = 0.5f;
-						Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + num + "/Bg").GetComponent<TweenAlpha>().PlayForward();
+						Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + boxIndex + "/Bg").GetComponent<TweenAlpha>().ResetToBeginning();
+						Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + boxIndex + "/Bg").GetComponent<TweenAlpha>().from = 1f;
+						Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + boxIndex + "/Bg").GetComponent<TweenAlpha>().to = 0.5f;
+						Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + boxIndex + "/Bg").GetComponent<TweenAlpha>().PlayForward();
 					}
 					else
 					{
-						Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + num + "/Bg").GetComponent<TweenAlpha>().ResetToBeginning();
-						Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + num + "/Bg").GetComponent<TweenAlpha>().from = 0.5f;
-						Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + num + "/Bg").GetComponent<TweenAlpha>().to = 1f;
-						Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + num + "/Bg").GetComponent<TweenAlpha>().PlayForward();
+						Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + boxIndex + "/Bg").GetComponent<TweenAlpha>().ResetToBeginning();
+						Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + boxIndex + "/Bg").GetComponent<TweenAlpha>().from = 0.5f;
+						Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + boxIndex + "/Bg").GetComponent<TweenAlpha>().to = 1f;
+						Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + boxIndex + "/Bg").GetComponent<TweenAlpha>().PlayForward();
 					}
 				}
 				else
 				{
 					// A locked dish shows the question mark at scale 1 and hides its count label.
 					// Its background tween is left as it was.
-					Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + num + "/Bg/icon").GetComponent<UI2DSprite>().sprite2D = QuestionMark;
-					Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + num + "/Bg/icon").GetComponent<UI2DSprite>().MakePixelPerfect();
-					Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + num + "/Bg/icon").transform.localScale = new Vector3(1f, 1f, 1f);
-					Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + num + "/Bg/Label").gameObject.SetActive(false);
+					Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + boxIndex + "/Bg/icon").GetComponent<UI2DSprite>().sprite2D = QuestionMark;
+					Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + boxIndex + "/Bg/icon").GetComponent<UI2DSprite>().MakePixelPerfect();
+					Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + boxIndex + "/Bg/icon").transform.localScale = new Vector3(1f, 1f, 1f);
+					Panel_LevelBurgerFree.transform.FindChild("uppertitle_1/" + boxIndex + "/Bg/Label").gameObject.SetActive(false);
 				}
 			}
-			else if (num > 6 && num < 14)
+			else if (boxIndex > 6 && boxIndex < 14)
 			{
-				if (LevelDataManager.FoodLockValue2[num] == 1)
+				if (LevelDataManager.FoodLockValue2[boxIndex] == 1)
 				{
-					Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + num + "/Bg/icon").GetComponent<UI2DSprite>().sprite2D = FoodBox[num].GetComponent<UI2DSprite>().sprite2D;
-					Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + num + "/Bg/icon").GetComponent<UI2DSprite>().MakePixelPerfect();
+					Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + boxIndex + "/Bg/icon").GetComponent<UI2DSprite>().sprite2D = FoodBox[boxIndex].GetComponent<UI2DSprite>().sprite2D;
+					Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + boxIndex + "/Bg/icon").GetComponent<UI2DSprite>().MakePixelPerfect();
 					// Indices 7, 9 and 10 are drawn at 0.7 in this row.
-					if (num == 7 || num == 9 || num == 10)
+					if (boxIndex == 7 || boxIndex == 9 || boxIndex == 10)
 					{
-						Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + num + "/Bg/icon").transform.localScale = new Vector3(0.7f, 0.7f, 1f);
+						Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + boxIndex + "/Bg/icon").transform.localScale = new Vector3(0.7f, 0.7f, 1f);
 					}
 					else
 					{
-						Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + num + "/Bg/icon").transform.localScale = new Vector3(0.8f, 0.8f, 1f);
+						Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + boxIndex + "/Bg/icon").transform.localScale = new Vector3(0.8f, 0.8f, 1f);
 					}
-					Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + num + "/Bg/Label").gameObject.SetActive(true);
+					Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + boxIndex + "/Bg/Label").gameObject.SetActive(true);
 					if (LevelDataManager.ItemReffiledNotWork2 == 0)
 					{
-						Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + num + "/Bg/Label").GetComponent<UILabel>().text = LevelDataManager.FoodTextValue2[num].ToString() + "/" + totalFood[num].ToString();
+						Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + boxIndex + "/Bg/Label").GetComponent<UILabel>().text = LevelDataManager.FoodTextValue2[boxIndex].ToString() + "/" + totalFood[boxIndex].ToString();
 					}
 					else
 					{
-						Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + num + "/Bg/Label").GetComponent<UILabel>().text = "Full";
+						Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + boxIndex + "/Bg/Label").GetComponent<UILabel>().text = "Full";
 					}
-					if (LevelDataManager.FoodTextValue2[num] == totalFood[num])
+					if (LevelDataManager.FoodTextValue2[boxIndex] == totalFood[boxIndex])
 					{
-						Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + num + "/Bg").GetComponent<TweenAlpha>().ResetToBeginning();
-						Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + num + "/Bg").GetComponent<TweenAlpha>().from = 1f;
-						Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + num + "/Bg").GetComponent<TweenAlpha>().to = 0.5f;
-						Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + num + "/Bg").GetComponent<TweenAlpha>().PlayForward();
+						Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + boxIndex + "/Bg").GetComponent<TweenAlpha>().ResetToBeginning();
+						Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + boxIndex + "/Bg").GetComponent<TweenAlpha>().from = 1f;
+						Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + boxIndex + "/Bg").GetComponent<TweenAlpha>().to = 0.5f;
+						Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + boxIndex + "/Bg").GetComponent<TweenAlpha>().PlayForward();
 					}
 					else
 					{
-						Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + num + "/Bg").GetComponent<TweenAlpha>().ResetToBeginning();
-						Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + num + "/Bg").GetComponent<TweenAlpha>().from = 0.5f;
-						Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + num + "/Bg").GetComponent<TweenAlpha>().to = 1f;
-						Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + num + "/Bg").GetComponent<TweenAlpha>().PlayForward();
+						Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + boxIndex + "/Bg").GetComponent<TweenAlpha>().ResetToBeginning();
+						Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + boxIndex + "/Bg").GetComponent<TweenAlpha>().from = 0.5f;
+						Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + boxIndex + "/Bg").GetComponent<TweenAlpha>().to = 1f;
+						Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + boxIndex + "/Bg").GetComponent<TweenAlpha>().PlayForward();
 					}
 				}
 				else
 				{
-					Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + num + "/Bg/icon").GetComponent<UI2DSprite>().sprite2D = QuestionMark;
-					Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + num + "/Bg/icon").GetComponent<UI2DSprite>().MakePixelPerfect();
-					Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + num + "/Bg/icon").transform.localScale = new Vector3(1f, 1f, 1f);
-					Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + num + "/Bg/Label").gameObject.SetActive(false);
+					Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + boxIndex + "/Bg/icon").GetComponent<UI2DSprite>().sprite2D = QuestionMark;
+					Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + boxIndex + "/Bg/icon").GetComponent<UI2DSprite>().MakePixelPerfect();
+					Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + boxIndex + "/Bg/icon").transform.localScale = new Vector3(1f, 1f, 1f);
+					Panel_LevelBurgerFree.transform.FindChild("uppertitle_2/" + boxIndex + "/Bg/Label").gameObject.SetActive(false);
 				}
 			}
-			else if (LevelDataManager.FoodLockValue2[num] == 1)
+			else if (LevelDataManager.FoodLockValue2[boxIndex] == 1)
 			{
-				Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + num + "/Bg/icon").GetComponent<UI2DSprite>().sprite2D = FoodBox[num].GetComponent<UI2DSprite>().sprite2D;
-				Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + num + "/Bg/icon").GetComponent<UI2DSprite>().MakePixelPerfect();
+				Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + boxIndex + "/Bg/icon").GetComponent<UI2DSprite>().sprite2D = FoodBox[boxIndex].GetComponent<UI2DSprite>().sprite2D;
+				Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + boxIndex + "/Bg/icon").GetComponent<UI2DSprite>().MakePixelPerfect();
 				// Indices 17, 18 and 20 are drawn at 0.7 in this row.
-				if (num == 17 || num == 18 || num == 20)
+				if (boxIndex == 17 || boxIndex == 18 || boxIndex == 20)
 				{
-					Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + num + "/Bg/icon").transform.localScale = new Vector3(0.7f, 0.7f, 1f);
+					Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + boxIndex + "/Bg/icon").transform.localScale = new Vector3(0.7f, 0.7f, 1f);
 				}
 				else
 				{
-					Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + num + "/Bg/icon").transform.localScale = new Vector3(0.8f, 0.8f, 1f);
+					Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + boxIndex + "/Bg/icon").transform.localScale = new Vector3(0.8f, 0.8f, 1f);
 				}
-				Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + num + "/Bg/Label").gameObject.SetActive(true);
+				Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + boxIndex + "/Bg/Label").gameObject.SetActive(true);
 				if (LevelDataManager.ItemReffiledNotWork2 == 0)
 				{
-					Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + num + "/Bg/Label").GetComponent<UILabel>().text = LevelDataManager.FoodTextValue2[num].ToString() + "/" + totalFood[num].ToString();
+					Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + boxIndex + "/Bg/Label").GetComponent<UILabel>().text = LevelDataManager.FoodTextValue2[boxIndex].ToString() + "/" + totalFood[boxIndex].ToString();
 				}
 				else
 				{
-					Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + num + "/Bg/Label").GetComponent<UILabel>().text = "Full";
+					Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + boxIndex + "/Bg/Label").GetComponent<UILabel>().text = "Full";
 				}
-				if (LevelDataManager.FoodTextValue2[num] == totalFood[num])
+				if (LevelDataManager.FoodTextValue2[boxIndex] == totalFood[boxIndex])
 				{
-					Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + num + "/Bg").GetComponent<TweenAlpha>().ResetToBeginning();
-					Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + num + "/Bg").GetComponent<TweenAlpha>().from = 1f;
-					Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + num + "/Bg").GetComponent<TweenAlpha>().to = 0.5f;
-					Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + num + "/Bg").GetComponent<TweenAlpha>().PlayForward();
+					Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + boxIndex + "/Bg").GetComponent<TweenAlpha>().ResetToBeginning();
+					Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + boxIndex + "/Bg").GetComponent<TweenAlpha>().from = 1f;
+					Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + boxIndex + "/Bg").GetComponent<TweenAlpha>().to = 0.5f;
+					Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + boxIndex + "/Bg").GetComponent<TweenAlpha>().PlayForward();
 				}
 				else
 				{
-					Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + num + "/Bg").GetComponent<TweenAlpha>().ResetToBeginning();
-					Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + num + "/Bg").GetComponent<TweenAlpha>().from = 0.5f;
-					Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + num + "/Bg").GetComponent<TweenAlpha>().to = 1f;
-					Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + num + "/Bg").GetComponent<TweenAlpha>().PlayForward();
+					Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + boxIndex + "/Bg").GetComponent<TweenAlpha>().ResetToBeginning();
+					Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + boxIndex + "/Bg").GetComponent<TweenAlpha>().from = 0.5f;
+					Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + boxIndex + "/Bg").GetComponent<TweenAlpha>().to = 1f;
+					Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + boxIndex + "/Bg").GetComponent<TweenAlpha>().PlayForward();
 				}
 			}
 			else
 			{
-				Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + num + "/Bg/icon").GetComponent<UI2DSprite>().sprite2D = QuestionMark;
-				Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + num + "/Bg/icon").GetComponent<UI2DSprite>().MakePixelPerfect();
-				Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + num + "/Bg/icon").transform.localScale = new Vector3(1f, 1f, 1f);
-				Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + num + "/Bg/Label").gameObject.SetActive(false);
+				Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + boxIndex + "/Bg/icon").GetComponent<UI2DSprite>().sprite2D = QuestionMark;
+				Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + boxIndex + "/Bg/icon").GetComponent<UI2DSprite>().MakePixelPerfect();
+				Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + boxIndex + "/Bg/icon").transform.localScale = new Vector3(1f, 1f, 1f);
+				Panel_LevelBurgerFree.transform.FindChild("uppertitle_3/" + boxIndex + "/Bg/Label").gameObject.SetActive(false);
 			}
-			num++;
+			boxIndex++;
 		}
 	}
 

@@ -289,12 +289,12 @@ public partial class NewGamePlay2 : MonoBehaviour
         Panel_LevelCompletedPrompt.transform.FindChild("prompt/AllLabels").gameObject.SetActive(true);
         // Coroutines started by string name can later be stopped with StopCoroutine using the same
         // name. Each also takes a single int argument.
-        LeanTween.delayedCall(Panel_LevelCompletedPrompt.gameObject, 0.1f, () => { StartCoroutine("CountToForEarning", (int)LevelDataManager.level_collected_cash); }).setUseEstimatedTime(true);
-        LeanTween.delayedCall(Panel_LevelCompletedPrompt.gameObject, 0.6f, () => { StartCoroutine("CountToForExpenses", (int)LevelDataManager.level_expenses_cash); }).setUseEstimatedTime(true);
+        LeanTween.delayedCall(Panel_LevelCompletedPrompt.gameObject, 0.1f, () => { StartCoroutine("CountToForEarning", LevelDataManager.level_collected_cash); }).setUseEstimatedTime(true);
+        LeanTween.delayedCall(Panel_LevelCompletedPrompt.gameObject, 0.6f, () => { StartCoroutine("CountToForExpenses", LevelDataManager.level_expenses_cash); }).setUseEstimatedTime(true);
         if (StoreManagerScript.isDoubleTipInAllLevelsActive == true)
         {
             DoubleTipCountHandling = true;
-            LeanTween.delayedCall(Panel_LevelCompletedPrompt.gameObject, 1.1f, () => { StartCoroutine("CountToForProfit", (int)LevelDataManager.level_tip_price); }).setUseEstimatedTime(true);
+            LeanTween.delayedCall(Panel_LevelCompletedPrompt.gameObject, 1.1f, () => { StartCoroutine("CountToForProfit", LevelDataManager.level_tip_price); }).setUseEstimatedTime(true);
             // The tip is added once here. In this branch the double-tip counter later shows the
             // same level_tip_price as a second entry on screen.
             PlayerPrefs.SetInt("Total_Cash", LevelDataManager.TotalCash + LevelDataManager.level_tip_price);
@@ -317,7 +317,7 @@ public partial class NewGamePlay2 : MonoBehaviour
                         .setUseEstimatedTime(true);
             }).setUseEstimatedTime(true);
 
-            LeanTween.delayedCall(Panel_LevelCompletedPrompt.gameObject, 2.9f, () => { StartCoroutine("CountToForDoubleTip", (int)LevelDataManager.level_tip_price); }).setUseEstimatedTime(true);
+            LeanTween.delayedCall(Panel_LevelCompletedPrompt.gameObject, 2.9f, () => { StartCoroutine("CountToForDoubleTip", LevelDataManager.level_tip_price); }).setUseEstimatedTime(true);
 
 
 
@@ -326,14 +326,14 @@ public partial class NewGamePlay2 : MonoBehaviour
                 // The all-goals bonus is 2 cash for each customer. For example, 15 customers give
                 // a bonus of 30.
                 bonus = LevelDataManager.level_Total_Customers * 2;
-                LeanTween.delayedCall(Panel_LevelCompletedPrompt.gameObject, 3.4f, () => { StartCoroutine("CountToForBonus", (int)bonus); }).setUseEstimatedTime(true);
+                LeanTween.delayedCall(Panel_LevelCompletedPrompt.gameObject, 3.4f, () => { StartCoroutine("CountToForBonus", bonus); }).setUseEstimatedTime(true);
                 // Each addition is written to PlayerPrefs and then read back, so TotalCash always
                 // matches the stored value.
                 PlayerPrefs.SetInt("Total_Cash", LevelDataManager.TotalCash + bonus);
                 LevelDataManager.TotalCash = PlayerPrefs.GetInt("Total_Cash");
                 // The total is captured when the call is scheduled, after the bonus is added, so
                 // the count-up ends on the saved cash.
-                LeanTween.delayedCall(Panel_LevelCompletedPrompt.gameObject, 3.9f, () => { StartCoroutine("CountToForTotalCash", (int)LevelDataManager.TotalCash); }).setUseEstimatedTime(true);
+                LeanTween.delayedCall(Panel_LevelCompletedPrompt.gameObject, 3.9f, () => { StartCoroutine("CountToForTotalCash", LevelDataManager.TotalCash); }).setUseEstimatedTime(true);
             }
             else
             {
@@ -343,12 +343,12 @@ public partial class NewGamePlay2 : MonoBehaviour
                 bonus = 0;
                 PlayerPrefs.SetInt("Total_Cash", LevelDataManager.TotalCash + bonus);
                 LevelDataManager.TotalCash = PlayerPrefs.GetInt("Total_Cash");
-                LeanTween.delayedCall(Panel_LevelCompletedPrompt.gameObject, 3.4f, () => { StartCoroutine("CountToForTotalCash", (int)LevelDataManager.TotalCash); }).setUseEstimatedTime(true);
+                LeanTween.delayedCall(Panel_LevelCompletedPrompt.gameObject, 3.4f, () => { StartCoroutine("CountToForTotalCash", LevelDataManager.TotalCash); }).setUseEstimatedTime(true);
             }
         }
         else
         {
-            LeanTween.delayedCall(Panel_LevelCompletedPrompt.gameObject, 1.1f, () => { StartCoroutine("CountToForProfit", (int)LevelDataManager.level_tip_price); }).setUseEstimatedTime(true);
+            LeanTween.delayedCall(Panel_LevelCompletedPrompt.gameObject, 1.1f, () => { StartCoroutine("CountToForProfit", LevelDataManager.level_tip_price); }).setUseEstimatedTime(true);
             PlayerPrefs.SetInt("Total_Cash", LevelDataManager.TotalCash + LevelDataManager.level_tip_price);
             LevelDataManager.TotalCash = PlayerPrefs.GetInt("Total_Cash");
             Panel_LevelCompletedPrompt.transform.FindChild("prompt/AllLabels/LossLabel").transform.gameObject.SetActive(false);
@@ -357,10 +357,10 @@ public partial class NewGamePlay2 : MonoBehaviour
                 bonus = LevelDataManager.level_Total_Customers * 2;
                 // Without double tip, the timeline is shorter: bonus at 1.6 s and total at 2.1 s,
                 // instead of 3.4 s and 3.9 s.
-                LeanTween.delayedCall(Panel_LevelCompletedPrompt.gameObject, 1.6f, () => { StartCoroutine("CountToForBonus", (int)bonus); }).setUseEstimatedTime(true);
+                LeanTween.delayedCall(Panel_LevelCompletedPrompt.gameObject, 1.6f, () => { StartCoroutine("CountToForBonus", bonus); }).setUseEstimatedTime(true);
                 PlayerPrefs.SetInt("Total_Cash", LevelDataManager.TotalCash + bonus);
                 LevelDataManager.TotalCash = PlayerPrefs.GetInt("Total_Cash");
-                LeanTween.delayedCall(Panel_LevelCompletedPrompt.gameObject, 2.1f, () => { StartCoroutine("CountToForTotalCash", (int)LevelDataManager.TotalCash); }).setUseEstimatedTime(true);
+                LeanTween.delayedCall(Panel_LevelCompletedPrompt.gameObject, 2.1f, () => { StartCoroutine("CountToForTotalCash", LevelDataManager.TotalCash); }).setUseEstimatedTime(true);
             }
             else
             {
@@ -368,7 +368,7 @@ public partial class NewGamePlay2 : MonoBehaviour
                 bonus = 0;
                 PlayerPrefs.SetInt("Total_Cash", LevelDataManager.TotalCash + bonus);
                 LevelDataManager.TotalCash = PlayerPrefs.GetInt("Total_Cash");
-                LeanTween.delayedCall(Panel_LevelCompletedPrompt.gameObject, 1.6f, () => { StartCoroutine("CountToForTotalCash", (int)LevelDataManager.TotalCash); }).setUseEstimatedTime(true);
+                LeanTween.delayedCall(Panel_LevelCompletedPrompt.gameObject, 1.6f, () => { StartCoroutine("CountToForTotalCash", LevelDataManager.TotalCash); }).setUseEstimatedTime(true);
             }
             LevelDataManager.Logger("after bonus " + LevelDataManager.TotalCash);
         }

@@ -55,7 +55,7 @@ public partial class NewGamePlay2 : MonoBehaviour
     public GameObject ClosingSoonObject;
     public GameObject TutorialOn;
     public GameObject[] AllButtons;
-    bool tuTorialComplete;
+    bool tutorialComplete;
     private string[] TutorialString = new string[] { "Hello Chef! Welcome to your food truck.", "I am Neny,Your Sous Chef.I m here to help you around...", "Let's follow the target and make some burgers" };
     
     public GameObject[] FoodPosition;
@@ -232,12 +232,12 @@ public partial class NewGamePlay2 : MonoBehaviour
             FoodBox[2].transform.FindChild("TextValue").GetComponent<UILabel>().depth = 23;
             TutorialOn.transform.FindChild("TutCusCollider").gameObject.SetActive(false);
             TutorialOn.SetActive(true);
-            tuTorialComplete = false;
+            tutorialComplete = false;
         }
         else
         {
             TutorialOn.SetActive(false);
-            tuTorialComplete = true;
+            tutorialComplete = true;
             FoodBox[0].GetComponent<UI2DSprite>().depth = ActualFoodLayer;
             FoodBox[1].GetComponent<UI2DSprite>().depth = ActualFoodLayer;
             FoodBox[2].GetComponent<UI2DSprite>().depth = ActualFoodLayer;
@@ -363,8 +363,8 @@ public partial class NewGamePlay2 : MonoBehaviour
         yield return new WaitForSeconds(2);
         ShownCustomerLength = LevelDataManager.level_Total_Customers;
         CustomerBar.transform.FindChild("CustomerLabel").GetComponent<UILabel>().text = "0/" + LevelDataManager.level_Total_Customers.ToString();
-        LevelDataManager.Logger("tuto start  " + tuTorialComplete);
-        if (tuTorialComplete == false)
+        LevelDataManager.Logger("tuto start  " + tutorialComplete);
+        if (tutorialComplete == false)
         {
             StartCoroutine("TutStart");
             AllButtons[0].SetActive(false);
@@ -386,7 +386,7 @@ public partial class NewGamePlay2 : MonoBehaviour
     /// </summary>
     void Update()
     {
-        if (tuTorialComplete == false)
+        if (tutorialComplete == false)
         {
             TutUpdate();
         }
@@ -396,8 +396,8 @@ public partial class NewGamePlay2 : MonoBehaviour
             {
                 // freeSeatIndex is read here after monitorAvailableSeats returns a non-zero count.
                 // A random entry is picked, so customers take free seats in no fixed order.
-                int nextCustomerIndex = freeSeatIndex[UnityEngine.Random.Range(0, freeSeatIndex.Count)];
-                createCustomer(nextCustomerIndex);
+                int seatIndex = freeSeatIndex[UnityEngine.Random.Range(0, freeSeatIndex.Count)];
+                createCustomer(seatIndex);
             }
             else
             {
