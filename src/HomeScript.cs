@@ -11,7 +11,7 @@ using System;
 public class HomeScript : MonoBehaviour {
 
 	public GameObject QuitPopup;
-	bool quitvalue;
+	bool quitPopupOpen;
 	public GameObject Panel_Levelplay;
 	public GameObject Panel_Homeplay;
 
@@ -29,8 +29,8 @@ public class HomeScript : MonoBehaviour {
 	/// Count of level slots on the page being built. Pages 1 to 3 hold 18 levels and page 4 holds
 	/// 12, so each mode has 3*18+12 = 66 slots.
 	/// </summary>
-	private int LevelIndex = 18;
-	private int LevelPageIndex = -1;
+	private int levelsOnPage = 18;
+	private int lastUnlockedIndex = -1;
 
 	public int valueX =1280;
 	public int valueY =800;
@@ -221,16 +221,16 @@ public class HomeScript : MonoBehaviour {
 		PageFillObject [2].GetComponent<UI2DSprite> ().sprite2D = PageFill [1];
 		PageFillObject [3].GetComponent<UI2DSprite> ().sprite2D = PageFill [1];
 
-		// The inner bound LevelIndex is changed inside the loop and read again on every pass. On
+		// The inner bound levelsOnPage is changed inside the loop and read again on every pass. On
 		// page i=3 it drops to 12, so j stops at 11 and the last slot built is Level_66
 		// (11+3*18+1). This method does not reset it to 18 first, so it relies on the field still
 		// being 18 when called.
 		for (int i = 0; i<4; i++) {
-			for (int j = 0; j<LevelIndex; j++) {
+			for (int j = 0; j<levelsOnPage; j++) {
 				if (i < 3) {
-					LevelIndex = 18;
+					levelsOnPage = 18;
 				} else {
-					LevelIndex = 12;
+					levelsOnPage = 12;
 				}					
 				LevelDataManager.Logger ("LevelDataManager.LevelArray [j+i*18] " + j + " i " + i);
 
@@ -303,14 +303,14 @@ public class HomeScript : MonoBehaviour {
 		PageFillObject2 [2].GetComponent<UI2DSprite> ().sprite2D = PageFill [1];
 		PageFillObject2 [3].GetComponent<UI2DSprite> ().sprite2D = PageFill [1];
 
-		// Reset is needed here because SetMode1Data leaves LevelIndex at 12 after its last page.
-		LevelIndex = 18;
+		// Reset is needed here because SetMode1Data leaves levelsOnPage at 12 after its last page.
+		levelsOnPage = 18;
 		for (int i = 0; i < 4; i++) {
-			for (int j = 0; j < LevelIndex; j++) {
+			for (int j = 0; j < levelsOnPage; j++) {
 				if (i < 3) {
-					LevelIndex = 18;
+					levelsOnPage = 18;
 				} else {
-					LevelIndex = 12;
+					levelsOnPage = 12;
 				}					
 				LevelDataManager.Logger ("LevelDataManager.LevelArray [j+i*18] " + j + " i " + i);
 
@@ -420,12 +420,12 @@ public class HomeScript : MonoBehaviour {
 	/// </summary>
 	public void UpdateShopUpgrade()
 	{
-		int CheckUpgradeNumber = GameObject.Find ("ShopParent").GetComponent <ShopScript> ().CheckHowManyUpgrade ();
-		CheckUpgradeNumber += GameObject.Find ("ShopParent").GetComponent <ShopScript> ().CheckHowManyUpgrade2 ();
+		int upgradeCount = GameObject.Find ("ShopParent").GetComponent <ShopScript> ().CheckHowManyUpgrade ();
+		upgradeCount += GameObject.Find ("ShopParent").GetComponent <ShopScript> ().CheckHowManyUpgrade2 ();
 
-		if (CheckUpgradeNumber > 0) {
+		if (upgradeCount > 0) {
 			ShopButton.SetActive (true);
-			ShopButton.transform.FindChild ("NotificationLabel").GetComponent<UILabel> ().text = CheckUpgradeNumber.ToString ();
+			ShopButton.transform.FindChild ("NotificationLabel").GetComponent<UILabel> ().text = upgradeCount.ToString ();
 		} else {
 			ShopButton.SetActive (false);
 		}
@@ -436,11 +436,11 @@ public class HomeScript : MonoBehaviour {
 	/// </summary>
 	public void UpdateShopUpgrade1()
 	{
-		int CheckUpgradeNumber = GameObject.Find ("ShopParent").GetComponent <ShopScript> ().CheckHowManyUpgrade ();
+		int upgradeCount = GameObject.Find ("ShopParent").GetComponent <ShopScript> ().CheckHowManyUpgrade ();
 
-		if (CheckUpgradeNumber > 0) {
+		if (upgradeCount > 0) {
 			ShopButton1.SetActive (true);
-			ShopButton1.transform.FindChild ("NotificationLabel").GetComponent<UILabel> ().text = CheckUpgradeNumber.ToString ();
+			ShopButton1.transform.FindChild ("NotificationLabel").GetComponent<UILabel> ().text = upgradeCount.ToString ();
 		} else {
 			ShopButton1.SetActive (false);
 		}
@@ -450,11 +450,11 @@ public class HomeScript : MonoBehaviour {
 	/// </summary>
 	public void UpdateShopUpgrade2()
 	{
-		int CheckUpgradeNumber = GameObject.Find ("ShopParent").GetComponent <ShopScript> ().CheckHowManyUpgrade2 ();
+		int upgradeCount = GameObject.Find ("ShopParent").GetComponent <ShopScript> ().CheckHowManyUpgrade2 ();
 
-		if (CheckUpgradeNumber > 0) {
+		if (upgradeCount > 0) {
 			ShopButton2.SetActive (true);
-			ShopButton2.transform.FindChild ("NotificationLabel").GetComponent<UILabel> ().text = CheckUpgradeNumber.ToString ();
+			ShopButton2.transform.FindChild ("NotificationLabel").GetComponent<UILabel> ().text = upgradeCount.ToString ();
 		} else {
 			ShopButton2.SetActive (false);
 		}
@@ -469,12 +469,12 @@ public class HomeScript : MonoBehaviour {
 		if (Input.GetKeyDown (KeyCode.Escape)) {
 			if(Panel_Homeplay.activeSelf && !CandyPage_1.activeSelf && !CandyPage_2.activeSelf && !LevelDataManager.ShopPromptAllOpenOrClosed)
 			{
-				// quitvalue tracks whether the quit popup is open, so repeated presses open and
+				// quitPopupOpen tracks whether the quit popup is open, so repeated presses open and
 				// close it alternately.
-				quitvalue = !quitvalue;
-				if (quitvalue) {
+				quitPopupOpen = !quitPopupOpen;
+				if (quitPopupOpen) {
 					soundManager.ButtonSoundPlay ();
-					QuitPopup.SetActive (quitvalue);
+					QuitPopup.SetActive (quitPopupOpen);
 
 					QuitPopup.transform.FindChild ("Panel_ExitPopUp/ExitPrompt").GetComponent<Animation> ().Play ("PromptAnim");
 					AdsManager.bannerShowAds ();
@@ -578,8 +578,8 @@ public class HomeScript : MonoBehaviour {
 				// or more the label reads "FULL" and the fill is 1.
 				if (LevelDataManager.heart < 10) {
 					HeartValue.GetComponent<UILabel> ().text = LevelDataManager.heart.ToString () + "/10";
-					LifeBar.GetComponent<UI2DSprite> ().fillAmount = (LevelDataManager.heart / 10f)*1f;
-					LifeBarBubble.GetComponent<UI2DSprite> ().fillAmount = (LevelDataManager.heart / 10f)*1f;
+					LifeBar.GetComponent<UI2DSprite> ().fillAmount = LevelDataManager.heart / 10f;
+					LifeBarBubble.GetComponent<UI2DSprite> ().fillAmount = LevelDataManager.heart / 10f;
 				} 
 				else {
 					HeartValue.GetComponent<UILabel> ().text = "FULL" ;
@@ -598,8 +598,8 @@ public class HomeScript : MonoBehaviour {
 				LifeBarValue2.GetComponent<UILabel> ().text = LevelDataManager.lbTimeLife;
 				if (LevelDataManager.heart < 10) {
 					HeartValue2.GetComponent<UILabel> ().text = LevelDataManager.heart.ToString () + "/10";
-					LifeBar2.GetComponent<UI2DSprite> ().fillAmount = (LevelDataManager.heart / 10f)*1f;
-					LifeBarBubble2.GetComponent<UI2DSprite> ().fillAmount = (LevelDataManager.heart / 10f)*1f;
+					LifeBar2.GetComponent<UI2DSprite> ().fillAmount = LevelDataManager.heart / 10f;
+					LifeBarBubble2.GetComponent<UI2DSprite> ().fillAmount = LevelDataManager.heart / 10f;
 				} 
 				else {
 					HeartValue2.GetComponent<UILabel> ().text = "FULL" ;
@@ -770,7 +770,7 @@ public class HomeScript : MonoBehaviour {
 		// first.
 		LeanTween.value (QuitPopup.gameObject, CallLeanTween, 1, 0f, 0.1f).setOnComplete (() => {
 			QuitPopup.SetActive (false);
-			quitvalue = false;
+			quitPopupOpen = false;
 			LevelDataManager.ShopPromptAllOpenOrClosed = false;
 			exit ();
 		});	
@@ -787,7 +787,7 @@ public class HomeScript : MonoBehaviour {
 		QuitPopup.transform.FindChild ("Panel_ExitPopUp/ExitPrompt").GetComponent<Animation> ().Play ("PromptAnimReverse");
 		LeanTween.value (QuitPopup.gameObject, CallLeanTween, 1, 0f, 0.1f).setOnComplete (() => {
 			QuitPopup.SetActive (false);
-			quitvalue = false;
+			quitPopupOpen = false;
 			LevelDataManager.ShopPromptAllOpenOrClosed = false;
 		});
 		AdsManager.bannerShowAds();
@@ -825,13 +825,13 @@ public class HomeScript : MonoBehaviour {
 		LevelDataManager.Logger ("level "+go.gameObject.name);
 		soundManager.ButtonSoundPlay ();
 
-		string name1 = go.gameObject.name;
+		string slotName = go.gameObject.name;
 
-		string[] split1 = name1.Split (new char[] { '_' });
-		LevelDataManager.LevelNo = Convert.ToInt32(split1[1]);
+		string[] nameParts = slotName.Split (new char[] { '_' });
+		LevelDataManager.LevelNo = Convert.ToInt32(nameParts[1]);
 		LevelDataManager.Logger ("LevelDataManager.LevelNo " + LevelDataManager.LevelNo);
 
-		if (split1 != null && split1.Length > 1) {
+		if (nameParts != null && nameParts.Length > 1) {
 			// LevelArray is zero-based. A value of 1 means unlocked.
 			if (LevelDataManager.LevelArray [LevelDataManager.LevelNo - 1] == 1) {
 				LevelDataManager.FetchLevelData (LevelDataManager.LevelNo);
@@ -1173,29 +1173,29 @@ public class HomeScript : MonoBehaviour {
 		NGUITools.SetActive (Panel_Levelplay2, false);
 		LevelDataManager.Logger ("hello");
 		LevelDataManager.ModeNumber = 1;
-		// Finds the last unlocked level. At the first 0, LevelPageIndex takes the previous index
+		// Finds the last unlocked level. At the first 0, lastUnlockedIndex takes the previous index
 		// and i is pushed to Length to end the loop. If level 1 is locked, the result is -1.
 		for (int i = 0; i < LevelDataManager.LevelArray.Length; i++) {
 			if (LevelDataManager.LevelArray [i] == 0) {
-				LevelPageIndex = i - 1;
+				lastUnlockedIndex = i - 1;
 				LevelDataManager.Logger ("how many times call ");
 				i = LevelDataManager.LevelArray.Length;
 			} else {
-				LevelPageIndex = i;
+				lastUnlockedIndex = i;
 				LevelDataManager.Logger ("not yet call " + i);
 			}
 		}
 		// The last unlocked index picks the page: 0–17 page 1, 18–35 page 2, 36–53 page 3, 54 and
 		// up page 4. For example, index 40 sets CurrentIndex 1 and steps right to page 3.
-		if (LevelPageIndex < 18) {
+		if (lastUnlockedIndex < 18) {
 			OnPage_1 ();
-		} else if (LevelPageIndex >= 18 && LevelPageIndex < 36) {
+		} else if (lastUnlockedIndex >= 18 && lastUnlockedIndex < 36) {
 			CurrentIndex = 0;
 			ArrowRightClick ();
-		} else if (LevelPageIndex >= 36 && LevelPageIndex < 54) {
+		} else if (lastUnlockedIndex >= 36 && lastUnlockedIndex < 54) {
 			CurrentIndex = 1;
 			ArrowRightClick ();
-		} else if (LevelPageIndex >= 54) {
+		} else if (lastUnlockedIndex >= 54) {
 			CurrentIndex = 2;
 			ArrowRightClick ();
 		}
@@ -1230,23 +1230,23 @@ public class HomeScript : MonoBehaviour {
 			LevelDataManager.ModeNumber = 2;
 			for (int i = 0; i < LevelDataManager.LevelArray2.Length; i++) {
 				if (LevelDataManager.LevelArray2 [i] == 0) {
-					LevelPageIndex = i - 1;
+					lastUnlockedIndex = i - 1;
 					LevelDataManager.Logger ("how many times call ");
 					i = LevelDataManager.LevelArray2.Length;
 				} else {
-					LevelPageIndex = i;
+					lastUnlockedIndex = i;
 					LevelDataManager.Logger ("not yet call " + i);
 				}
 			}
-			if (LevelPageIndex < 18) {
+			if (lastUnlockedIndex < 18) {
 				OnPage_12 ();
-			} else if (LevelPageIndex >= 18 && LevelPageIndex < 36) {
+			} else if (lastUnlockedIndex >= 18 && lastUnlockedIndex < 36) {
 				CurrentIndex = 0;
 				ArrowRightClick2 ();
-			} else if (LevelPageIndex >= 36 && LevelPageIndex < 54) {
+			} else if (lastUnlockedIndex >= 36 && lastUnlockedIndex < 54) {
 				CurrentIndex = 1;
 				ArrowRightClick2 ();
-			} else if (LevelPageIndex >= 54) {
+			} else if (lastUnlockedIndex >= 54) {
 				CurrentIndex = 2;
 				ArrowRightClick2 ();
 			}
@@ -1314,15 +1314,15 @@ public class HomeScript : MonoBehaviour {
 		AdsManager.bannerShowAds ();
 	}
 
-	bool clipEnable = false;
+	bool settingsBarOpen = false;
 	void OnSettingsButton()
 	{
 		soundManager.ButtonSoundPlay ();
 
-		// clipEnable tracks whether the settings bar is expanded, so presses alternate the two
+		// settingsBarOpen tracks whether the settings bar is expanded, so presses alternate the two
 		// animations.
-		clipEnable = !clipEnable;
-		if (clipEnable) {
+		settingsBarOpen = !settingsBarOpen;
+		if (settingsBarOpen) {
 			Bar.GetComponent<Animation> ().Play ("SettingBarScaleFront");
 		} else {
 			Bar.GetComponent<Animation> ().Play ("SettingBarScale");
@@ -1768,7 +1768,7 @@ public class HomeScript : MonoBehaviour {
 		QuitPopup.transform.FindChild ("Panel_ExitPopUp/ExitPrompt").GetComponent<Animation> ().Play ("PromptAnimReverse");
 		LeanTween.value (QuitPopup.gameObject, CallLeanTween, 1, 0f, 0.1f).setOnComplete (() => {
 			QuitPopup.SetActive (false);
-			quitvalue = false;
+			quitPopupOpen = false;
 			LevelDataManager.ShopPromptAllOpenOrClosed = false;
 			GameObject.Find ("ShopParent").GetComponent<ShopScript> ().RateUsPopUpPrompt ();
 		});
@@ -2101,13 +2101,13 @@ public class HomeScript : MonoBehaviour {
 		LevelDataManager.Logger ("level "+go.gameObject.name);
 		soundManager.ButtonSoundPlay ();
 
-		string name1 = go.gameObject.name;
+		string slotName = go.gameObject.name;
 
-		string[] split1 = name1.Split (new char[] { '_' });
-		LevelDataManager.LevelNo = Convert.ToInt32(split1[1]);
+		string[] nameParts = slotName.Split (new char[] { '_' });
+		LevelDataManager.LevelNo = Convert.ToInt32(nameParts[1]);
 		LevelDataManager.Logger ("LevelDataManager.LevelNo " + LevelDataManager.LevelNo);
 
-		if (split1 != null && split1.Length > 1) {
+		if (nameParts != null && nameParts.Length > 1) {
 			if (LevelDataManager.LevelArray2 [LevelDataManager.LevelNo - 1] == 1) {
 				LevelDataManager.FetchLevelData2 (LevelDataManager.LevelNo);
 				soundManager.PromptPopUpSoundPlay ();
@@ -2289,8 +2289,7 @@ public class HomeScript : MonoBehaviour {
 			CoinBarLabel.text = LevelDataManager.TotalCash.ToString ();
 			// Each upgrade level fills about 1/6 of the bar. Level 0 gives 0.167 and level 5 gives
 			// about 1.0. The callout moves 60 units per level from -145, so level 5 is at 155.
-			float v = 0.16667f;
-			Candybar_fill.GetComponent<UI2DSprite> ().fillAmount = v * (LevelDataManager.CandyUpgradeValue + 1) * 1f;
+			Candybar_fill.GetComponent<UI2DSprite> ().fillAmount = 0.16667f * (LevelDataManager.CandyUpgradeValue + 1);
 			CallOut.transform.localPosition = new Vector3 (-145f + LevelDataManager.CandyUpgradeValue * 60f, 80.36f, 0f);
 			CallOutLabel.text = "LV ." + (LevelDataManager.CandyUpgradeValue + 1).ToString ();
 
@@ -2344,8 +2343,7 @@ public class HomeScript : MonoBehaviour {
 			PlayerPrefs.SetInt ("CandyUpgradeValue", LevelDataManager.CandyUpgradeValue);
 
 
-			float v = 0.16667f;
-			Candybar_fill.GetComponent<UI2DSprite> ().fillAmount = v * (LevelDataManager.CandyUpgradeValue + 1) * 1f;
+			Candybar_fill.GetComponent<UI2DSprite> ().fillAmount = 0.16667f * (LevelDataManager.CandyUpgradeValue + 1);
 			CallOut.transform.localPosition = new Vector3 (-145f + LevelDataManager.CandyUpgradeValue * 60f, 80.36f, 0f);
 			CallOutLabel.text = "LV ." + (LevelDataManager.CandyUpgradeValue + 1).ToString ();
 
