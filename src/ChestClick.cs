@@ -10,7 +10,7 @@ public class ChestClick : MonoBehaviour {
     /// 3,600,000 ms is one hour.
     /// </summary>
     public float msToWait = 3600000*1;
-    bool StartTimer = false;
+    bool countdownOver = false;
 
     void Start()
     {
@@ -34,7 +34,7 @@ public class ChestClick : MonoBehaviour {
 		}
 		else
 		{
-		StartTimer=false;
+		countdownOver=false;
 		PlayerPrefs.SetString("LastChestOpen", 0+"");
 		msToWait = 3600000*1;
 		lastChestOpen=0;
@@ -46,7 +46,7 @@ public class ChestClick : MonoBehaviour {
 	}
 	else
 	{
-		StartTimer=true;
+		countdownOver=true;
 		LevelDataManager.TimerForOneHour="00"+":"+"00"+":"+"00";
 	}
     }
@@ -55,12 +55,12 @@ public class ChestClick : MonoBehaviour {
     void Update()
     {
 
-        if(!StartTimer)
+        if(!countdownOver)
         {
             if (isChestReady())
             {
 
-                StartTimer=true;
+                countdownOver=true;
 
             }
 		
@@ -70,9 +70,9 @@ public class ChestClick : MonoBehaviour {
 	        // the chest was opened.
 	        ulong diff = ((ulong)System.DateTime.Now.Ticks - lastChestOpen);//diff=time passed since you opened chest
 	  
-		    ulong m = diff / TimeSpan.TicksPerMillisecond;		
+		    ulong elapsedMs = diff / TimeSpan.TicksPerMillisecond;		
 		
-	        float secondsleft = (float)(msToWait - m )/ 1000.0f;
+	        float secondsleft = (float)(msToWait - elapsedMs )/ 1000.0f;
 		
 	        LevelDataManager.RmTowait=secondsleft;
 		
@@ -102,8 +102,8 @@ public class ChestClick : MonoBehaviour {
     bool isChestReady()
     {
         ulong diff = ((ulong)System.DateTime.Now.Ticks - lastChestOpen);
-        ulong m = diff / TimeSpan.TicksPerMillisecond;
-        float secondsleft = (float)(msToWait - m )/ 1000.0f;
+        ulong elapsedMs = diff / TimeSpan.TicksPerMillisecond;
+        float secondsleft = (float)(msToWait - elapsedMs )/ 1000.0f;
         LevelDataManager.RmTowait=secondsleft;
         // Once the hour is over, slot 16 is set in both achievement arrays and saved, so a later
         // Start skips the countdown.

@@ -38,7 +38,7 @@ public class LotteryController : MonoBehaviour
 
     public GameObject Popup;
 
-    private int Diamond = 1;
+    private int spinsLeft = 1;
 
     private List<int> IDAllowViewProductInMarket;
 
@@ -123,7 +123,7 @@ public class LotteryController : MonoBehaviour
             }
 
             // One spin is granted per qualifying day.
-            Diamond = 1;
+            spinsLeft = 1;
         }
         else
         {
@@ -177,7 +177,7 @@ public class LotteryController : MonoBehaviour
         gameObject.GetComponent<Animator>().enabled = false;
         LevelDataManager.Logger("hellospin");
         // A spin costs countSpin. With countSpin at 1, one unused spin is enough.
-        if (!isSpinning && Diamond >= countSpin)
+        if (!isSpinning && spinsLeft >= countSpin)
         {
             isSpinning = true;
             isLight = true;
@@ -191,7 +191,7 @@ public class LotteryController : MonoBehaviour
                 isCompleteSpin = true;
                 isLight = false;
             });
-            Diamond--;
+            spinsLeft--;
             SetStatusButtonSpin(false);
         }
     }
@@ -326,7 +326,7 @@ public class LotteryController : MonoBehaviour
                 LevelDataManager.TotalCash = PlayerPrefs.GetInt("Total_Cash");
                 CoinLabel.text = LevelDataManager.TotalCash + "";
                 itemAward.SetActive(false);
-                if (Diamond > 0)
+                if (spinsLeft > 0)
                     SetStatusButtonSpin(true);
                 else
                     SetStatusButtonSpin(false);
@@ -341,7 +341,7 @@ public class LotteryController : MonoBehaviour
                 SetStatusButtonSpin(true);
                 isSpinning = false;
                 // Gives back the spin this roll used, so the button is re-enabled.
-                Diamond++;
+                spinsLeft++;
             });
         }
         else if (countAward == -2)
@@ -435,18 +435,18 @@ public class LotteryController : MonoBehaviour
             buttonSpin.GetComponent<UITexture>().mainTexture = ButtonSpinTexture[0];
             // All four state colours are the same, so hover and press never change the look. Grey
             // 167 marks the inactive state.
-            buttonSpin.pressed = new Color32((byte)255, (byte)255, (byte)255, (byte)255);
-            buttonSpin.hover = new Color32((byte)255, (byte)255, (byte)255, (byte)255);
-            buttonSpin.disabledColor = new Color32((byte)255, (byte)255, (byte)255, (byte)255);
-            buttonSpin.defaultColor = new Color32((byte)255, (byte)255, (byte)255, (byte)255);
+            buttonSpin.pressed = new Color32(255, 255, 255, 255);
+            buttonSpin.hover = new Color32(255, 255, 255, 255);
+            buttonSpin.disabledColor = new Color32(255, 255, 255, 255);
+            buttonSpin.defaultColor = new Color32(255, 255, 255, 255);
         }
         else
         {
             buttonSpin.GetComponent<UITexture>().mainTexture = ButtonSpinTexture[1];
-            buttonSpin.defaultColor = new Color32((byte)167, (byte)167, (byte)167, (byte)255);
-            buttonSpin.hover = new Color32((byte)167, (byte)167, (byte)167, (byte)255);
-            buttonSpin.pressed = new Color32((byte)167, (byte)167, (byte)167, (byte)255);
-            buttonSpin.disabledColor = new Color32((byte)167, (byte)167, (byte)167, (byte)255);
+            buttonSpin.defaultColor = new Color32(167, 167, 167, 255);
+            buttonSpin.hover = new Color32(167, 167, 167, 255);
+            buttonSpin.pressed = new Color32(167, 167, 167, 255);
+            buttonSpin.disabledColor = new Color32(167, 167, 167, 255);
         }
         // The press-scale effect runs only while spinning is allowed.
         buttonSpin.GetComponent<UIButtonScale>().enabled = isActive;

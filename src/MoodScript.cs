@@ -128,7 +128,7 @@ public class MoodScript : MonoBehaviour {
 	/// Stops the tween, so OnFullProgress will not fire and the customer stays.
 	/// </summary>
 	public void CancelTimer (){
-			iTween.Stop(this.gameObject); // To Stop/Cancel the Iton
+			iTween.Stop(this.gameObject); // To Stop/Cancel the iTween
 
 		BlinkObject.SetActive (false);
 	}

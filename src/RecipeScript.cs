@@ -164,12 +164,12 @@ public class RecipeScript : MonoBehaviour
             PlayerPrefs.SetInt("third_level_tutorial_value", LevelDataManager.third_level_tutorial_value);
         }
       // The tapped object's name must contain an underscore followed by an integer, for example
-      // "Bg_3". A name without an underscore makes temparray[1] throw. A non-numeric suffix makes
+      // "Bg_3". A name without an underscore makes nameParts[1] throw. A non-numeric suffix makes
       // Convert.ToInt32 throw.
-      string[] temparray = keyname.Split('_');
+      string[] nameParts = keyname.Split('_');
         // The number in the name is one-based. "Bg_3" gives 3, which selects MainRecipe[2] and
         // MenuMaterialProductId[2]. A suffix of 0 indexes -1 and throws.
-        int recipeIndex = Convert.ToInt32(temparray[1]);
+        int recipeIndex = Convert.ToInt32(nameParts[1]);
         Panel_RecipePopUp.SetActive(true);
         // The header shows the dish picture. MainRecipe and MenuMaterialProductId share the same
         // index.
@@ -178,7 +178,7 @@ public class RecipeScript : MonoBehaviour
         // Each entry lists ingredient ids. Every id must be a valid index into IngredientsRecipe
         // and into both ItemsName arrays. Only lengths 1 to 5 are handled. Any other length
         // updates the header, but the footer keeps whatever the previous recipe showed.
-        int[] tempIngCount = LevelDataManager.MenuMaterialProductId[recipeIndex - 1];
+        int[] ingredientIds = LevelDataManager.MenuMaterialProductId[recipeIndex - 1];
         // FooterObject must hold at least five slots. Each branch switches off the unused tail so
         // stale ingredients from an earlier recipe are hidden.
         if (LevelDataManager.MenuMaterialProductId[recipeIndex - 1].Length == 5)
@@ -188,31 +188,31 @@ public class RecipeScript : MonoBehaviour
             FooterObject[2].SetActive(true);
             FooterObject[3].SetActive(true);
             FooterObject[4].SetActive(true);
-            // Slot i shows ingredient id tempIngCount[i]. An id of 7, for example, picks
+            // Slot i shows ingredient id ingredientIds[i]. An id of 7, for example, picks
             // IngredientsRecipe[7] and ItemsName[7].
-            FooterObject[0].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[0]];
-            FooterObject[1].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[1]];
-            FooterObject[2].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[2]];
-            FooterObject[3].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[3]];
-            FooterObject[4].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[4]];
+            FooterObject[0].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[0]];
+            FooterObject[1].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[1]];
+            FooterObject[2].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[2]];
+            FooterObject[3].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[3]];
+            FooterObject[4].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[4]];
             
             // Names come from the list for the current mode. For a mode other than 1 or 2 the
             // labels keep their previous text.
             if (LevelDataManager.ModeNumber == 1)
             {
-                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[0]];
-                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[1]];
-                FooterObject[2].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[2]];
-                FooterObject[3].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[3]];
-                FooterObject[4].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[4]];
+                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[0]];
+                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[1]];
+                FooterObject[2].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[2]];
+                FooterObject[3].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[3]];
+                FooterObject[4].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[4]];
             }
             else if (LevelDataManager.ModeNumber == 2)
             {
-                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[0]];
-                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[1]];
-                FooterObject[2].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[2]];
-                FooterObject[3].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[3]];
-                FooterObject[4].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[4]];
+                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[0]];
+                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[1]];
+                FooterObject[2].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[2]];
+                FooterObject[3].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[3]];
+                FooterObject[4].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[4]];
             }
             // MakePixelPerfect resizes each widget to its new sprite, so it has to run after the
             // sprite is assigned.
@@ -232,23 +232,23 @@ public class RecipeScript : MonoBehaviour
             FooterObject[2].SetActive(true);
             FooterObject[3].SetActive(true);
             FooterObject[4].SetActive(false);
-            FooterObject[0].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[0]];
-            FooterObject[1].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[1]];
-            FooterObject[2].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[2]];
-            FooterObject[3].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[3]];
+            FooterObject[0].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[0]];
+            FooterObject[1].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[1]];
+            FooterObject[2].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[2]];
+            FooterObject[3].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[3]];
             if (LevelDataManager.ModeNumber == 1)
             {
-                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[0]];
-                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[1]];
-                FooterObject[2].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[2]];
-                FooterObject[3].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[3]];
+                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[0]];
+                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[1]];
+                FooterObject[2].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[2]];
+                FooterObject[3].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[3]];
             }
             else if (LevelDataManager.ModeNumber == 2)
             {
-                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[0]];
-                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[1]];
-                FooterObject[2].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[2]];
-                FooterObject[3].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[3]];
+                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[0]];
+                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[1]];
+                FooterObject[2].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[2]];
+                FooterObject[3].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[3]];
             }
             FooterObject[0].GetComponent<UI2DSprite>().MakePixelPerfect();
             FooterObject[1].GetComponent<UI2DSprite>().MakePixelPerfect();
@@ -264,20 +264,20 @@ public class RecipeScript : MonoBehaviour
             FooterObject[2].SetActive(true);
             FooterObject[3].SetActive(false);
             FooterObject[4].SetActive(false);
-            FooterObject[0].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[0]];
-            FooterObject[1].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[1]];
-            FooterObject[2].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[2]];
+            FooterObject[0].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[0]];
+            FooterObject[1].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[1]];
+            FooterObject[2].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[2]];
             if (LevelDataManager.ModeNumber == 1)
             {
-                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[0]];
-                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[1]];
-                FooterObject[2].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[2]];
+                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[0]];
+                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[1]];
+                FooterObject[2].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[2]];
             }
             else if (LevelDataManager.ModeNumber == 2)
             {
-                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[0]];
-                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[1]];
-                FooterObject[2].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[2]];
+                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[0]];
+                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[1]];
+                FooterObject[2].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[2]];
             }
             FooterObject[0].GetComponent<UI2DSprite>().MakePixelPerfect();
             FooterObject[1].GetComponent<UI2DSprite>().MakePixelPerfect();
@@ -292,17 +292,17 @@ public class RecipeScript : MonoBehaviour
             FooterObject[2].SetActive(false);
             FooterObject[3].SetActive(false);
             FooterObject[4].SetActive(false);
-            FooterObject[0].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[0]];
-            FooterObject[1].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[1]];
+            FooterObject[0].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[0]];
+            FooterObject[1].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[1]];
             if (LevelDataManager.ModeNumber == 1)
             {
-                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[0]];
-                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[1]];
+                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[0]];
+                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[1]];
             }
             else if (LevelDataManager.ModeNumber == 2)
             {
-                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[0]];
-                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[1]];
+                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[0]];
+                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[1]];
             }
             FooterObject[0].GetComponent<UI2DSprite>().MakePixelPerfect();
             FooterObject[1].GetComponent<UI2DSprite>().MakePixelPerfect();
@@ -315,14 +315,14 @@ public class RecipeScript : MonoBehaviour
             FooterObject[2].SetActive(false);
             FooterObject[3].SetActive(false);
             FooterObject[4].SetActive(false);
-            FooterObject[0].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[0]];
+            FooterObject[0].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[0]];
             if (LevelDataManager.ModeNumber == 1)
             {
-                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[0]];
+                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[0]];
             }
             else if (LevelDataManager.ModeNumber == 2)
             {
-                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[0]];
+                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[0]];
             }
             FooterObject[0].GetComponent<UI2DSprite>().MakePixelPerfect();
             FooterParent.transform.localPosition = new Vector3(0, 0, 0);
@@ -341,7 +341,7 @@ public class RecipeScript : MonoBehaviour
         Panel_RecipePopUp.SetActive(true);
         HeaderObject.GetComponent<UI2DSprite>().sprite2D = MainRecipe[foodIndex - 1];
 
-        int[] tempIngCount = LevelDataManager.MenuMaterialProductId[foodIndex - 1];
+        int[] ingredientIds = LevelDataManager.MenuMaterialProductId[foodIndex - 1];
         // This branch table mirrors RecipeItem slot for slot, including the offsets 0, 70, 140, 0
         // and 0. Change both methods together.
         if (LevelDataManager.MenuMaterialProductId[foodIndex - 1].Length == 5)
@@ -351,27 +351,27 @@ public class RecipeScript : MonoBehaviour
             FooterObject[2].SetActive(true);
             FooterObject[3].SetActive(true);
             FooterObject[4].SetActive(true);
-            FooterObject[0].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[0]];
-            FooterObject[1].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[1]];
-            FooterObject[2].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[2]];
-            FooterObject[3].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[3]];
-            FooterObject[4].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[4]];
+            FooterObject[0].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[0]];
+            FooterObject[1].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[1]];
+            FooterObject[2].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[2]];
+            FooterObject[3].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[3]];
+            FooterObject[4].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[4]];
 
             if (LevelDataManager.ModeNumber == 1)
             {
-                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[0]];
-                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[1]];
-                FooterObject[2].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[2]];
-                FooterObject[3].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[3]];
-                FooterObject[4].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[4]];
+                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[0]];
+                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[1]];
+                FooterObject[2].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[2]];
+                FooterObject[3].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[3]];
+                FooterObject[4].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[4]];
             }
             else if (LevelDataManager.ModeNumber == 2)
             {
-                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[0]];
-                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[1]];
-                FooterObject[2].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[2]];
-                FooterObject[3].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[3]];
-                FooterObject[4].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[4]];
+                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[0]];
+                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[1]];
+                FooterObject[2].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[2]];
+                FooterObject[3].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[3]];
+                FooterObject[4].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[4]];
             }
             FooterObject[0].GetComponent<UI2DSprite>().MakePixelPerfect();
             FooterObject[1].GetComponent<UI2DSprite>().MakePixelPerfect();
@@ -387,23 +387,23 @@ public class RecipeScript : MonoBehaviour
             FooterObject[2].SetActive(true);
             FooterObject[3].SetActive(true);
             FooterObject[4].SetActive(false);
-            FooterObject[0].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[0]];
-            FooterObject[1].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[1]];
-            FooterObject[2].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[2]];
-            FooterObject[3].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[3]];
+            FooterObject[0].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[0]];
+            FooterObject[1].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[1]];
+            FooterObject[2].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[2]];
+            FooterObject[3].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[3]];
             if (LevelDataManager.ModeNumber == 1)
             {
-                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[0]];
-                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[1]];
-                FooterObject[2].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[2]];
-                FooterObject[3].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[3]];
+                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[0]];
+                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[1]];
+                FooterObject[2].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[2]];
+                FooterObject[3].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[3]];
             }
             else if (LevelDataManager.ModeNumber == 2)
             {
-                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[0]];
-                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[1]];
-                FooterObject[2].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[2]];
-                FooterObject[3].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[3]];
+                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[0]];
+                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[1]];
+                FooterObject[2].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[2]];
+                FooterObject[3].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[3]];
             }
             FooterObject[0].GetComponent<UI2DSprite>().MakePixelPerfect();
             FooterObject[1].GetComponent<UI2DSprite>().MakePixelPerfect();
@@ -418,20 +418,20 @@ public class RecipeScript : MonoBehaviour
             FooterObject[2].SetActive(true);
             FooterObject[3].SetActive(false);
             FooterObject[4].SetActive(false);
-            FooterObject[0].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[0]];
-            FooterObject[1].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[1]];
-            FooterObject[2].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[2]];
+            FooterObject[0].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[0]];
+            FooterObject[1].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[1]];
+            FooterObject[2].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[2]];
             if (LevelDataManager.ModeNumber == 1)
             {
-                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[0]];
-                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[1]];
-                FooterObject[2].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[2]];
+                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[0]];
+                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[1]];
+                FooterObject[2].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[2]];
             }
             else if (LevelDataManager.ModeNumber == 2)
             {
-                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[0]];
-                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[1]];
-                FooterObject[2].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[2]];
+                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[0]];
+                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[1]];
+                FooterObject[2].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[2]];
             }
             FooterObject[0].GetComponent<UI2DSprite>().MakePixelPerfect();
             FooterObject[1].GetComponent<UI2DSprite>().MakePixelPerfect();
@@ -445,17 +445,17 @@ public class RecipeScript : MonoBehaviour
             FooterObject[2].SetActive(false);
             FooterObject[3].SetActive(false);
             FooterObject[4].SetActive(false);
-            FooterObject[0].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[0]];
-            FooterObject[1].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[1]];
+            FooterObject[0].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[0]];
+            FooterObject[1].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[1]];
             if (LevelDataManager.ModeNumber == 1)
             {
-                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[0]];
-                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[1]];
+                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[0]];
+                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[1]];
             }
             else if (LevelDataManager.ModeNumber == 2)
             {
-                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[0]];
-                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[1]];
+                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[0]];
+                FooterObject[1].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[1]];
             }
             FooterObject[0].GetComponent<UI2DSprite>().MakePixelPerfect();
             FooterObject[1].GetComponent<UI2DSprite>().MakePixelPerfect();
@@ -468,14 +468,14 @@ public class RecipeScript : MonoBehaviour
             FooterObject[2].SetActive(false);
             FooterObject[3].SetActive(false);
             FooterObject[4].SetActive(false);
-            FooterObject[0].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[tempIngCount[0]];
+            FooterObject[0].GetComponent<UI2DSprite>().sprite2D = IngredientsRecipe[ingredientIds[0]];
             if (LevelDataManager.ModeNumber == 1)
             {
-                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[tempIngCount[0]];
+                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName[ingredientIds[0]];
             }
             else if (LevelDataManager.ModeNumber == 2)
             {
-                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[tempIngCount[0]];
+                FooterObject[0].transform.FindChild("Label").GetComponent<UILabel>().text = ShopScript.ItemsName2[ingredientIds[0]];
             }
             FooterObject[0].GetComponent<UI2DSprite>().MakePixelPerfect();
             FooterParent.transform.localPosition = new Vector3(0, 0, 0);

@@ -62,14 +62,14 @@ public class TimeRewardSave : MonoBehaviour {
 
 				// Example: "1.02:03:04" gives 1*24+2 = 26 hours, so 26*3600+3*60+4 = 93784
 				// seconds.
-				int Days = int.Parse (LengthSplit [0]) * 24;
-				Days = (Days + int.Parse (LengthSplit [totalD - 1]));
+				int hours = int.Parse (LengthSplit [0]) * 24;
+				hours = (hours + int.Parse (LengthSplit [totalD - 1]));
 
-				if (Days < 0) {
-					Days = Mathf.Abs (Days);
+				if (hours < 0) {
+					hours = Mathf.Abs (hours);
 				}
 
-				Hour = Days.ToString ();
+				Hour = hours.ToString ();
 
 				Debug.Log ("DifferenceSec Hour is :" + Hour);
 			} else {
@@ -140,13 +140,13 @@ public class TimeRewardSave : MonoBehaviour {
 
 				if (totalD == 2) {
 
-					int Days = int.Parse (LengthSplit [0]) * 24;
-					Days = (Days + int.Parse (LengthSplit [totalD - 1]));
+					int hours = int.Parse (LengthSplit [0]) * 24;
+					hours = (hours + int.Parse (LengthSplit [totalD - 1]));
 
-					if (Days < 0) {
-						Days = Mathf.Abs (Days);
+					if (hours < 0) {
+						hours = Mathf.Abs (hours);
 					}
-					Hour = Days.ToString ();
+					Hour = hours.ToString ();
 
 					Debug.Log ("DifferenceSec Hour is :" + Hour);
 				} else {
