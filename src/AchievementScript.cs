@@ -8,7 +8,7 @@ public class AchievementScript : MonoBehaviour
 	public GameObject AchievementObject;
 	public Sprite[] ItemBoxImage;
 	public GameObject Panel_AchievementPrompt;
-	private float posY=170.0f;
+	private float rowSpacing=170.0f;
 	private float startY=150.0f;
 	private string[] DecriptionArray={"Serve 1 Customer",
 		"Serve 500 Customers",
@@ -166,7 +166,7 @@ public class AchievementScript : MonoBehaviour
 		{
 			// The positions are reset before building, so each row sits 170 units below the
 			// previous one, starting at y = 150, then -20, -190 and so on.
-			posY=170.0f;
+			rowSpacing=170.0f;
 			startY=150.0f;
 			// One row is built for each entry of ValueArray, so that array must not be longer than
 			// the 31-entry tables here.
@@ -177,7 +177,7 @@ public class AchievementScript : MonoBehaviour
 				clone.transform.parent=UIGrid.transform;
 				clone.transform.localPosition=new Vector3(0.0f,startY,0.0f);
 				clone.transform.localScale=Vector3.one;
-				startY=startY-posY;
+				startY=startY-rowSpacing;
 				clone.name="AchievementSet_"+(i+1).ToString();
 				clone.transform.FindChild("Basebg/ItemBox/ItemBoxImage").GetComponent<UI2DSprite>().sprite2D=ItemBoxImage[0];
 				clone.transform.FindChild("Basebg/ItemBox/Title").GetComponent<UILabel>().text=TitleArray[i];
@@ -189,7 +189,7 @@ public class AchievementScript : MonoBehaviour
 				{
 					// The bar is filled as progress over target; for example 250 of 500 customers
 					// fills the bar to 0.5.
-					clone.transform.FindChild("Basebg/ItemBox/BarBase/BarFill").GetComponent<UI2DSprite>().fillAmount=(LevelDataManager.ValueArray [i]/(float)TotalValueArray [i])*(1.0f);// reduce the barLength based on the values
+					clone.transform.FindChild("Basebg/ItemBox/BarBase/BarFill").GetComponent<UI2DSprite>().fillAmount=(LevelDataManager.ValueArray [i]/(float)TotalValueArray [i]);// reduce the barLength based on the values
 				}
 				if(TotalValueArray[i]>(-1))
 				{
@@ -476,13 +476,13 @@ public class AchievementScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// This converts a progress value into steps for the service. With Completed = 0 it sends the
+	/// This converts a progress value into steps for the service. With inProgress = 0 it sends the
 	/// full count for a reached goal; for example, slot 6 with val 10000 gives ceil(10000/200) = 50
-	/// steps. With Completed = 1, one step is sent only when the step counter for that index has
+	/// steps. With inProgress = 1, one step is sent only when the step counter for that index has
 	/// reached its threshold, and the counter is then reset to 0 and saved. Any index that yields 0
 	/// steps sends nothing.
 	/// </summary>
-	public void incrementAchievement(string INC_ACHIEVEMENT_ID,int val,int iIndex,int Completed)
+	public void incrementAchievement(string INC_ACHIEVEMENT_ID,int val,int iIndex,int inProgress)
 	{
 		LevelDataManager.Logger ("inc achievement id "+INC_ACHIEVEMENT_ID+" val "+val+"  index "+iIndex);
 		int noSteps=0;
@@ -493,7 +493,7 @@ public class AchievementScript : MonoBehaviour
 			noSteps = 0;// Steps ignored as the value is not multpile of defined steps
 			break;
 		case 1://for defined set of values increment every time player perform the act.
-			if(Completed==1)
+			if(inProgress==1)
 			{
 				if(LevelDataManager.AchiMentValueArray[1]>=10)
 				{
@@ -510,7 +510,7 @@ public class AchievementScript : MonoBehaviour
 			}
 			break;
 		case 2:
-			if(Completed==1)
+			if(inProgress==1)
 			{
 				if(LevelDataManager.AchiMentValueArray[2]>=10)
 				{
@@ -526,7 +526,7 @@ public class AchievementScript : MonoBehaviour
 			}
 			break;
 		case 3:
-			if(Completed==1)
+			if(inProgress==1)
 			{
 				if(LevelDataManager.AchiMentValueArray[3]>=7)
 				{
@@ -543,7 +543,7 @@ public class AchievementScript : MonoBehaviour
 			}
 			break;
 		case 4:
-			if(Completed==1)
+			if(inProgress==1)
 			{
 				if(LevelDataManager.AchiMentValueArray[4]>=15)
 				{
@@ -558,7 +558,7 @@ public class AchievementScript : MonoBehaviour
 			}
 			break;
 		case 5:
-			if(Completed==1)
+			if(inProgress==1)
 			{
 				if(LevelDataManager.AchiMentValueArray[5]>=25)
 				{
@@ -573,7 +573,7 @@ public class AchievementScript : MonoBehaviour
 			}
 			break;
 		case 6:
-			if(Completed==1)
+			if(inProgress==1)
 			{
 				if(LevelDataManager.AchiMentValueArray[6]>=200)
 				{
@@ -589,7 +589,7 @@ public class AchievementScript : MonoBehaviour
 			}
 			break;
 		case 7:
-			if(Completed==1)
+			if(inProgress==1)
 			{
 				if(LevelDataManager.AchiMentValueArray[7]>=1000)
 				{
@@ -605,7 +605,7 @@ public class AchievementScript : MonoBehaviour
 			}
 			break;
 		case 8:
-			if(Completed==1)
+			if(inProgress==1)
 			{
 				if(LevelDataManager.AchiMentValueArray[8]>=1000)
 				{
@@ -621,7 +621,7 @@ public class AchievementScript : MonoBehaviour
 			}
 			break;
 		case 9:
-			if(Completed==1)
+			if(inProgress==1)
 			{
 				if(LevelDataManager.AchiMentValueArray[9]>=50)
 				{
@@ -637,7 +637,7 @@ public class AchievementScript : MonoBehaviour
 			}
 			break;
 		case 10:
-			if(Completed==1)
+			if(inProgress==1)
 			{
 				if(LevelDataManager.AchiMentValueArray[10]>=100)
 				{
@@ -653,7 +653,7 @@ public class AchievementScript : MonoBehaviour
 			}
 			break;
 		case 11:
-			if(Completed==1)
+			if(inProgress==1)
 			{
 				if(LevelDataManager.AchiMentValueArray[11]>=500)
 				{
@@ -669,7 +669,7 @@ public class AchievementScript : MonoBehaviour
 			}
 			break;
 		case 12:
-			if(Completed==1)
+			if(inProgress==1)
 			{
 				if(LevelDataManager.AchiMentValueArray[12]>=500)
 				{
@@ -706,7 +706,7 @@ public class AchievementScript : MonoBehaviour
 			noSteps = 0;
 			break;
 		case 20:
-			if(Completed==1)
+			if(inProgress==1)
 			{
 				if(LevelDataManager.AchiMentValueArray[20]>=5)
 				{
@@ -722,7 +722,7 @@ public class AchievementScript : MonoBehaviour
 			}
 			break;
 		case 21:
-			if(Completed==1)
+			if(inProgress==1)
 			{
 				if(LevelDataManager.AchiMentValueArray[21]>=5)
 				{
@@ -738,7 +738,7 @@ public class AchievementScript : MonoBehaviour
 			}
 			break;
 		case 22:
-			if(Completed==1)
+			if(inProgress==1)
 			{
 				if(LevelDataManager.AchiMentValueArray[22]>=5)
 				{
@@ -754,7 +754,7 @@ public class AchievementScript : MonoBehaviour
 			}
 			break;
 		case 23:
-			if(Completed==1)
+			if(inProgress==1)
 			{
 				if(LevelDataManager.AchiMentValueArray[23]>=25)
 				{
@@ -770,7 +770,7 @@ public class AchievementScript : MonoBehaviour
 			}
 			break;
 		case 24:
-			if(Completed==1)
+			if(inProgress==1)
 			{
 				if(LevelDataManager.AchiMentValueArray[24]>=100)
 				{
@@ -786,7 +786,7 @@ public class AchievementScript : MonoBehaviour
 			}
 			break;
 		case 25:
-			if(Completed==1)
+			if(inProgress==1)
 			{
 				if(LevelDataManager.AchiMentValueArray[25]>=250)
 				{
@@ -805,7 +805,7 @@ public class AchievementScript : MonoBehaviour
 			noSteps = 0;
 			break;
 		case 27:
-			if(Completed==1)
+			if(inProgress==1)
 			{
 				if(LevelDataManager.AchiMentValueArray[27]>=66)
 				{
@@ -820,7 +820,7 @@ public class AchievementScript : MonoBehaviour
 			}
 			break;
 		case 28:
-			if(Completed==1)
+			if(inProgress==1)
 			{
 				if(LevelDataManager.AchiMentValueArray[28]>=5)
 				{
@@ -836,7 +836,7 @@ public class AchievementScript : MonoBehaviour
 			}
 			break;
 		case 29:
-			if(Completed==1)
+			if(inProgress==1)
 			{
 				if(LevelDataManager.AchiMentValueArray[29]>=5)
 				{
@@ -852,7 +852,7 @@ public class AchievementScript : MonoBehaviour
 			}
 			break;
 		case 30:
-			if(Completed==1)
+			if(inProgress==1)
 			{
 				if(LevelDataManager.AchiMentValueArray[30]>=5)
 				{
@@ -892,14 +892,14 @@ public class AchievementScript : MonoBehaviour
 	{
 		// The button sits three levels below the clone named "AchievementSet_N", so N is read from
 		// the third parent; moving the button in the prefab hierarchy changes which name is split.
-		string achievements = go.gameObject.transform.parent.transform.parent.transform.parent.name;
-		string[] achievementNo=achievements.Split("_"[0]);
+		string rowName = go.gameObject.transform.parent.transform.parent.transform.parent.name;
+		string[] nameParts=rowName.Split("_"[0]);
 		// The row name is 1-based, as in "AchievementSet_5", which gives index 4 into ValueArray
 		// and CoinsPriceValue.
-		int AchNo=System.Convert.ToInt32 (achievementNo[1]);
+		int AchNo=System.Convert.ToInt32 (nameParts[1]);
 		// The -1 test lets a reward be claimed only once: the claim moves the slot to -2 straight
 		// away, so a second click on the same row before the refresh does nothing.
-		if(achievementNo!=null&&achievementNo.Length>1&&LevelDataManager.ValueArray[AchNo-1]==-1)// for precaution
+		if(nameParts!=null&&nameParts.Length>1&&LevelDataManager.ValueArray[AchNo-1]==-1)// for precaution
 		{
 			LevelDataManager.ValueArray [AchNo-1]=-2;
 			// The claimed state is written to prefs before the coin tween starts, so closing the
@@ -938,7 +938,7 @@ public class AchievementScript : MonoBehaviour
 				// progress on a counted goal.
 				if(LevelDataManager.ValueArray[i]>(-1)&&TotalValueArray[i]>(-1))
 				{
-					AddObject[i].gameObject.transform.FindChild("Basebg/ItemBox/BarBase/BarFill").GetComponent<UI2DSprite>().fillAmount=(LevelDataManager.ValueArray [i]/(float)TotalValueArray [i])*(1.0f);
+					AddObject[i].gameObject.transform.FindChild("Basebg/ItemBox/BarBase/BarFill").GetComponent<UI2DSprite>().fillAmount=(LevelDataManager.ValueArray [i]/(float)TotalValueArray [i]);
 				}
 				if(TotalValueArray[i]>(-1))
 				{
