@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// LevelDataManager's own rules that the jobs rest on: the hearts.
+/// LevelDataManager's own rules: the hearts.
 /// </summary>
 public class LevelDataTests
 {

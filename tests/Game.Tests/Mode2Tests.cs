@@ -17,8 +17,8 @@ public class Mode2Tests
 		return Play.Returning (prefs.Prepend (("LevelArray", Play.Days (46))).ToArray ());
 	}
 
-	/// <summary>From home through the mode-2 map and the target prompt into the day, until the shop is open.</summary>
 	/// <summary>
+	/// From home through the mode-2 map and the target prompt into the day, until the shop is open.
 	/// The day starts with a given draw of seats and orders, in which each dish meets the customer
 	/// it was made for on the belt.
 	/// </summary>

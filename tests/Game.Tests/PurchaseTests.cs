@@ -15,7 +15,7 @@ public class PurchaseTests
 	const int TimeBooster = 14;
 	const int UnlockModeTwo = 18;
 
-	const string Map = "UI Root/Panel_Levelplay/Levels/Page_1_Parent/Page1/Level_1";
+	const string DayOne = "UI Root/Panel_Levelplay/Levels/Page_1_Parent/Page1/Level_1";
 
 	/// <summary>What the billing service writes when a purchase goes through: the product id, read
 	/// from the game's own list.</summary>
@@ -70,7 +70,7 @@ public class PurchaseTests
 			Assert.Equal (10, p.Int ("heart"));
 			Assert.False (p.Find ("UI Root/Panel_TargetPrompt").activeSelf);
 
-			p.Run ("send UI Root OnLevelClick " + Map);
+			p.Run ("send UI Root OnLevelClick " + DayOne);
 			Assert.True (p.Find ("UI Root/Panel_TargetPrompt/prompt/ContinueButton/StartLabel").activeSelf);
 			Assert.False (p.Find ("UI Root/Panel_TargetPrompt/prompt/ContinueButton/EnergyLabel").activeSelf);
 			p.AssertNoException ();
@@ -81,7 +81,7 @@ public class PurchaseTests
 	public void RecordedUnlimitedFoodRefillsEveryBoxInPlay ()
 	{
 		using (Play p = Play.Returning (("FoodTextValue", "3,3,3,3,3,3,3,3,3,3,3,3,3,3,3,3,3,3,3,3,3"))) {
-			p.Run ("send UI Root OnPlayButton", "send UI Root OnMode_1_Button", "send UI Root OnLevelClick " + Map,
+			p.Run ("send UI Root OnPlayButton", "send UI Root OnMode_1_Button", "send UI Root OnLevelClick " + DayOne,
 				"send UI Root OnContinueButton", "wait 1.5");
 			Assert.Equal ("3", p.Label ("UI Root/FoodShelf/FoodBox_1/TextValue"));
 			RecordPurchase (p, FoodUnlimited);
@@ -114,7 +114,7 @@ public class PurchaseTests
 	public void RecordedTimeBoosterAddsThirtySecondsToTheDay ()
 	{
 		using (Play p = Play.Returning ()) {
-			p.Run ("send UI Root OnPlayButton", "send UI Root OnMode_1_Button", "send UI Root OnLevelClick " + Map);
+			p.Run ("send UI Root OnPlayButton", "send UI Root OnMode_1_Button", "send UI Root OnLevelClick " + DayOne);
 			RecordPurchase (p, TimeBooster);
 			p.Run ("wait 0.1");
 			Assert.True (PlayerPrefs.HasKey ("TimeBoosterThirty"));
